@@ -1,0 +1,9 @@
+using System.Collections.Specialized;
+
+internal class StringListHolder
+{
+	public StringListHolder()
+	{
+	}
+	internal StringCollection Items = new StringCollection();
+}

@@ -1,0 +1,10 @@
+internal class StringPair
+{
+	public StringPair()
+	{
+	}
+
+	internal string FirstValue;
+
+	internal string SecondValue;
+}

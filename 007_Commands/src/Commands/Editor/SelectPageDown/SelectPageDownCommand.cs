@@ -1,0 +1,45 @@
+using System.Windows.Forms;
+
+namespace QuaneniaSoftware.SyntaxEditor.Commands
+{
+	/// <summary>
+	/// Represents a select command that selects down one page.
+	/// </summary>
+	public class SelectPageDownCommand : EditCommand
+	{
+		/// <summary>
+		/// Executes the command.
+		/// </summary>
+		/// <param name="context">An <see cref="EditCommandContext"/> indicating the context to use when executing the command.</param>
+		public override void Execute(EditCommandContext context)
+		{
+			// Calculate the row to select
+			int newEndEditPositionRow = context.Selection.EndEditPosition.Line + context.View.VisibleDisplayLineCount - 1;
+
+			// Check the resulting position to make sure it is in valid virtual space
+			if ((context.SyntaxEditor.VirtualSpaceAtDocumentEndEnabled) || (!context.View.DisplayLines.IsVirtualLine(newEndEditPositionRow)))
+			{
+				// Handle scrolling the view
+				context.View.FirstVisibleDisplayLineIndex += context.View.VisibleDisplayLineCount - 1;
+			}
+			else
+			{
+				// Select the last line
+				newEndEditPositionRow = context.View.DisplayLines.Count - 1;
+			}
+
+			if ((context.SyntaxEditor.VirtualSpaceAtLineEndEnabled) || (context.Selection.Mode == SelectionModes.Block) || (context.View.DisplayLines.IsVirtualLine(newEndEditPositionRow)))
+			{
+				// Try to select new location
+				if (context.SyntaxEditor.IsSelectionModeEnabled(context.Selection.Mode))
+					context.Selection.SelectRangeInternal(new EditPositionRange(context.Selection.StartEditPosition, new EditPosition(newEndEditPositionRow, context.Selection.GetBlockCharacter(newEndEditPositionRow))));
+			}
+			else
+			{
+				// Try to select new location
+				if (context.SyntaxEditor.IsSelectionModeEnabled(SelectionModes.ContinuousStream))
+					context.Selection.SelectRangeInternal(new TextRange(context.Selection.StartOffset, context.Selection.GetCharacterOffset(newEndEditPositionRow)));
+			}
+		}
+	}
+}

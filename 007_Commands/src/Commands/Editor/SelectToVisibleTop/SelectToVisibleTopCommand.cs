@@ -1,0 +1,25 @@
+using System.Windows.Forms;
+
+namespace QuaneniaSoftware.SyntaxEditor.Commands
+{
+	/// <summary>
+	/// Represents a select command that selects to visible top.
+	/// </summary>
+	public class SelectToVisibleTopCommand : EditCommand
+	{
+		/// <summary>
+		/// Executes the command.
+		/// </summary>
+		/// <param name="context">An <see cref="EditCommandContext"/> indicating the context to use when executing the command.</param>
+		public override void Execute(EditCommandContext context)
+		{
+			if (context.Selection.EndEditPosition.Line == context.View.FirstVisibleDisplayLineIndex)
+				return;
+
+			if (context.SyntaxEditor.VirtualSpaceAtLineEndEnabled || (context.Selection.Mode == SelectionModes.Block) || (context.View.DisplayLines.IsVirtualLine(context.View.FirstVisibleDisplayLineIndex)))
+				context.Selection.SelectRangeInternal(new EditPositionRange(context.Selection.StartEditPosition, new EditPosition(context.View.FirstVisibleDisplayLineIndex, context.Selection.GetBlockCharacter(context.View.FirstVisibleDisplayLineIndex))));
+			else
+				context.Selection.SelectRangeInternal(new TextRange(context.Selection.StartOffset, context.Selection.GetCharacterOffset(context.View.FirstVisibleDisplayLineIndex)));
+		}
+	}
+}

@@ -1,0 +1,28 @@
+namespace QuaneniaSoftware.SyntaxEditor.Commands
+{
+	/// <summary>
+	/// Moves the caret to the start of the current line, toggling between the indentation end and the line start.
+	/// </summary>
+	public class MoveToLineStartCommand : EditCommand {
+
+
+		/// <summary>Executes the command.</summary>
+		/// <param name="context">An <see cref="EditCommandContext"/> that contains the information required to execute the command.</param>
+		public override void Execute(EditCommandContext context) {
+			EditPosition editPosition = context.Selection.EndEditPosition;
+			VisualLine displayLine = context.View.DisplayLines.GetRenderInfo(editPosition.Line);
+			if (context.View.DisplayLines.IsVirtualLine(editPosition.Line))
+				context.Selection.StartEditPosition = new EditPosition(editPosition.Line, 0);
+			else {
+				if (editPosition.Character != displayLine.BreakIndex()) {
+					context.Selection.StartOffset = displayLine.PositionToOffset(displayLine.BreakIndex()).EndOffset();
+				}
+				else
+					context.Selection.StartOffset = displayLine.StartOffset();
+			}
+		}
+
+
+	}
+
+}

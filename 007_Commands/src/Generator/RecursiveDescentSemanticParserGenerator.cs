@@ -1,0 +1,5 @@
+namespace QuaneniaSoftware.SyntaxEditor.ParserGenerator {
+    public partial class RecursiveDescentSemanticParserGenerator {
+        public RecursiveDescentSemanticParserGenerator() { }
+    }
+}

@@ -1,0 +1,7 @@
+namespace QuaneniaSoftware.SyntaxEditor {
+    public enum UndoableModificationChangeType {
+        None,
+        UnsavedChanges,
+        SavedChanges
+    }
+}

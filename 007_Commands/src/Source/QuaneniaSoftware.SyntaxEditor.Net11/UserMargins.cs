@@ -1,0 +1,3 @@
+namespace QuaneniaSoftware.SyntaxEditor {
+    public delegate void UserMarginPaintEventHandler(object sender, UserMarginPaintEventArgs e);
+}

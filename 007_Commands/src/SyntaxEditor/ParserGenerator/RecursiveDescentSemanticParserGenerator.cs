@@ -1,0 +1,239 @@
+using System;
+using System.Collections;
+using System.Text;
+using System.Text.RegularExpressions;
+using QuaneniaSoftware.Properties;
+
+namespace QuaneniaSoftware.SyntaxEditor.ParserGenerator
+{
+	/// <summary>
+	/// Generates a recursive descent semantic parser based on an element tree.
+	/// </summary>
+	public partial class RecursiveDescentSemanticParserGenerator
+	{
+		private string ExpandTokens(ParserGrammar template, string code)
+		{
+			Match match;
+			while (true)
+			{
+				match = Regex.Match(code, @"\{(?:set:(?<Key>\w+))(,\s*get:(?<Value>\w+))?\}", RegexOptions.IgnorePatternWhitespace);
+				if (match.Success)
+				{
+					// Process the bounded match
+					string keyToken = match.Groups["Key"].Value;
+					string valueToken = null;
+					if (match.Groups["Value"].Success) valueToken = match.Groups["Value"].Value;
+					code = code.Substring(0, match.Index) + this.GenerateRuleBody(template, new MarkupNode(-1, 3, template.PendingValues.GetValue(keyToken)), null, null, null, valueToken) + code.Substring(match.Index + match.Length);
+				}
+				else
+					break;
+			}
+			
+			return code.Trim();
+		}
+
+		private void AppendNode(StringBuilder stringBuilder, ref int indentationLevel, ParserGrammar template, GrammarNode rule, MarkupNode statement, Stack contextStack)
+		{
+			bool isVB = (template.OutputLanguage == RecursiveDescentSemanticParserGeneratorOutputLanguage.VB);
+
+			switch (statement.kind)
+			{
+				case 5:
+				{
+					int index = 0;
+					Hashtable caseValues = new Hashtable();
+					
+					// Headers
+					foreach (MarkupNode currentStatement in statement.children)
+					{
+						stringBuilder.Append(new string('\t', indentationLevel));
+
+						// Add a prefix if this is not the first case
+						if (index++ > 0)
+							stringBuilder.Append(isVB ? "\tCase\t" : "\tcase\t");
+
+						stringBuilder.Append(isVB ? "Case\t" : "case\t");
+
+						// Write the statement
+						contextStack.Push(FormatElement(statement, false));
+						stringBuilder.Append(GenerateRuleBody(template, currentStatement, rule, caseValues, contextStack, null));
+						contextStack.Pop();
+
+						stringBuilder.Append((isVB ? ":" : ":") + Environment.NewLine);
+
+						// This nests a level
+						indentationLevel++;
+						contextStack.Push(FormatElement(statement, false));
+						
+						// Write children
+						AppendNode(stringBuilder, ref indentationLevel, template, rule, currentStatement, contextStack);
+
+						contextStack.Pop();
+						indentationLevel--;
+						
+						// 'break' on every case
+						if (!isVB)
+							stringBuilder.Append(new string('\t', indentationLevel) + "\t\tbreak;" + Environment.NewLine);
+					}
+
+					// Default
+					stringBuilder.Append(new string('\t', indentationLevel) + (isVB ? @"Case Else" : @"default:") + Environment.NewLine);
+
+					// Statements
+					stringBuilder.Append(new string('\t', indentationLevel + 1) + (isVB ? @"(Not Specified)" : @"/* (not specified) */") + Environment.NewLine);
+					
+					// Close the switch
+					if (isVB)
+					{
+						stringBuilder.Append(new string('\t', indentationLevel) + "End Select" + Environment.NewLine);
+						return;
+					}
+					break;
+				}
+
+				case 14:
+				{
+					// Comment lines
+					string[] lines = IndentationHelper.SplitLines(statement.text);
+					foreach (string line in lines)
+						stringBuilder.Append(new string('\t', indentationLevel) + (isVB ? "' " : "// ") + line.Trim() + Environment.NewLine);
+					return;
+				}
+
+				case 4:
+				case 13:
+					foreach (MarkupNode childStatement in statement.children)
+					{
+						contextStack.Push(FormatElement(statement, false));
+						AppendNode(stringBuilder, ref indentationLevel, template, rule, childStatement, contextStack);
+						contextStack.Pop();
+					}
+					break;
+
+				case 6:
+					stringBuilder.Append(new string('\t', indentationLevel) + (isVB ? "If\t" : "if\t"));
+					
+					// Write the code
+					if (statement.text != null)
+						stringBuilder.Append(this.ExpandTokens(template, statement.text));
+					else
+						stringBuilder.Append(GenerateRuleBody(template, statement, null, null, null, null));
+
+					stringBuilder.Append((isVB ? " Then" : " {") + Environment.NewLine);
+					
+					foreach (MarkupNode childStatement in statement.children)
+					{
+						// This nests a level
+						indentationLevel++;
+						contextStack.Push(FormatElement(statement, false));
+						AppendNode(stringBuilder, ref indentationLevel, template, rule, childStatement, contextStack);
+						contextStack.Pop();
+						indentationLevel--;
+					}
+					
+					// Close block
+					stringBuilder.Append(new string('\t', indentationLevel) + (isVB ? "End If" : "}") + Environment.NewLine);
+					return;
+
+				case 7:
+					stringBuilder.Append(new string('\t', indentationLevel) + (isVB ? "Do While\t" : "while\t"));
+
+					// Write the code
+					if (statement.text != null)
+						stringBuilder.Append(this.ExpandTokens(template, statement.text));
+					else
+						stringBuilder.Append(GenerateRuleBody(template, statement, null, null, null, null));
+
+					stringBuilder.Append((isVB ? string.Empty : " {") + Environment.NewLine);
+
+					foreach (MarkupNode childStatement in statement.children)
+					{
+						// This nests a level
+						indentationLevel++;
+						contextStack.Push(FormatElement(statement, false));
+						AppendNode(stringBuilder, ref indentationLevel, template, rule, childStatement, contextStack);
+						contextStack.Pop();
+						indentationLevel--;
+					}
+
+					// Close the loop
+					stringBuilder.Append(new string('\t', indentationLevel) + (isVB ? "Loop" : "}") + Environment.NewLine);
+					return;
+
+				case 8:
+					stringBuilder.Append(FormatIndentedText(template, ref indentationLevel, ExpandTokens(template, statement.text)));
+					return;
+
+				case 2:
+				case 3:
+				{
+					bool hasSuccessCode = (statement.name == null || statement.name.Length > 0);
+					bool hasFailureCode = (statement.elseText != null && statement.elseText.Length > 0);
+
+					// -----------------------------------
+					// Write code that performs the semantic check
+					// -----------------------------------
+					stringBuilder.Append(new string('\t', indentationLevel));
+					if (hasSuccessCode)
+						stringBuilder.Append(isVB ? "If\t" : "if\t");
+					else if (hasFailureCode)
+						stringBuilder.Append(isVB ? "If Not\t" : "if (!\t");
+
+					if (statement.kind == 3)
+						stringBuilder.Append(String.Format((isVB ? "Parser." : "this.Parser.") + "Peek_{0}({1})", statement.attributes.Name, (statement.text != null ? ExpandTokens(template, statement.text) : string.Empty)));
+					else
+						stringBuilder.Append(String.Format((isVB ? "Parser." : "this.Parser.") + "Peek_{0}_{1}()", template.GrammarName, statement.attributes.Name));
+
+					if (hasSuccessCode)
+					{
+						if (statement.name == null)
+						{
+							stringBuilder.Append((isVB ? " Then" : " {") + Environment.NewLine);
+							stringBuilder.Append(new string('\t', indentationLevel + 1) + (isVB ? "' (matched)" : "// (matched)") + Environment.NewLine);
+							if (isVB && !hasFailureCode)
+								stringBuilder.Append(new string('\t', indentationLevel) + "End If" + Environment.NewLine);
+						}
+						else
+						{
+							stringBuilder.Append((isVB ? " Then" : " {") + Environment.NewLine);
+							indentationLevel++;
+							stringBuilder.Append(FormatIndentedText(template, ref indentationLevel, ExpandTokens(template, statement.name)));
+							indentationLevel--;
+							if (!isVB)
+								stringBuilder.Append(new string('\t', indentationLevel) + "}" + Environment.NewLine);
+							else if (!hasFailureCode)
+								stringBuilder.Append(new string('\t', indentationLevel) + "End If" + Environment.NewLine);
+						}
+					}
+
+					if (hasFailureCode)
+					{
+						// Add else
+						if (hasSuccessCode)
+							stringBuilder.Append(new string('\t', indentationLevel) + (isVB ? "Else" : "} else {") + Environment.NewLine);
+						else
+							stringBuilder.Append((isVB ? " Then" : ") {") + Environment.NewLine);
+
+						// Nest a level
+						indentationLevel++;
+						stringBuilder.Append(FormatIndentedText(template, ref indentationLevel, ExpandTokens(template, statement.elseText)));
+						indentationLevel--;
+
+						// Close the block
+						stringBuilder.Append(new string('\t', indentationLevel) + (isVB ? "End If" : "}") + Environment.NewLine);
+					}
+
+					if (!hasSuccessCode && !hasFailureCode)
+					{
+						stringBuilder.Append((isVB ? string.Empty : ";") + Environment.NewLine);
+						return;
+					}
+					break;
+				}
+
+				default:
+					throw new InvalidGrammarException(rule.Name, statement.position, String.Format(Resources.ParserGenerator_UnknownStatement, rule.Name));
+			}
+		}
+	}
+}

@@ -1,0 +1,136 @@
+using System;
+using System.Drawing;
+using System.Windows.Forms;
+using QuaneniaSoftware.Drawing;
+using QuaneniaSoftware.SyntaxEditor;
+using QuaneniaSoftware.WinUICore;
+
+internal class SmartTagPopup : PopupControl
+{
+	private IntelliPrompt intelliPrompt;
+
+	internal SmartTagPopup(IntelliPrompt intelliPrompt)
+	{
+		this.intelliPrompt = intelliPrompt;
+		base.AutoClose = false;
+		base.DropShadowEnabled = intelliPrompt.DropShadowEnabled;
+	}
+
+	private bool IsOver
+	{
+		get
+		{
+			return base.Visible && base.RectangleToScreen(base.ClientRectangle).Contains(Control.MousePosition);
+		}
+	}
+
+	internal void UpdateSize()
+	{
+		Size size;
+		if (this.ActiveSmartTag != null && this.ActiveSmartTag.Image != null)
+		{
+			size = this.ActiveSmartTag.Image.Size;
+		}
+		else 
+		{
+			size = new Size(16, 16);
+		}
+		Size size2 = size;
+		size2.Width += (this.IsOver ? 16 : 6);
+		size2.Height += 6;
+		base.Size = size2;
+		if (base.Visible)
+		{
+			base.Invalidate();
+		}
+	}
+
+	private SmartTag ActiveSmartTag
+	{
+		get
+		{
+			return this.intelliPrompt.SmartTag.ActiveSmartTag;
+		}
+	}
+	
+	public override Rectangle DisplayRectangle
+	{
+		get
+		{
+			Rectangle clientRectangle = base.ClientRectangle;
+			clientRectangle.Inflate(-1, -1);
+			return clientRectangle;
+		}
+	}
+
+	protected override void OnMouseDown(MouseEventArgs e)
+	{
+		base.OnMouseDown(e);
+		if (this.intelliPrompt != null)
+		{
+			this.intelliPrompt.SyntaxEditor.Focus();
+		}
+		this.intelliPrompt.QuickInfo.Hide();
+		this.intelliPrompt.SyntaxEditor.OnIntelliPromptSmartTagClicked(EventArgs.Empty);
+	}
+
+	protected override void OnMouseEnter(EventArgs e)
+	{
+		base.OnMouseEnter(e);
+		this.intelliPrompt.SyntaxEditor.SetFocusCheck(5);
+		this.UpdateSize();
+		if (this.ActiveSmartTag != null && this.ActiveSmartTag.ToolTipText != null)
+		{
+			this.intelliPrompt.QuickInfo.Show(this.intelliPrompt.SyntaxEditor.PointToClient(new Point(base.Bounds.Left, base.Bounds.Bottom + 5)), this.ActiveSmartTag.ToolTipText);
+		}
+	}
+
+	protected override void OnMouseLeave(EventArgs e)
+	{
+		this.intelliPrompt.QuickInfo.Hide();
+		base.OnMouseLeave(e);
+		this.UpdateSize();
+		if (this.intelliPrompt.SmartTag.AutoHideTimeout > 0)
+		{
+			this.intelliPrompt.SyntaxEditor.SetTimerUpdateTimerInterval(5, this.intelliPrompt.SmartTag.AutoHideTimeout);
+		}
+	}
+
+	protected override void OnPaintBackground(PaintEventArgs e)
+	{
+		bool isOver = this.IsOver;
+		if (!isOver)
+		{
+			SolidColorBackgroundFill.Draw(e.Graphics, this.DisplayRectangle, SystemColors.Window);
+		}
+		else 
+		{
+			SolidColorBackgroundFill.Draw(e.Graphics, this.DisplayRectangle, WindowsColorScheme.WindowsClassic.BarButtonHotBack);
+		}
+		SimpleBorder.Draw(e.Graphics, base.ClientRectangle, SimpleBorderStyle.Inset3D, WindowsColorScheme.WindowsClassic.BarButtonHotBorder);
+		if (this.ActiveSmartTag != null)
+		{
+			if (this.ActiveSmartTag.Image != null)
+			{
+				DrawingHelper.DrawImage(e.Graphics, this.ActiveSmartTag.Image, base.ClientRectangle.Left + 3, base.ClientRectangle.Top + 3, 1f, RotateFlipType.RotateNoneFlipNone);
+			}
+		}
+		if (isOver)
+		{
+			int num = base.ClientRectangle.Right - 9;
+			int num2 = base.ClientRectangle.Top + (base.ClientRectangle.Height - 4) / 2;
+			Pen pen = new Pen(WindowsColorScheme.WindowsClassic.BarButtonText);
+			e.Graphics.DrawLines(pen, new Point[]
+			{
+				new Point(num, num2),
+				new Point(num + 6, num2),
+				new Point(num + 5, num2 + 1),
+				new Point(num + 1, num2 + 1),
+				new Point(num + 2, num2 + 2),
+				new Point(num + 4, num2 + 2),
+				new Point(num + 3, num2 + 3)
+			});
+			pen.Dispose();
+		}
+	}
+}

@@ -1,0 +1,19 @@
+namespace DorreVik.WinForms.ImagXpress8
+{
+	/// <summary>
+	/// Specifies the evaluation mode.
+	/// </summary>
+	public enum EvaluationMode : int
+	{
+		/// <summary>
+		/// Automatically.
+		/// </summary>
+		Automatic = 0,
+
+		/// <summary>
+		/// Watermark effect.
+		/// </summary>
+		Watermark = 1
+	}
+
+}

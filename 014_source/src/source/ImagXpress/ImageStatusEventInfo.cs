@@ -1,0 +1,8 @@
+namespace DorreVik.WinForms.ImagXpress8
+{
+	internal struct ImageStatusEventInfo
+	{
+		internal Operation operation;
+		internal ImageStatus status;
+	}
+}

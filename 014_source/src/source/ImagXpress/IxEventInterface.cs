@@ -1,0 +1,11 @@
+namespace DorreVik.WinForms.ImagXpress8
+{
+	using System;
+
+	internal struct IxEventInterface
+	{
+		internal IntPtr IxObject;
+		internal IntPtr InterfaceObject;
+		internal IntPtr callbackFunction;
+	}
+}

@@ -1,0 +1,8 @@
+namespace DorreVik.WinForms.ImagXpress8
+{
+	internal struct LoadOptionsMetafileData
+	{
+		internal bool convertToDib;
+		internal ResolutionData resolution;
+	}
+}

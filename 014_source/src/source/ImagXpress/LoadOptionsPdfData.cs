@@ -1,0 +1,7 @@
+namespace DorreVik.WinForms.ImagXpress8
+{
+	internal struct LoadOptionsPdfData
+	{
+		internal bool swapBlackAndWhite;
+	}
+}
