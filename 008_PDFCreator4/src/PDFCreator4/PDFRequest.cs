@@ -29,7 +29,7 @@ namespace Brivanex.PDFCreator
 		public string GenerateRequestFile() 
 		{
             try {
-                string FileName = @"C:\PDF_REQUESTS\" + System.Guid.NewGuid().ToString() + ".pcr";
+                string FileName = Path.Combine(@"C:\PDF_REQUESTS", System.Guid.NewGuid().ToString() + ".pcr");
 
                 FileStream fsOut = new FileStream(FileName, FileMode.CreateNew, FileAccess.Write);
                 StreamWriter sw = new StreamWriter(fsOut);
