@@ -20,7 +20,8 @@ namespace DorreVik.WinForms.ImagXpress7
 	{
 		ADDONBEHAVIOR_ShowEval = 1,
 		ADDONBEHAVIOR_FailWithError = 2,
-		ADDONBEHAVIOR_ShowEvalTopMost=3
+		ADDONBEHAVIOR_ShowEvalTopMost=3,
+		displayAddOn = ADDONBEHAVIOR_ShowEval
 	}
 	/// <summary>   
 	///		Specifies the horizontal alignment.
@@ -29,7 +30,8 @@ namespace DorreVik.WinForms.ImagXpress7
 	{
 		ALIGNH_Left =0,
 		ALIGNH_Center=1,		
-		ALIGNH_Right =2
+		ALIGNH_Right =2,
+		alignHCenter = ALIGNH_Center
 	}
 	/// <summary>
 	///		Specifies the vertical alignment.
@@ -38,7 +40,8 @@ namespace DorreVik.WinForms.ImagXpress7
 	{
 		ALIGNV_Top =0,
 	    ALIGNV_Center = 1,
-		ALIGNV_Bottom = 2
+		ALIGNV_Bottom = 2,
+		alignVCenter = ALIGNV_Center
 	}
 	/// <summary>
 	///		Specifies asychronous priority.
@@ -47,7 +50,8 @@ namespace DorreVik.WinForms.ImagXpress7
 	{
 		ASYNC_Low = -1,
 	    ASYNC_Normal = 0,
-	    ASYNC_High = 1
+	    ASYNC_High = 1,
+	    asyncPriorityNormal = ASYNC_Normal
 	}
 	/// <summary>
 	///		Specifies auto-sizing behavior for the image control.
@@ -61,7 +65,8 @@ namespace DorreVik.WinForms.ImagXpress7
 	    ISIZE_BestFit = 4,
 	    ISIZE_CropImage = 5,
 		ISIZE_FitWidth = 6,
-		ISIZE_FitHeight = 7
+		ISIZE_FitHeight = 7,
+		AutoSizePicture = ISIZE_ResizeControl
 	}
 	/// <summary>
 	///		Specifies the buffer blur level.
@@ -91,7 +96,8 @@ namespace DorreVik.WinForms.ImagXpress7
 	    STYLE_Dash = 2,
 	    STYLE_Dot = 3,
 	    STYLE_DashDot = 4,
-	    STYLE_DashDotDot = 5
+	    STYLE_DashDotDot = 5,
+	    drawSolid = STYLE_Solid
 	}
 	/// <summary>
 	///		Specifies the border shape.
@@ -104,7 +110,8 @@ namespace DorreVik.WinForms.ImagXpress7
 		BORD_Flat, 
 		BORD_RaisedResizer, 
 		BORD_InsetResizer, 
-		BORD_InsetThickResizer
+		BORD_InsetThickResizer,
+		borderSingle = BORD_Flat
 	}
 	/// <summary>
 	///		Specifies how to cancel the slideshow.
@@ -121,12 +128,14 @@ namespace DorreVik.WinForms.ImagXpress7
 		CM_MouseMove,
 		CM_KeyOrButton,
 		CM_KeyOrMove,
+		cancelModeFile = CM_None
 	}
 	public enum enumCompressInMemory
 	{
 		CMEM_NONE,
 		CMEM_NOFOCUS,
-		CMEM_ALWAYS
+		CMEM_ALWAYS,
+		compressInMemoryAlways = CMEM_ALWAYS
 	}
 	/// <summary>
 	///		Specifies the method for adjusting contrast
@@ -196,7 +205,8 @@ namespace DorreVik.WinForms.ImagXpress7
 		PEN_CopyPen = 13,
 		PEN_MergePenNot = 14,
 		PEN_MergePen = 15,
-		PEN_Whiteness = 16
+		PEN_Whiteness = 16,
+		CopyPen = PEN_CopyPen
 	}	
 	/// <summary>
 	///		Specifies the ImagXpress Edition name.
@@ -206,7 +216,8 @@ namespace DorreVik.WinForms.ImagXpress7
 		EDITION_Std = 1,
 		EDITION_View = 2,
 		EDITION_Prof = 3,
-		EDITION_Photo = 4
+		EDITION_Photo = 4,
+		ProfessionalEdition = EDITION_Prof
 
 	}
 	/// <summary>
@@ -215,7 +226,8 @@ namespace DorreVik.WinForms.ImagXpress7
 	public enum enumEvaluationMode
 	{
 		EVAL_Automatic,
-		EVAL_Watermark
+		EVAL_Watermark,
+		EvaluationNoTimeOut = EVAL_Automatic
 	}
 	/// <summary>   
 	///		Events are defined, which can be handled in any way the user defines.
@@ -260,7 +272,8 @@ namespace DorreVik.WinForms.ImagXpress7
 	public enum enumFTPMode
 	{
 		FTP_PASSIVE = 1,
-		FTP_ACTIVE = 0	
+		FTP_ACTIVE = 0,	
+		FTPModeActive = FTP_ACTIVE
 	}
 	/// <summary>
 	///		Specifies the image position in Windows fileformat.
@@ -270,7 +283,8 @@ namespace DorreVik.WinForms.ImagXpress7
 		FO_IMAGE,
 		FO_TIFFII,
 		FO_TIFFMM,
-		FO_UNKNOWN
+		FO_UNKNOWN,
+		useFileOffsetNo = FO_IMAGE
 	}
 	/// <summary>   
 	///		Specifies the fill style.
@@ -284,7 +298,8 @@ namespace DorreVik.WinForms.ImagXpress7
 		FILL_DownwardDiagonal = 4,
 		FILL_UpwardDiagonal = 5,
 		FILL_Cross = 6,
-		FILL_DiagonalCross = 7
+		FILL_DiagonalCross = 7,
+		drawFillNull = FILL_Transparent
 	}
 	/// <summary>   
 	///		Specifies the GIF file type.
@@ -292,7 +307,8 @@ namespace DorreVik.WinForms.ImagXpress7
 	public enum enumGIFType
 	{
 		GIF89a,	//GIF 89a format
-		GIF87a	//GIF 87a format
+		GIF87a,	//GIF 87a format
+		gifGIF87 = GIF87a
 	}	 
 	/// <summary>
 	///		Specifies the gray rendering mode.
@@ -300,7 +316,8 @@ namespace DorreVik.WinForms.ImagXpress7
 	public enum enumGrayMode 
 	{ 
 		GRAY_Standard, 
-		GRAY_Medical
+		GRAY_Medical,
+		GrayModeBlackWhite = GRAY_Standard
 	}
 	public enum enumIPEffect
 	{
@@ -395,7 +412,8 @@ namespace DorreVik.WinForms.ImagXpress7
 		IRes_NA,
 		IRes_None,
 		IRes_Inch,
-		IRes_Cm
+		IRes_Cm,
+		irInch = IRes_Inch
 	}
 	/// <summary>
 	///		Events are defined, which can be handled in any way the user defines.
@@ -493,7 +511,8 @@ namespace DorreVik.WinForms.ImagXpress7
 	public enum enumJP2Type
 	{
 		JP2_LOSSY,
-		JP2_LOSSLESS
+		JP2_LOSSLESS,
+		JP2_JP2 = JP2_LOSSY
 	}
 	public enum enumLoadMode
 	{
@@ -510,7 +529,8 @@ namespace DorreVik.WinForms.ImagXpress7
 		LR_180DEGREES,
 		LR_270DEGREES,
 		LR_FLIP,
-		LR_MIRROR
+		LR_MIRROR,
+		loadRotatedNo = LR_NONE
 	}
 	/// <summary>
 	///		Specifies the thumbnail size.
@@ -520,7 +540,8 @@ namespace DorreVik.WinForms.ImagXpress7
 		THUMBNAIL_None,
 		THUMBNAIL_4,
 		THUMBNAIL_16,
-		THUMBNAIL_64
+		THUMBNAIL_64,
+		thumbNone = THUMBNAIL_None
 	}
 	/// <summary>
 	///		Specifies the pixel values that correspond to the colors black and white.
@@ -617,7 +638,8 @@ namespace DorreVik.WinForms.ImagXpress7
 	    MP_ArrowHourglass = 41,
 	    MP_ArrowQuestion = 42,
 	    MP_SizeAll = 43,
-		MP_Custom = 99
+		MP_Custom = 99,
+		mousePointerDefault = MP_Default
 	}
 	/// <summary>
 	///		Specifies action of dropping files to the OLE container.
@@ -626,7 +648,8 @@ namespace DorreVik.WinForms.ImagXpress7
 	{
 		OLEDROP_NONE,
 		OLEDROP_MANUAL,
-		OLEDROP_AUTOMATIC
+		OLEDROP_AUTOMATIC,
+		OLEDropNone = OLEDROP_NONE
 	}
 	/// <summary>   
 	///		Specifies the palette type.
@@ -637,7 +660,8 @@ namespace DorreVik.WinForms.ImagXpress7
 		IPAL_Fixed,		
 		IPAL_Gray,
 		IPAL_PalFile,
-		IPAL_UserDefined
+		IPAL_UserDefined,
+		palColorOptimized = IPAL_Optimized
 	}
 	/// <summary>   
 	///		Specifies the image display behavior for the paletted and non-paletted display.
@@ -646,7 +670,8 @@ namespace DorreVik.WinForms.ImagXpress7
 	{
 		DM_TrueColor,
 		DM_PaletteColor,
-		DM_VGAColor		//16 colors display only
+		DM_VGAColor,		//16 colors display only
+		picDisplayModeCopy = DM_TrueColor
 	}
 	/// <summary>   
 	///		Specifies options for the pixel format and structure.
@@ -689,7 +714,8 @@ namespace DorreVik.WinForms.ImagXpress7
 	public enum enumPortableType
 	{
 		PT_Binary,
-		PT_Ascii
+		PT_Ascii,
+		PortableBinary = PT_Binary
 	}
 	/// <summary>
 	///		Specifies the JP2 progression order for compression
@@ -701,7 +727,8 @@ namespace DorreVik.WinForms.ImagXpress7
         PO_RLCP = 2,
         PO_RPCL = 3,
         PO_PCRL = 4,
-        PO_CPRL = 5
+        PO_CPRL = 5,
+        JP2_LRCP = PO_LRCP
 	}
 	public enum enumPropertyLocations
 	{
@@ -783,7 +810,9 @@ namespace DorreVik.WinForms.ImagXpress7
 		FT_DIB = 42,
 		FT_TIFF_CMYK = 43,
 		FT_JPEG_CMYK = 44,
-		FT_JB2 = 45
+		FT_JB2 = 45,
+		TIFF = FT_TIFF,
+		PDF = FT_PDF
 	}
 	/// <summary>
 	///		Specifies the JPEG chroma subsampling.
@@ -793,14 +822,16 @@ namespace DorreVik.WinForms.ImagXpress7
 		SS_111,
 		SS_211,
 		SS_411,
-		SS_211v
+		SS_211v,
+		JPEG_SUBSAMP_411 = SS_411
 	}
 	/// <summary>
 	///		Specifies the LJP method.
 	/// </summary>
 	public enum enumSaveLJPCompMethod
 	{
-		LJPMETHOD_JPEG
+		LJPMETHOD_JPEG,
+		LJP_LOSSLESS = LJPMETHOD_JPEG
 	}
 	/// <summary>
 	///		Specifies the LJP type.
@@ -808,7 +839,8 @@ namespace DorreVik.WinForms.ImagXpress7
 	public enum enumSaveLJPCompType
 	{
 		LJPTYPE_RGB,
-		LJPTYPE_YCBCR
+		LJPTYPE_YCBCR,
+		LJP_LOSSY = LJPTYPE_RGB
 	}
 	/// <summary>
 	///		Specifies the type of image compression.
@@ -823,7 +855,8 @@ namespace DorreVik.WinForms.ImagXpress7
 		PDF_Compress_JBIG2,
 		PDF_Compress_SequentialJPEG,
 		PDF_Compress_CMYK_JPEG,
-		PDF_Compress_Default
+		PDF_Compress_Default,
+		SavePDFCompressionG4 = PDF_Compress_G4
 	}
 	/// <summary>
 	///		Specifies the image Tiff byte order.
@@ -846,7 +879,9 @@ namespace DorreVik.WinForms.ImagXpress7
 		TIFF_PackBits,
 		TIFF_JPEG,
 		TIFF_Deflate,
-		TIFF_CCITTFAX3_2D
+		TIFF_CCITTFAX3_2D,
+		compressTiffUncompressed = TIFF_Uncompressed,
+		compressTiffG4Fax = TIFF_CCITTFAX4
 	}
 	/// <summary>   
 	///		Specifies the scrollbar type.
@@ -856,7 +891,8 @@ namespace DorreVik.WinForms.ImagXpress7
 		SB_None,
 		SB_Horizontal,
 		SB_Vertical,
-		SB_Both
+		SB_Both,
+		ScrollbarsNone = SB_None
 	}
 	/// <summary>   
 	///		Specifies the sharpen filter.
@@ -893,7 +929,8 @@ namespace DorreVik.WinForms.ImagXpress7
 	{
 		TRANSPARENT_None,
 		TRANSPARENT_ClosestMatch,
-		TRANSPARENT_ExactMatch
+		TRANSPARENT_ExactMatch,
+		TransparencyMatchOff = TRANSPARENT_None
 	}
 
 	/// <summary>   

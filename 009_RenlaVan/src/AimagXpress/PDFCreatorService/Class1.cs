@@ -13,6 +13,7 @@ namespace PDFCreatorService
 		private DorreVik.WinForms.ImagXpress7.PICImagXpress picImagXpress1;
 		private DorreVik.WinForms.ImagXpress7.PICImagXpress picImagXpress2;
 		private System.Timers.Timer timer1;
+		private bool stopped;
 
 		/// <summary>
 		/// Required designer variable.
@@ -380,16 +381,23 @@ namespace PDFCreatorService
 
 		protected override void OnStart(string[] args)
 		{
+			this.stopped = false;
 			this.timer1.Enabled = true;
 		}
 
 		protected override void OnStop()
 		{
-			this.timer1.Enabled = false;
+			lock (this.timer1)
+			{
+				this.stopped = true;
+				this.timer1.Enabled = false;
+			}
 		}
 
 		private void timer1_Elapsed(object sender, System.Timers.ElapsedEventArgs e)
 		{
+			String filename = null;
+			FileStream stream = null;
 			try
 			{
 				this.timer1.Enabled = false;
@@ -403,8 +411,8 @@ namespace PDFCreatorService
 				System.IO.FileInfo[] files = dInfo.GetFiles("*.pcr");
 				foreach(FileInfo file in files)
 				{
-					String filename = file.FullName;
-					FileStream stream = new FileStream(file.FullName, FileMode.Open, FileAccess.Read);
+					filename = file.FullName;
+					stream = new FileStream(file.FullName, FileMode.Open, FileAccess.Read);
 					StreamReader reader = new StreamReader(stream);
 					String line = null;
 					String PDFNAME = null;
@@ -421,7 +429,7 @@ namespace PDFCreatorService
 						}
 						else if (splitty[0] == "IMAGE")
 						{
-							if(splitty[1].ToLower().EndsWith(".tif"))
+							if(splitty[1].ToLower().EndsWith(".tif") || splitty[1].ToLower().EndsWith(".tiff"))
 							{
 								String tempTiffPath = null;
 								if(!Directory.Exists("C:\\TIF"))
@@ -435,7 +443,7 @@ namespace PDFCreatorService
 								{
 									for (int i = 1; i <= numPages; i++)
 									{
-										tempTiffPath = "C:\\TIF\\" + System.Guid.NewGuid().ToString() + ".tif";
+										tempTiffPath = Path.Combine("C:\\TIF", System.Guid.NewGuid().ToString() + ".tif");
 										this.picImagXpress2.PageNbr = i;
 										this.picImagXpress2.SaveFileName = tempTiffPath;
 										this.picImagXpress2.FileName = splitty[1];
@@ -472,7 +480,7 @@ namespace PDFCreatorService
 								{
 									for (int i = 1; i <= numPages; i++)
 									{
-										tempPDFPath = "C:\\PDFX\\" + System.Guid.NewGuid().ToString() + ".pdf";
+										tempPDFPath = Path.Combine("C:\\PDFX", System.Guid.NewGuid().ToString() + ".pdf");
 										this.picImagXpress2.PageNbr = i;
 										this.picImagXpress2.SaveFileName = tempPDFPath;
 										this.picImagXpress2.FileName = splitty[1];
@@ -513,10 +521,19 @@ namespace PDFCreatorService
 			catch(Exception exc)
 			{
 				EventLog.WriteEntry(exc.Message.ToString(), EventLogEntryType.Warning);
+				// the request that failed is taken away, so that it does not stop the ones after it
+				if (stream != null)
+				{
+					stream.Close();
+					System.IO.File.Delete(filename);
+				}
 			}
 			finally
 			{
-				this.timer1.Enabled = true;
+				lock (this.timer1)
+				{
+					this.timer1.Enabled = !this.stopped;
+				}
 			}
 
 		}
