@@ -1,6 +1,7 @@
 using System;
 using System.ComponentModel;
 using System.Workflow.ComponentModel;
+using System.Workflow.ComponentModel.Compiler;
 using System.Workflow.ComponentModel.Design;
 using System.Workflow.ComponentModel.Serialization;
 using DorreVik.WinForms.ScanFix5;

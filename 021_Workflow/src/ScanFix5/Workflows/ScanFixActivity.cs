@@ -115,11 +115,11 @@ namespace DorreVik.Workflow.ScanFix5
 					this.DebugLogFile = scanFix.DebugLogFile;
 				}
 			}
-			catch (ScanFixUnsupportedImageException ex)
+			catch (DorreVik.WinForms.ScanFix5.ScanFixUnsupportedImageException ex)
 			{
 				throw new ScanFixUnsupportedImageException("An error occurred in DorreVik.Workflow.ScanFix5 - See InnerException for additional information.", ex);
 			}
-			catch (ScanFixException ex)
+			catch (DorreVik.WinForms.ScanFix5.ScanFixException ex)
 			{
 				throw new ScanFixException("An error occurred in DorreVik.Workflow.ScanFix5 - See InnerException for additional information.", ex);
 			}
@@ -243,11 +243,11 @@ namespace DorreVik.Workflow.ScanFix5
 					}
 
 			}
-			catch (ScanFixUnsupportedImageException ex)
+			catch (DorreVik.WinForms.ScanFix5.ScanFixUnsupportedImageException ex)
 			{
 				throw new ScanFixUnsupportedImageException("An error occurred in DorreVik.Workflow.ScanFix5 - See InnerException for additional information.", ex);
 			}
-			catch (ScanFixException ex)
+			catch (DorreVik.WinForms.ScanFix5.ScanFixException ex)
 			{
 				throw new ScanFixException("An error occurred in DorreVik.Workflow.ScanFix5 - See InnerException for additional information.", ex);
 			}

@@ -260,4 +260,47 @@ namespace DorreVik.Workflow.ScanFix5
 		}
 		#endregion
 	}
+
+	/// <summary>
+	/// Validator class for <see cref="Deskew" /> (from the alternative copy src/ScanFix5Activity/Deskew.cs).
+	/// </summary>
+	internal class DeskewValidator : ScanFixInActivityValidator
+	{
+		//  Perform workflow validation on the activity properties.
+		public override ValidationErrorCollection Validate(ValidationManager manager, object obj)
+		{
+			ValidationErrorCollection validationErrors;
+			validationErrors = base.Validate(manager, obj);
+			Deskew activity = obj as Deskew;
+			if ((activity != null) && (activity.Parent != null))
+			{
+				if (0 > activity.MinimumConfidence || 100 < activity.MinimumConfidence)
+				{
+					ValidationError validationError = new ValidationError("MinimumConfidence must be between 0 and 100", 100);
+					validationError.PropertyName = "MinimumConfidence";
+					validationErrors.Add(validationError);
+				}
+				if (0.0 > activity.MaximumAcceptableAngle || 2.0 < activity.MaximumAcceptableAngle)
+				{
+					ValidationError validationError = new ValidationError("MaximumAcceptableAngle must be between 0.0 and 2.0", 101);
+					validationError.PropertyName = "MaximumAcceptableAngle";
+					validationErrors.Add(validationError);
+				}
+				if (activity.PadColor != System.Drawing.Color.Black && activity.PadColor != System.Drawing.Color.White)
+				{
+					ValidationError validationError = new ValidationError("PadColor must be Black or White", 102);
+					validationError.PropertyName = "PadColor";
+					validationErrors.Add(validationError);
+				}
+				if (1 > activity.Quality || 100 < activity.Quality)
+				{
+					ValidationError validationError = new ValidationError("Quality must be between 1 and 100", 103);
+					validationError.PropertyName = "Quality";
+					validationErrors.Add(validationError);
+				}
+			}
+
+			return validationErrors;
+		}
+	}
 }

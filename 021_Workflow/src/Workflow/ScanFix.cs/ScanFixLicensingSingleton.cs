@@ -151,7 +151,7 @@ namespace DorreVik.Workflow.ScanFix5
 				}
 
 				
-				scanFix.License.EvaluationMode = evaluationMode;
+				scanFix.License.EvaluationMode = (SFX.EvaluationChoice)evaluationMode;
 
 				if ((UnlockCode1 != 0) && (UnlockCode2 != 0) && (UnlockCode3 != 0) && (UnlockCode4 != 0))
 				{
@@ -160,9 +160,9 @@ namespace DorreVik.Workflow.ScanFix5
 
 				if (licEdition != 0)
 				{
-					scanFix.License.LicenseEdition = licEdition;
+					scanFix.License.LicenseEdition = (SFX.LicenseChoice)licEdition;
 				}
-				licEdition = scanFix.License.LicenseEdition;
+				licEdition = (LicenseChoice)scanFix.License.LicenseEdition;
 			}
 			catch (SFX.ScanFixUnsupportedImageException ex)
 			{
