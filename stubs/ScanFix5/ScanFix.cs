@@ -130,7 +130,10 @@ namespace DorreVik.WinForms.ScanFix5
 			{
 				image = ToArgbBitmap();
 			}
-			image.SetResolution(dpiX, dpiY);
+			if (dpiX > 0 && dpiY > 0)
+			{
+				image.SetResolution(dpiX, dpiY);
+			}
 			return image;
 		}
 
