@@ -750,12 +750,20 @@ namespace DorreVik.WinForms.ScanFix5
 				{
 					int top = line.TopAt(x);
 					int bottom = line.BottomAt(x);
-					// a stroke that goes on above or below the line crosses it and stays
-					if (top < 0 || (top > 0 && mask[(top - 1) * width + x]) || (bottom < height - 1 && mask[(bottom + 1) * width + x]))
+					if (top < 0)
 					{
 						continue;
 					}
-					for (int y = top; y <= bottom; y++)
+					// a ragged edge of one pixel goes with the line; a stroke that goes on further above or below crosses it and stays
+					int above = 0;
+					int below = 0;
+					while (above < 2 && top - above > 0 && mask[(top - above - 1) * width + x]) above++;
+					while (below < 2 && bottom + below < height - 1 && mask[(bottom + below + 1) * width + x]) below++;
+					if (above > 1 || below > 1)
+					{
+						continue;
+					}
+					for (int y = top - above; y <= bottom + below; y++)
 					{
 						mask[y * width + x] = false;
 					}

@@ -134,7 +134,11 @@ namespace DorreVik.WinForms.ScanFix5
 			{
 				image.SetResolution(dpiX, dpiY);
 			}
-			return image;
+			// given back decoded from PNG, not as a memory bitmap, so that libgdiplus lets the caller add metadata to it
+			MemoryStream png = new MemoryStream();
+			image.Save(png, ImageFormat.Png);
+			image.Dispose();
+			return Image.FromStream(png);
 		}
 
 		public void Dispose()

@@ -112,8 +112,13 @@ namespace Tests.ScanFix5
 			DesignerAttribute attribute = (DesignerAttribute)TypeDescriptor.GetAttributes(typeof(Deskew))[typeof(DesignerAttribute)];
 			IDesigner designer = (IDesigner)Activator.CreateInstance(Type.GetType(attribute.DesignerTypeName), true);
 			designer.Initialize(new Deskew());
+			DesignerVerb about = designer.Verbs.Cast<DesignerVerb>().Single(verb => verb.Text.Contains("About ScanFix5 Workflow"));
 
-			Assert.Contains(designer.Verbs.Cast<DesignerVerb>(), verb => verb.Text.Contains("About ScanFix5 Workflow"));
+			Assert.NotNull(about);
+			// the box the verb shows builds, logo resource included (showing it is modal)
+			using ((IDisposable)Activator.CreateInstance(typeof(Deskew).Assembly.GetType("DorreVik.WinForms.Common.AboutBox"), true))
+			{
+			}
 		}
 	}
 }
