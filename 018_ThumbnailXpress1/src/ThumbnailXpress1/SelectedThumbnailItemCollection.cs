@@ -184,7 +184,7 @@ namespace DorreVik.WinForms.ThumbnailXpress1
 				throw ErrorHandler.HandleLibraryError(oDetail);
 			}
 
-			return this.Count;
+			return nIndex;
 		}
 
 		/// <summary>

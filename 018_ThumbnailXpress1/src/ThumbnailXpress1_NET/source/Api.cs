@@ -267,7 +267,7 @@ namespace DorreVik.WinForms.ThumbnailXpress1
 			if(0 == ret)				
 				throw ErrorHandler.HandleLibraryError(errorInfo);
 
-			return this.Count;
+			return this.Count - 1;
 		}
 
 		//----------------------
