@@ -19,6 +19,11 @@ namespace DorreVik.WinForms.ImagXpress8
 		/// Displays the evaluation dialog on top, above anything else. It can't be 
 		/// moved behind a form.
 		/// </summary>		
-		ShowEvaluationDialogTopMost = 3
+		ShowEvaluationDialogTopMost = 3,
+
+		/// <summary>
+		/// Leaves the behavior to the component that owns the add-on.
+		/// </summary>
+		OwnerBehavior = 0
 	}
 }

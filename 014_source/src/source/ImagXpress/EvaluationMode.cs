@@ -13,7 +13,17 @@ namespace DorreVik.WinForms.ImagXpress8
 		/// <summary>
 		/// Watermark effect.
 		/// </summary>
-		Watermark = 1
+		Watermark = 1,
+
+		/// <summary>
+		/// Warning that the distribution is not licensed.
+		/// </summary>
+		DistributionWarning = 2,
+
+		/// <summary>
+		/// Runs unlicensed.
+		/// </summary>
+		UnlicensedMode = 3
 	}
 
 }

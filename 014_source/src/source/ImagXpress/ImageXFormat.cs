@@ -75,6 +75,16 @@ namespace DorreVik.WinForms.ImagXpress8
 
 		Jbig2 = 33,
 
-		CameraRaw = 34
+		CameraRaw = 34,
+
+		Icon = Ico,
+
+		Jls = JpegLs,
+
+		Jp2 = Jpeg2000,
+
+		Ljp = LosslessJpeg,
+
+		WSQ = Wsq
 	}
 }

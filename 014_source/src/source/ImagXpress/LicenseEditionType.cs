@@ -12,6 +12,14 @@ namespace DorreVik.WinForms.ImagXpress8
 
 		ImagXpressDocument = 2,
 
-		ImagXpressPhoto = 3
+		ImagXpressPhoto = 3,
+
+		Standard = ImagXpressStandard,
+
+		View = ImagXpressView,
+
+		Document = ImagXpressDocument,
+
+		Photo = ImagXpressPhoto
 	}
 }

@@ -7,7 +7,7 @@ using System.Globalization;
 using System.Security.Permissions;
 
 
-[assembly:System.Runtime.CompilerServices.CLSCompliant(true)] 
+[assembly:System.CLSCompliant(true)] 
 
 
 namespace DorreVik.WinForms.ImagXpress8 
@@ -160,7 +160,7 @@ namespace DorreVik.WinForms.ImagXpress8
 
 					ScrollBars scrollBars = ScrollBars.None;
 					ScrollEventType scrollEventType = ScrollEventType.ThumbTrack;
-					Point currentScrollPos = _scrollPosition;
+					Point currentScrollPos = ScrollPosition;
 					bool bDeltaX = (eventData.scroll.nDeltaX != 0);
 					bool bDeltaY = (eventData.scroll.nDeltaY != 0);
 					
@@ -231,6 +231,20 @@ namespace DorreVik.WinForms.ImagXpress8
 		}
 
 		internal WorkerImports.DesignRunProc pDesignRun;
+
+		/// <summary>
+		/// Creates the view control and its view in the worker.
+		/// </summary>
+		public ImageXView()
+		{
+			InitializeStyles();
+			InitializeComponent();
+			Initialize();
+			_allowUpdate = true;
+			_rubberband = new Rubberband();
+			_sprite = new Sprite();
+			_toolbar = new Toolbar();
+		}
 
      	#region protected
 
@@ -639,7 +653,7 @@ namespace DorreVik.WinForms.ImagXpress8
 			if (ScrollEvent != null)
 			{
 				ScrollEventType scrollEventType = TranslateScrollEventType(m.WParam);
-				Point currentScrollPos = _scrollPosition;
+				Point currentScrollPos = ScrollPosition;
 				ScrollEventArgs e = new ScrollEventArgs(ScrollBars.Horizontal, scrollEventType, currentScrollPos);
 				ScrollEvent(this, e);
 			}
@@ -656,7 +670,7 @@ namespace DorreVik.WinForms.ImagXpress8
 			if (ScrollEvent != null)
 			{
 				ScrollEventType scrollEventType = TranslateScrollEventType(m.WParam);
-				Point currentScrollPos = _scrollPosition;
+				Point currentScrollPos = ScrollPosition;
 				ScrollEventArgs e = new ScrollEventArgs(ScrollBars.Vertical, scrollEventType, currentScrollPos);
 				ScrollEvent(this, e);
 			}
@@ -844,6 +858,16 @@ namespace DorreVik.WinForms.ImagXpress8
 		[Browsable(false)]
 		public Point ScrollPosition
 		{
+			get
+			{
+				if (IsValidControl())
+				{
+					_scrollPosition.X = WorkerImports.PS_GetScrollX(_viewPointer);
+					_scrollPosition.Y = WorkerImports.PS_GetScrollY(_viewPointer);
+				}
+				return _scrollPosition;
+			}
+
 			set
 			{
 				_scrollPosition = value;
@@ -1795,7 +1819,8 @@ namespace DorreVik.WinForms.ImagXpress8
 			set
 			{ 
 				_medical = value; 
-				_medical.Flush(_viewPointer); 
+				if (_medical != null)
+					_medical.Flush(_viewPointer); 
 			}
 		}
 

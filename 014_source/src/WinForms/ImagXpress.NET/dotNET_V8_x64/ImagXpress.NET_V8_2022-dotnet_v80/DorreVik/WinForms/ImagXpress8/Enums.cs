@@ -323,7 +323,8 @@ namespace DorreVik.WinForms.ImagXpress8
 		Rotate180,
 		Rotate270,
 		RotateFlip,
-		RotateMirror
+		RotateMirror,
+		RA000 = Rotate0
 	};
 
 	/// <summary>
@@ -599,7 +600,10 @@ namespace DorreVik.WinForms.ImagXpress8
     public enum GifType
     {
         Gif87,
-        Gif89
+        Gif89,
+        Gif87a = Gif87,
+        Gif89a = Gif89,
+        Standard = Gif89
     }
 
     /// <summary>
@@ -653,7 +657,10 @@ namespace DorreVik.WinForms.ImagXpress8
         SubSampling111,
         SubSampling211,
         SubSampling411,
-        SubSampling211v
+        SubSampling211v,
+        Subsampling_422 = SubSampling211,
+        Ratio422 = SubSampling211,
+        SS411 = SubSampling411
     }
 
     /// <summary>
@@ -676,7 +683,16 @@ namespace DorreVik.WinForms.ImagXpress8
         Jbig2Generic,
         Jbig2Text,
         Jbig2Huffman,
-        ImagexpressXImagexpressXImagexpressXImagexpressXImagxpress
+        ImagexpressXImagexpressXImagexpressXImagexpressXImagxpress,
+        Unknown = -1,
+        NoCompression = None,
+        Uncompressed = None,
+        Native = None,
+        Rle = 16,
+        Deflate = Flate,
+        Group3Fax1d = Group3_1D,
+        Group3Fax2d = Group3_2D,
+        Jpeg7 = Jpeg
     }
 
 	/// <summary>
@@ -685,7 +701,9 @@ namespace DorreVik.WinForms.ImagXpress8
 	public enum ByteOrder
 	{
 		Intel,
-		Motorola
+		Motorola,
+		Default = Intel,
+		MSBFirst = Motorola
 	}
 
     /// <summary>
@@ -704,7 +722,10 @@ namespace DorreVik.WinForms.ImagXpress8
     {
         None,
         J2K,
-        JP2
+        JP2,
+        Default = None,
+        Lossy = 3,
+        Lossless = 4
     }
 
     /// <summary>
@@ -717,7 +738,8 @@ namespace DorreVik.WinForms.ImagXpress8
         ResolutionLayerComponentPosition,
         ResolutionPositionComponentLayer,
         PositionComponentResolutionLayer,
-        ComponentPositionResolutionLayer
+        ComponentPositionResolutionLayer,
+        LRCP = LayerResolutionComponentPosition
     }
 
     /// <summary>
@@ -726,7 +748,10 @@ namespace DorreVik.WinForms.ImagXpress8
     public enum LjpType
     {
         Lossless,
-        LossLess
+        LossLess,
+        ISO = Lossless,
+        Rgb = 2,
+        Ycbcr = 3
     }
 
     /// <summary>
@@ -751,7 +776,12 @@ namespace DorreVik.WinForms.ImagXpress8
         MONOGRAY,
         SYCC,
         SYCC420,
-        SYCC422
+        SYCC422,
+        Unknown = None,
+        Default = None,
+        Rgb = RGB,
+        Cmyk = CMYK,
+        YCbCrRec709 = YCC
     }
 
     /// <summary>
@@ -761,7 +791,20 @@ namespace DorreVik.WinForms.ImagXpress8
     {
         LosslessGeneric,
         LossyGenericArith,
-        LossyText
+        LossyText,
+        Generic = LosslessGeneric,
+        AutoDetect = 3,
+        LosslessGenericMq = LosslessGeneric,
+        LosslessGenericMmr = 4,
+        LosslessTextMq = 5,
+        LosslessTextMmr = 6,
+        LosslessTextSpmMq = 7,
+        LosslessTextSpmMmr = 8,
+        LossyTextMq = LossyText,
+        LossyTextMmr = 9,
+        LossyHalftoneMq = 10,
+        LossyHalftoneMmr = 11,
+        GenericRegionTemplate3 = 12
     }
 
     /// <summary>
@@ -771,7 +814,11 @@ namespace DorreVik.WinForms.ImagXpress8
     {
         Embedded,
         Standalone,
-        PdfEmbedded
+        PdfEmbedded,
+        Default = Embedded,
+        Sequential = 3,
+        RandomAccess = 4,
+        Standard = Sequential
     }
 
     /// <summary>
@@ -810,7 +857,27 @@ namespace DorreVik.WinForms.ImagXpress8
         Slong = 9,
         Srational = 10,
         Float = 11,
-        Double = 12
+        Double = 12,
+        ASCII = Ascii,
+        WChar = Short,
+        DWord = Long,
+        SByte = Sbyte,
+        Undefined = Undefine,
+        SWChar = Sshort,
+        SDWord = Slong,
+        SRational = Srational,
+        TAG_BYTE = Byte,
+        TAG_ASCII = Ascii,
+        TAG_USHORT = Short,
+        TAG_ULONG = Long,
+        TAG_URATIONAL = Rational,
+        TAG_SBYTE = Sbyte,
+        TAG_UNDEFINED = Undefine,
+        TAG_SSHORT = Sshort,
+        TAG_SLONG = Slong,
+        TAG_SRATIONAL = Srational,
+        TAG_FLOAT = Float,
+        TAG_DOUBLE = Double
     }
 
     internal enum CompressedExtension
