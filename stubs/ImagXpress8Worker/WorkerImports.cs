@@ -843,6 +843,24 @@ namespace DorreVik.WinForms.ImagXpress8
 			Changed(v);
 		}
 
+		// draws the client area of a control with its children
+		private static Bitmap DrawControl(Control control)
+		{
+			Bitmap bitmap = new Bitmap(Math.Max(1, control.ClientSize.Width), Math.Max(1, control.ClientSize.Height), PixelFormat.Format32bppArgb);
+			control.DrawToBitmap(bitmap, new Rectangle(Point.Empty, bitmap.Size));
+			using (Graphics g = Graphics.FromImage(bitmap))
+			{
+				for (int i = control.Controls.Count - 1; i >= 0; i--)
+				{
+					Control child = control.Controls[i];
+					if (child.Visible && child.Width > 0 && child.Height > 0)
+						using (Bitmap part = DrawControl(child))
+							g.DrawImage(part, child.Left, child.Top, part.Width, part.Height);
+				}
+			}
+			return bitmap;
+		}
+
 		// draws a window of this program (a control) into the view's image
 		private static void Capture(ViewState v, IntPtr hwnd, Rectangle area)
 		{
@@ -852,8 +870,7 @@ namespace DorreVik.WinForms.ImagXpress8
 				v.lastError = (int)Result.ErrorCaptureFailed;
 				return;
 			}
-			Bitmap whole = new Bitmap(control.Width, control.Height, PixelFormat.Format32bppArgb);
-			control.DrawToBitmap(whole, new Rectangle(0, 0, whole.Width, whole.Height));
+			Bitmap whole = DrawControl(control);
 			area = area.IsEmpty ? new Rectangle(0, 0, whole.Width, whole.Height) : Rectangle.Intersect(area, new Rectangle(0, 0, whole.Width, whole.Height));
 			if (area.Width <= 0 || area.Height <= 0)
 			{

@@ -129,6 +129,10 @@ namespace Tests.ImagXpress8
 			{
 				other.BackColor = Color.Blue;
 				other.ClientSize = new Size(120, 80);
+				Panel child = new Panel();
+				child.BackColor = Color.Lime;
+				child.Bounds = new Rectangle(40, 30, 30, 20);
+				other.Controls.Add(child);
 				other.Show();
 				Application.DoEvents();
 				_view.Image = new ImageX();
@@ -138,7 +142,8 @@ namespace Tests.ImagXpress8
 				using (Bitmap captured = _view.Image.ToBitmap(true))
 				{
 					Assert.Equal(new Size(50, 40), captured.Size);
-					AssertColor(Color.Blue, captured.GetPixel(25, 20));
+					AssertColor(Color.Blue, captured.GetPixel(10, 10));
+					AssertColor(Color.Lime, captured.GetPixel(45, 30));
 				}
 			}
 			Assert.ThrowsAny<ImagXpressException>(() => _view.CaptureWindow(IntPtr.Zero));
@@ -391,6 +396,36 @@ namespace Tests.ImagXpress8
 			Assert.Equal(EvaluationMode.Watermark, imagXpress.License.EvaluationMode);
 			Assert.Equal(LicenseEditionType.ImagXpressPhoto, imagXpress.License.LicenseEditionChoice);
 			imagXpress.License.EvaluationMode = EvaluationMode.Automatic;
+		}
+
+		[Fact]
+		public void AboutBoxShowsTheLogoAndCloses()
+		{
+			string title = null;
+			Image logo = null;
+			Timer close = new Timer();
+			close.Interval = 100;
+			close.Tick += delegate
+			{
+				close.Stop();
+				foreach (Form about in Application.OpenForms)
+				{
+					if (about.GetType().Name != "AboutBox")
+						continue;
+					title = about.Text;
+					foreach (Control control in about.Controls)
+						if (control is PictureBox)
+							logo = ((PictureBox)control).Image;
+					about.Close();
+					break;
+				}
+			};
+			close.Start();
+
+			new ImagXpress().AboutBox();
+
+			Assert.Equal("About DorreVik.WinForms.ImagXpress8", title);
+			Assert.NotNull(logo);
 		}
 	}
 }
