@@ -323,7 +323,8 @@ namespace DorreVik.WinForms.ImagXpress8
 						break;
 					case ImageXFormat.Gif:
 						data.compression = Compression.Lzw;
-						data.bitsPerPixel = (b[10] & 7) + 1;
+						if ((b[10] & 0x80) != 0)
+							data.bitsPerPixel = (b[10] & 7) + 1;
 						break;
 					case ImageXFormat.Bmp:
 						data.compression = U32(b, 30, false) == 1 || U32(b, 30, false) == 2 ? Compression.Rle : Compression.None;
