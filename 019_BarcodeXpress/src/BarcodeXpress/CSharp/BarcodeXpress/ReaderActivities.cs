@@ -8,10 +8,11 @@ using System.ComponentModel;
 using System.ComponentModel.Design;
 using System.Drawing;
 using System.Drawing.Design;
-using WinForms = DorreVik.WinForms.BarcodeXpress5;
 
 namespace DorreVik.Workflow.BarcodeXpress5
 {
+	using WinForms = DorreVik.WinForms.BarcodeXpress5;
+
 	#region AustralianPost Barcode
 
 	[Designer(typeof(Common.PegasusActivityDesigner), typeof(IDesigner))]
@@ -45,7 +46,7 @@ namespace DorreVik.Workflow.BarcodeXpress5
 
 		internal override WinForms.BarcodeType[] ExecutionSetBarcodeTypes()
 		{
-			return new DorreVik.WinForms.BarcodeXpress5.BarcodeType[] { (WinForms.BarcodeType)29 };
+			return new DorreVik.WinForms.BarcodeXpress5.BarcodeType[] { WinForms.BarcodeType.AustralianPost4StateBarcode };
 		}
 
 		internal override void ExecutionOverrideParameters(DorreVik.WinForms.BarcodeXpress5.BarcodeXpress barcode)

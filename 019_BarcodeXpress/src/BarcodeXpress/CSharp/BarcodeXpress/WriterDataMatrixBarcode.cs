@@ -6,10 +6,11 @@ using System.ComponentModel;
 using System.ComponentModel.Design;
 using System.Drawing.Design;
 using System.Drawing;
-using WinForms = DorreVik.WinForms.BarcodeXpress5;
 
 namespace DorreVik.Workflow.BarcodeXpress5
 {
+	using WinForms = DorreVik.WinForms.BarcodeXpress5;
+
 	#region WriterDataMatrixBarcode
 
 	[Designer(typeof(Common.PegasusActivityDesigner), typeof(IDesigner))]
