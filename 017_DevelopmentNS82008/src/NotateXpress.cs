@@ -157,6 +157,7 @@ namespace DorreVik.WinForms.NotateXpress8
 				WorkerImports.WrkrSetClientWindowRuntime(NotateId, 0);
 		
 				WorkerImports.WrkrDestroyNotate(NotateId);
+				WorkerImports.UnloadWorkerDll();
 				NotateId = 0;
 			}
 
@@ -166,6 +167,8 @@ namespace DorreVik.WinForms.NotateXpress8
 			lclToolbarDefaults.ClearNotateID();
 
 			NotateId = 0;
+
+			base.Dispose(bDisposing);
 		}
 
 		int OnLayersCollection(int SpareVal)
@@ -434,7 +437,7 @@ namespace DorreVik.WinForms.NotateXpress8
 					}
 				}
 
-				if (Type == (int)EventType.LayerDelete)
+				if (Type == (int)EventType.LayerAdd)
 				{
 					Layer l = Layers.FindLayerID(Layer);
 

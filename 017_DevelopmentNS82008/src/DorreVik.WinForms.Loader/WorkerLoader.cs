@@ -392,7 +392,7 @@ namespace DorreVik.WinForms.Loader
                     {
                         int iLen = sb.Length;
                         sb.Remove( iPos, iLen - iPos );
-                        sb.Append( @"\pegasusworkerloader.ini" );
+                        sb.Append( Path.DirectorySeparatorChar + "pegasusworkerloader.ini" );
 
                         StringBuilder sbSection = new StringBuilder( (int)MAX_PATH_AND_FILENAME );
                         if( GetPrivateProfileString( @"pegasusworkerloader", @"tempdir", @"", sbSection, MAX_PATH_AND_FILENAME, sb.ToString() ) > 0 && sbSection.Length > 0 )
@@ -418,7 +418,7 @@ namespace DorreVik.WinForms.Loader
             {
                 try
                 {
-                    bWinXP = Environment.OSVersion.Platform == PlatformID.Win32NT && Environment.OSVersion.Version.Major > 4 ? true : false;
+                    bWinXP = Environment.OSVersion.Platform == PlatformID.Win32NT && Environment.OSVersion.Version.Major > 4 || Environment.OSVersion.Platform == PlatformID.Unix ? true : false;
                     if( bWinXP )
                     {
                         strTemp = Path.GetTempPath();

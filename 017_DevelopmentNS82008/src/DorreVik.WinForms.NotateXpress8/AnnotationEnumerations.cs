@@ -109,7 +109,16 @@ namespace DorreVik.WinForms.NotateXpress8
         EnterTextEdit = 1017,
         ExitTextEdit = 1018,
 		GroupSelected = 2001,
-		LayerAdd = 2002
+		LayerAdd = 2002,
+
+		// the names NotateXpress.cs uses
+		AnnotationAdd = Add,
+		AnnotationMove = Move,
+		AnnotationDelete = Delete,
+		AnnotationSelect = Select,
+		AnnotationEndSelect = EndSelect,
+		TextEditStart = EnterTextEdit,
+		TextEditEnd = ExitTextEdit
     };//enum EventType
 
     public enum AnnotationMode { Edit = 0, Interactive = 1 };
@@ -127,7 +136,22 @@ namespace DorreVik.WinForms.NotateXpress8
              StampTool,
              ImageTool,
              ButtonTool,
-             RulerTool
+             RulerTool,
+
+             // the names the element and toolbar classes use
+             AnnoNone = NoTool,
+             Text = TextTool,
+             Rectangle = RectangleTool,
+             Ellipse = EllipseTool,
+             Polygon = PolygonTool,
+             AnnoPolygonFixed = PolygonTool,
+             Polyline = PolyLineTool,
+             Line = LineTool,
+             FreeHand = FreehandTool,
+             Stamp = StampTool,
+             Image = ImageTool,
+             Button = ButtonTool,
+             Ruler = RulerTool
          };
 
     public enum WangType { TypedText = 7, Note = 10 };
@@ -205,6 +229,11 @@ namespace DorreVik.WinForms.NotateXpress8
         HatchStyle = 0x0026,
         HatchColor = 0x0027,
         TextJustification = 0x0029,
+
+		// the names the polygon classes use
+		BookBackStyle = BackStyle,
+		BookHatchStyle = HatchStyle,
+		PolyPtCount = NumPoints,
 
 		// overloaded traits
         ElementType = 0x0080,

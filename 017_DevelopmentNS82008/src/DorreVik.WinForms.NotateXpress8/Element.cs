@@ -27,6 +27,31 @@ namespace DorreVik.WinForms.NotateXpress8
 		bool lclMoveable = true;
 		string lclUserString = "";
 		bool lclFixed = false;
+
+		/// <summary>
+		/// Attribute codes the element classes set
+		/// </summary>
+		internal enum SetElementAttributeTags
+		{
+			ELEMENT_OBJECT_PEN_COLOR = 0x0001,
+			ELEMENT_OBJECT_PEN_WIDTH = 0x0005,
+			ELEMENT_OBJECT_LINE_ENDPOINT = 0x000E,
+			ELEMENT_OBJECT_PEN_STYLE = 0x001A,
+			ELEMENT_OBJECT_PEN_FILL_STYLE = 0x001B
+		}
+
+		/// <summary>
+		/// Attribute codes the element classes get
+		/// </summary>
+		internal enum GetElementAttributeTags
+		{
+			ELEMENT_OBJECT_PEN_COLOR = 0x0001,
+			ELEMENT_OBJECT_PEN_WIDTH = 0x0005,
+			ELEMENT_OBJECT_ELEMENT_NUM_ITEMS = 0x000C,
+			ELEMENT_OBJECT_LINE_ENDPOINT = 0x000E,
+			ELEMENT_OBJECT_PEN_STYLE = 0x001A,
+			ELEMENT_OBJECT_PEN_FILL_STYLE = 0x001B
+		}
 		
 
 		internal void SetParent(ElementCollection parent)

@@ -10,6 +10,11 @@ namespace DorreVik.WinForms.NotateXpress8
 		{
 		}
 
+		internal enum NotateXpressControlError
+		{
+			NotateXpressNotConnected = (int)NotateXpressResult.Error_ObjectNotConnected
+		}
+
 		public static void HandleNotateError(int errorNumber)
 		{
 			HandleNotateError((NotateXpressResult)errorNumber);

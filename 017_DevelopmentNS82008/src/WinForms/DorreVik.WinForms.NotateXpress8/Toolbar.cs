@@ -6,6 +6,7 @@ using System.Drawing;
 
 namespace DorreVik.WinForms.NotateXpress8
 {
+#if TOOLBAR_TOOLID_ENUMS // another generation's ids, left out of the build: AnnotationEnumerations.cs holds the ids the code sends
     ///<summary>
     ///The <B>E_JUSTIFICATION</B> enum defined the modes for drawing text in an Annotation.
     ///</summary>
@@ -352,6 +353,7 @@ namespace DorreVik.WinForms.NotateXpress8
 		///<B>E_WANGTYPE_BUTTON_HTML</B> - Indicates this is an HTML drop down touchmark </summary>
 		ButtonHTML = 13
 	}
+#endif
 
 
 	///<summary>

@@ -14,6 +14,9 @@ namespace DorreVik.WinForms.NotateXpress8
 
 		private const string NXGuid="{CAFE9B5B-E033-4408-9D3B-E1F47D527738}";
 
+		// the stamp tool's id (AnnotationTool.StampTool)
+		internal const int StampToolID = 4104;
+
 		private static Loader.WorkerLoader workerLoader = null;
 
 		private static bool workerDllLoaded = false;
