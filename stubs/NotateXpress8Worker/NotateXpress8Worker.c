@@ -292,7 +292,7 @@ typedef struct
 	int nel;
 	Grp **gr;
 	int ngr;
-	int it_item, it_sel, it_grp, it_gitem, it_gitem_group;
+	int it_item, it_grp, it_gitem, it_gitem_group;
 	void *font[NTOOLS];
 } Layer;
 
@@ -322,7 +322,7 @@ typedef struct
 	BSTR log_file;
 	KVs defs;     /* a 0: default attributes; a 1: cursor types; a 2: menu enabled (b type, c tool) */
 	KVs tooldefs; /* a tool: default tool attributes; b 1: tool tip */
-	void *font_text, *font_stamp, *font_ruler, *font_button;
+	void *font_text, *font_stamp, *font_ruler;
 	int tb_height, tb_width, tb_activated, tb_large;
 	Menu *menus;
 	int nmenus, it_menu;
@@ -955,7 +955,6 @@ int WrkrDestroyNotate(int id)
 	font_set(&nx->font_text, NULL);
 	font_set(&nx->font_stamp, NULL);
 	font_set(&nx->font_ruler, NULL);
-	font_set(&nx->font_button, NULL);
 	kv_clear(&nx->defs);
 	kv_clear(&nx->tooldefs);
 	bstr_free(nx->log_file);
@@ -1307,20 +1306,6 @@ int WrkrElementCreate(int id, int *elem)
 	return OK;
 }
 
-int WrkrElementDestroy(int id, int elem)
-{
-	int i;
-	NX_OR_FAIL;
-	for (i = 0; i < nx->nloose; i++)
-		if (nx->loose[i]->id == elem)
-		{
-			el_free(nx->loose[i]);
-			nx->loose[i] = nx->loose[--nx->nloose];
-			return OK;
-		}
-	return ERR_ITEM_NOT_FOUND;
-}
-
 /* the sequence number of an appended element is its handle */
 int WrkrElementLayerAppend(int id, int layer, int elem, int *seq)
 {
@@ -1600,14 +1585,13 @@ static int is_selected(Elem *e)
 	return kv_int(&e->at, 0, 0, AT_SELECTED, 0);
 }
 
-int WrkrGetIsSelection(int id, int layer, int *value)
+static int has_selection(Layer *ly)
 {
 	int i;
-	LY_OR_FAIL;
-	*value = 0;
 	for (i = 0; i < ly->nel; i++)
-		*value |= is_selected(ly->el[i]);
-	return OK;
+		if (is_selected(ly->el[i]))
+			return 1;
+	return 0;
 }
 
 int WrkrPrgSelectAll(int id, int layer, int value)
@@ -1616,25 +1600,6 @@ int WrkrPrgSelectAll(int id, int layer, int value)
 	LY_OR_FAIL;
 	for (i = 0; i < ly->nel; i++)
 		el_select(nx, ly, ly->el[i], value);
-	return OK;
-}
-
-int WrkrPrgGetFirstSelected(int id, int layer, int *elem)
-{
-	LY_OR_FAIL;
-	ly->it_sel = 0;
-	while (ly->it_sel < ly->nel && !is_selected(ly->el[ly->it_sel]))
-		ly->it_sel++;
-	*elem = ly->it_sel < ly->nel ? ly->el[ly->it_sel++]->id : 0;
-	return OK;
-}
-
-int WrkrPrgGetNextSelected(int id, int layer, int *elem)
-{
-	LY_OR_FAIL;
-	while (ly->it_sel < ly->nel && !is_selected(ly->el[ly->it_sel]))
-		ly->it_sel++;
-	*elem = ly->it_sel < ly->nel ? ly->el[ly->it_sel++]->id : 0;
 	return OK;
 }
 
@@ -1651,10 +1616,8 @@ int WrkrDeleteElementSelected(int id, int layer)
 int WrkrCopyElement(int id, int layer)
 {
 	Buf b = { 0 };
-	int selected;
 	LY_OR_FAIL;
-	WrkrGetIsSelection(id, layer, &selected);
-	if (!selected)
+	if (!has_selection(ly))
 		return ERR_NO_SELECTION;
 	put_header(&b, nx->tiff_type, 1);
 	put_layer(&b, ly, 1);
@@ -2082,7 +2045,6 @@ int WrkrSetLayerFont(int id, int layer, int tool, void *font)
 DEFAULT_FONT(WrkrGetDefaultTextFont, WrkrSetDefaultTextFont, font_text)
 DEFAULT_FONT(WrkrGetDefaultStampFont, WrkrSetDefaultStampFont, font_stamp)
 DEFAULT_FONT(WrkrGetDefaultRulerFont, WrkrSetDefaultRulerFont, font_ruler)
-DEFAULT_FONT(WrkrGetDefaultButtonFont, WrkrSetDefaultButtonFont, font_button)
 
 /* ---------------------------------------------------------------- menus */
 
