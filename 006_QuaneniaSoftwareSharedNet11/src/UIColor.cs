@@ -727,10 +727,15 @@ namespace QuaneniaSoftware.Drawing {
             redFloat = lower;
             greenFloat = redFloat - (hue - 4f) * (upper - lower);
           }
-          else {
+          else if (hue < 5f) {
             blueFloat = upper;
             greenFloat = lower;
             redFloat = (hue - 4f) * (upper - lower) + greenFloat;
+          }
+          else {
+            redFloat = upper;
+            greenFloat = lower;
+            blueFloat = greenFloat - (hue - 6f) * (upper - lower);
           }
         }
         red = (int)System.Math.Min(System.Math.Max(redFloat * 255f, 0), 255);

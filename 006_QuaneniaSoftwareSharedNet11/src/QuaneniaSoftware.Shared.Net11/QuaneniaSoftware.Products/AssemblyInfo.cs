@@ -47,12 +47,12 @@ public sealed class AssemblyInfo : QuaneniaSoftware.Products.AssemblyInfo
     /// <summary>
     /// Gets the product code of the assembly.
     /// </summary>
-    public override string ProductCode => Module.Decrypt("", 3);
+    public override string ProductCode => "SharedNet11";
 
     /// <summary>
     /// Gets the files that can be redistributed.
     /// </summary>
-    public override string[] RedistributableFiles => new string[] { Module.Decrypt("", 13) };
+    public override string[] RedistributableFiles => new string[] { "QuaneniaSoftware.Shared.Net11.dll" };
 
     /// <summary>
     /// Gets the resources used by the assembly.

@@ -18,7 +18,7 @@ public class UpgradeCheck : SoapHttpClientProtocol
     /// <summary>
     /// Initializes a new instance of the UpgradeCheck class.
     /// </summary>
-    public UpgradeCheck() => this.Url = Module.Decrypt("", 18);
+    public UpgradeCheck() => this.Url = System.Configuration.ConfigurationSettings.AppSettings["QuaneniaSoftware.WebServices.UpgradeCheck"];
 
     /// <summary>
     ///  Gets a list of upgrade-able products and their versions.
@@ -28,7 +28,7 @@ public class UpgradeCheck : SoapHttpClientProtocol
     [SoapDocumentMethod("http://quaneniasoftware.com/products/dotnet/GetLatestVersionInfo", RequestNamespace="http://quaneniasoftware.com/products/dotnet/", ResponseNamespace="http://quaneniasoftware.com/products/dotnet/", Use=SoapBindingUse.Literal, ParameterStyle=SoapParameterStyle.Wrapped)]
     public System.Xml.XmlNode GetLatestVersionInfo(string productGroupKey)
     {
-        object[] results = this.Invoke(Module.Decrypt("", 0), new object[] {
+        object[] results = this.Invoke("GetLatestVersionInfo", new object[] {
             productGroupKey});
         return ((System.Xml.XmlNode)(results[0]));
     }
@@ -41,7 +41,7 @@ public class UpgradeCheck : SoapHttpClientProtocol
     /// <param name="asyncState">Additional parameters.</param>
     /// <returns>System.IAsyncResult</returns>
     public System.IAsyncResult BeginGetLatestVersionInfo(string productGroupKey, System.AsyncCallback callback, object asyncState) =>
-        this.BeginInvoke(Module.Decrypt("", 9), new object[] { productGroupKey }, callback, asyncState);
+        this.BeginInvoke("GetLatestVersionInfo", new object[] { productGroupKey }, callback, asyncState);
 
     /// <summary>
     /// Ends an asynchronous operation to get a list of upgrade-able products and their versions.

@@ -184,10 +184,10 @@ public class OwnerDrawMenuItem : System.Windows.Forms.MenuItem
 
         int iconColumnWidth = sizeImageWidth + 8;
 
-        if (this.Text == Module.Decrypt("", 2))
+        if (this.Text == "-")
         {
             // Draw the menu icon column background
-            TwoColorLinearGradient.Draw(g, new Rectangle(e.Bounds.Left, e.Bounds.Top, e.Bounds.Left + iconColumnWidth, e.Bounds.Height), new Rectangle(e.Bounds.Left, e.Bounds.Top, e.Bounds.Left + iconColumnWidth, e.Bounds.Height), colorScheme.MenuIconColumnBackGradientBegin, colorScheme.MenuIconColumnBackGradientEnd, 0f, TwoColorLinearGradientStyle.Normal);
+            TwoColorLinearGradient.Draw(g, new Rectangle(e.Bounds.Left, e.Bounds.Top, iconColumnWidth, e.Bounds.Height), new Rectangle(e.Bounds.Left, e.Bounds.Top, iconColumnWidth, e.Bounds.Height), colorScheme.MenuIconColumnBackGradientBegin, colorScheme.MenuIconColumnBackGradientEnd, 0f, TwoColorLinearGradientStyle.Normal);
 
             // Draw the menu item non icon column background
             SolidBrush separatorBackBrush = new SolidBrush(colorScheme.MenuBack);
@@ -216,7 +216,7 @@ public class OwnerDrawMenuItem : System.Windows.Forms.MenuItem
         else
         {
             // Draw the menu item menu icon background
-            TwoColorLinearGradient.Draw(g, new Rectangle(e.Bounds.Left, e.Bounds.Top, e.Bounds.Left + iconColumnWidth, e.Bounds.Height), new Rectangle(e.Bounds.Left, e.Bounds.Top, e.Bounds.Left + iconColumnWidth, e.Bounds.Height), colorScheme.MenuIconColumnBackGradientBegin, colorScheme.MenuIconColumnBackGradientEnd, 0f, TwoColorLinearGradientStyle.Normal);
+            TwoColorLinearGradient.Draw(g, new Rectangle(e.Bounds.Left, e.Bounds.Top, iconColumnWidth, e.Bounds.Height), new Rectangle(e.Bounds.Left, e.Bounds.Top, iconColumnWidth, e.Bounds.Height), colorScheme.MenuIconColumnBackGradientBegin, colorScheme.MenuIconColumnBackGradientEnd, 0f, TwoColorLinearGradientStyle.Normal);
 
             // Draw the menu item non icon column background
             SolidBrush menuItemBackBrush = new SolidBrush(colorScheme.MenuBack);
@@ -334,7 +334,7 @@ public class OwnerDrawMenuItem : System.Windows.Forms.MenuItem
             // Set the item width based on the graphics MeasureString
             e.ItemWidth = DrawingHelper.MeasureString(e.Graphics, this.Text, SystemInformation.MenuFont, stringFormat).Width + 6;
         }
-        else if (this.Text == Module.Decrypt("", 18))
+        else if (this.Text == "-")
         {
             // Set the separator size
             e.ItemHeight = 3;

@@ -26,6 +26,11 @@ namespace QuaneniaSoftware.Drawing {
         /// </summary>
         Left = 0x0008,
 
+        /// <summary>
+		/// All sides of the rectangle.
+        /// </summary>
+        All = Top | Right | Bottom | Left,
+
     }
 
 }

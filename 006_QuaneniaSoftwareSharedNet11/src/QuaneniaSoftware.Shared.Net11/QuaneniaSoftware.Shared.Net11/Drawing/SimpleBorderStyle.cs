@@ -73,7 +73,17 @@ namespace QuaneniaSoftware.Drawing {
 		/// <summary>
 		/// An etched border.
 		/// </summary>
-		Etched
+		Etched,
+
+		/// <summary>
+		/// A single pixel inset border, dark at the top and left.
+		/// </summary>
+		Inset3D,
+
+		/// <summary>
+		/// A single pixel raised border, light at the top and left.
+		/// </summary>
+		ThinRaised3D
 	}
 
 }

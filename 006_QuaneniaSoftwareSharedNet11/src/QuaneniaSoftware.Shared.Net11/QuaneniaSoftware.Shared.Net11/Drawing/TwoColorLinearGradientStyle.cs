@@ -18,7 +18,12 @@ namespace QuaneniaSoftware.Drawing {
 		/// <summary>
 		/// A bump gradient, shaped like a bell curve.
 		/// </summary>
-		SigmaBellBump
+		SigmaBellBump,
+
+		/// <summary>
+		/// A gradient that keeps the start color as an accent in the top left part.
+		/// </summary>
+		AccentTL
 	}
 
 }

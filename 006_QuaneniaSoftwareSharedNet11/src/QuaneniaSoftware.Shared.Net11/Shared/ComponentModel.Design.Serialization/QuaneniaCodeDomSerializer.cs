@@ -26,7 +26,7 @@ namespace QuaneniaSoftware.ComponentModel.Design.Serialization {
         protected object DeserializeWithInstanceDescriptorSerializer(IDesignerSerializationManager manager, object codeObject) {
 
             // Get the serializer and use it to deserialize the object
-            CodeDomSerializer serializer = (CodeDomSerializer)manager.GetSerializer(typeof(c), typeof(CodeDomSerializer));
+            CodeDomSerializer serializer = (CodeDomSerializer)manager.GetSerializer(typeof(object), typeof(CodeDomSerializer));
             return serializer.Deserialize(manager, codeObject);
         }
         
@@ -103,7 +103,7 @@ namespace QuaneniaSoftware.ComponentModel.Design.Serialization {
         protected object SerializeWithInstanceDescriptorSerializer(IDesignerSerializationManager manager, object value) {
             
             // Get the serializer and use it to serialize the object
-            CodeDomSerializer serializer = (CodeDomSerializer)manager.GetSerializer(typeof(c), typeof(CodeDomSerializer));
+            CodeDomSerializer serializer = (CodeDomSerializer)manager.GetSerializer(typeof(object), typeof(CodeDomSerializer));
             return serializer.Serialize(manager, value);
         }
     }

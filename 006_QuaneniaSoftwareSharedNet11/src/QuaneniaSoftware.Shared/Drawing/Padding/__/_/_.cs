@@ -32,6 +32,13 @@ internal class PaddingConverter : QuaneniaSoftware.ComponentModel.ExpandableNull
             text = value.ToString();
             try
             {
+                if (text == "(empty)")
+                    return new QuaneniaSoftware.Drawing.Padding(0);
+
+                System.String[] sides = text.Split(',');
+                if (sides.Length == 4)
+                    return new QuaneniaSoftware.Drawing.Padding(System.Int32.Parse(sides[0]), System.Int32.Parse(sides[1]), System.Int32.Parse(sides[2]), System.Int32.Parse(sides[3]));
+
                 System.Int32 number;
                 number = System.Int32.Parse(text);
                 return new QuaneniaSoftware.Drawing.Padding(number);

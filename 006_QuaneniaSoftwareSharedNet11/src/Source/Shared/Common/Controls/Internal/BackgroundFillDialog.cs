@@ -517,8 +517,11 @@ internal class BackgroundFillDialog : System.Windows.Forms.Form
 		if (this.fBackgroundFill != null)
 			this.fBackgroundFill.PropertyChanged += new EventHandler(this.OnBackgroundFillPropertyChanged);
 
-		// Carry over the saved values
-		if (this.fBackgroundFill is SolidColorBackgroundFill)
+		// Carry over the saved values (the fill saved for Cancel is restored as it was)
+		if (backgroundFill == this.fResetBackgroundFill)
+		{
+		}
+		else if (this.fBackgroundFill is SolidColorBackgroundFill)
 		{
 			((SolidColorBackgroundFill)this.fBackgroundFill).Color = color1;
 		}
