@@ -16,9 +16,17 @@ namespace QuaneniaSoftware.WebServices;
 public class UpgradeCheck : SoapHttpClientProtocol
 {
     /// <summary>
-    /// Initializes a new instance of the UpgradeCheck class.
+    /// Initializes a new instance of the UpgradeCheck class for the service that the appSettings key
+    /// "QuaneniaSoftware.WebServices.UpgradeCheck" of the application's configuration file names.
     /// </summary>
-    public UpgradeCheck() => this.Url = System.Configuration.ConfigurationSettings.AppSettings["QuaneniaSoftware.WebServices.UpgradeCheck"];
+    public UpgradeCheck() : this(System.Configuration.ConfigurationSettings.AppSettings["QuaneniaSoftware.WebServices.UpgradeCheck"])
+    {
+    }
+
+    private UpgradeCheck(string url)
+    {
+        if (url != null) this.Url = url;
+    }
 
     /// <summary>
     ///  Gets a list of upgrade-able products and their versions.

@@ -1034,16 +1034,22 @@ internal class LicenseForm : Form {
 	/// Processed the link clicked event
 	/// </summary>
 	private void linkPurchaseOnline_Clicked() {
-		// Navigate browser to the online purchasing system
-		Process.Start(this.linkPurchaseOnline.Text);
+		// Navigate browser to the online purchasing system (nothing happens where no browser is installed)
+		try {
+			Process.Start(this.linkPurchaseOnline.Text);
+		}
+		catch { }
 	}
 	
 	/// <summary>
 	/// Navigates to the product information page
 	/// </summary>
 	private void linkLearnMore_Clicked() {
-		// Navigate browser to the product information page
-		Process.Start(this.lblBaseURLAbout.Text + LEARN_MORE_PRODUCT_PARAMETER + license.AssemblyInfo.ProductCode);
+		// Navigate browser to the product information page (nothing happens where no browser is installed)
+		try {
+			Process.Start(this.lblBaseURLAbout.Text + LEARN_MORE_PRODUCT_PARAMETER + license.AssemblyInfo.ProductCode);
+		}
+		catch { }
 	}
 	
 	#region Constants
