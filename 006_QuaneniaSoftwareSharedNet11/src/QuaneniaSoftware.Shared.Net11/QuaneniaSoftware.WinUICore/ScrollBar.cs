@@ -3,7 +3,6 @@ using System.Collections;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
-using QuaneniaSoftware.ComponentModel;
 using QuaneniaSoftware.WinUICore.Commands;
 
 namespace QuaneniaSoftware.WinUICore {
