@@ -10,15 +10,10 @@ namespace QuaneniaSoftware.Drawing {
 	/// Represents a border of one of the <see cref="SimpleBorderStyle"/> styles in a color.
 	/// </summary>
 	[TypeConverter(typeof(SimpleBorderConverter))]
-	public class SimpleBorder {
+	public class SimpleBorder : Border {
 
 		private Color color;
 		private SimpleBorderStyle style;
-
-		/// <summary>
-		/// Occurs when a property of the border changes.
-		/// </summary>
-		public event EventHandler PropertyChanged;
 
 		/// <summary>
 		/// Initializes a new instance of the <see cref="SimpleBorder"/> class.
@@ -76,7 +71,7 @@ namespace QuaneniaSoftware.Drawing {
 		/// </summary>
 		/// <param name="g">The <see cref="Graphics"/> to draw on.</param>
 		/// <param name="bounds">The <see cref="Rectangle"/> whose edges get the border.</param>
-		public void Draw(Graphics g, Rectangle bounds) {
+		public override void Draw(Graphics g, Rectangle bounds) {
 			SimpleBorder.Draw(g, bounds, this.style, this.color);
 		}
 
@@ -161,7 +156,7 @@ namespace QuaneniaSoftware.Drawing {
 		/// Returns the width in pixels of each side of the border.
 		/// </summary>
 		/// <returns>The width of the border.</returns>
-		public int GetBorderWidth() {
+		public override int GetBorderWidth() {
 			return SimpleBorder.GetBorderWidth(this.style);
 		}
 
@@ -184,17 +179,6 @@ namespace QuaneniaSoftware.Drawing {
 				default:
 					return 1;
 			}
-		}
-		#endregion
-
-		#region OnPropertyChanged
-		/// <summary>
-		/// Raises the <see cref="PropertyChanged"/> event.
-		/// </summary>
-		/// <param name="e">An <see cref="EventArgs"/> that contains the event data.</param>
-		protected virtual void OnPropertyChanged(EventArgs e) {
-			if (this.PropertyChanged != null)
-				this.PropertyChanged(this, e);
 		}
 		#endregion
 
