@@ -70,27 +70,27 @@ namespace DorreVik.Workflow.ImagXpress8
                 TransferMetadataFromImageX(ix, OutputImage);
 
             }
-            catch (IcmException icmException)
+            catch (DorreVik.WinForms.ImagXpress8.IcmException icmException)
             {
                 throw new IcmException("An error occurred in DorreVik.Workflow.ImagXpress8 - See InnerException for additional information.", icmException);  
             }
-            catch(ImageXException ixImageXException)
+            catch(DorreVik.WinForms.ImagXpress8.ImageXException ixImageXException)
             {
                 throw new ImageXException("An error occurred in DorreVik.Workflow.ImagXpress8 - See InnerException for additional information.", ixImageXException);
             }
-            catch (ImageXViewException imgXViewException)
+            catch (DorreVik.WinForms.ImagXpress8.ImageXViewException imgXViewException)
             {
                 throw new ImageXViewException("An error occurred in DorreVik.Workflow.ImagXpress8 - See InnerException for additional information.", imgXViewException);
             }
-            catch (InternetException internetException)
+            catch (DorreVik.WinForms.ImagXpress8.InternetException internetException)
             {
                 throw new InternetException("An error occurred in DorreVik.Workflow.ImagXpress8 - See InnerException for additional information.", internetException); 
             }
-            catch (ProcessorException processorException)
+            catch (DorreVik.WinForms.ImagXpress8.ProcessorException processorException)
             {
                 throw new ProcessorException("An error occurred in DorreVik.Workflow.ImagXpress8 - See InnerException for additional information.", processorException);  
             }
-            catch(ImagXpressException ixException)
+            catch(DorreVik.WinForms.ImagXpress8.ImagXpressException ixException)
             {
                 throw new ImagXpressException("An error occurred in DorreVik.Workflow.ImagXpress8 - See InnerException for additional information.", ixException);
             }
@@ -131,7 +131,7 @@ namespace DorreVik.Workflow.ImagXpress8
                     return;
                 }
             }
-            catch(ImageXException)
+            catch(DorreVik.WinForms.ImagXpress8.ImageXException)
             {
                 return;
             }
@@ -285,7 +285,7 @@ namespace DorreVik.Workflow.ImagXpress8
 
 
                     case DorreVik.WinForms.ImagXpress8.TagTypes.TAG_SRATIONAL:
-                        tagItem.Type = 5;
+                        tagItem.Type = 10;
                         tagItem.Len = tag.TagElementsCount * 4;
                         int[] slongRArray = tag.GetTagSRational();
 

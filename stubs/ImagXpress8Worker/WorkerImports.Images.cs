@@ -497,7 +497,17 @@ namespace DorreVik.WinForms.ImagXpress8
 				return Result.ErrorInvalidImageId;
 			if (buffer.bitmap == null)
 				return Result.ErrorNoImage;
-			bitmap = CopyBitmap(buffer.bitmap, useAlphaChannel ? PixelFormat.Format32bppArgb : PixelFormat.Format24bppRgb);
+			// given back decoded from PNG (without the PNG's own items), not as a memory bitmap, so that libgdiplus lets
+			// the caller add the tags to it as property items
+			MemoryStream png = new MemoryStream();
+			using (Bitmap copy = CopyBitmap(buffer.bitmap, useAlphaChannel ? PixelFormat.Format32bppArgb : PixelFormat.Format24bppRgb))
+			{
+				copy.Save(png, ImageFormat.Png);
+				bitmap = (Bitmap)Image.FromStream(png);
+				SetResolution(bitmap, copy);
+			}
+			foreach (int id in bitmap.PropertyIdList)
+				bitmap.RemovePropertyItem(id);
 			return Result.Ok;
 		}
 
@@ -748,6 +758,8 @@ namespace DorreVik.WinForms.ImagXpress8
 					args = new object[] { System.Text.Encoding.ASCII.GetString(tag.GetTagBytes()).TrimEnd('\0') };
 				else if (field.PassCount)
 					args = new object[] { values.Length, values };
+				else if (values.Length > 1)
+					args = new object[] { values };
 				else
 				{
 					args = new object[values.Length];

@@ -19,7 +19,7 @@ namespace DorreVik.Workflow.ImagXpress8
             {
                 if (saveActivity.Parent != null)
                 {
-                    bool isBinding = (saveActivity).IsBindingSet(LoadImage.FileNameProperty);
+                    bool isBinding = (saveActivity).IsBindingSet(ImagXpressSaveBaseActivity.FileNameProperty);
 
                     string propertyValue = saveActivity.FileName;
                     if (string.IsNullOrEmpty(propertyValue) && (!isBinding))
