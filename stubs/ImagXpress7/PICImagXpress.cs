@@ -33,7 +33,7 @@ namespace DorreVik.WinForms.ImagXpress7
 		private int bpp;
 		private enumSaveFileType format;
 		private int fileSize;
-		private int dib;
+		private IntPtr dib;
 		private bool viewUpdate = true;
 
 		/// <summary>
@@ -155,13 +155,13 @@ namespace DorreVik.WinForms.ImagXpress7
 		/// <summary>
 		///		Handle of a packed device-independent bitmap in global memory: setting it shows that bitmap.
 		/// </summary>
-		public int hDIB
+		public IntPtr hDIB
 		{
 			get { return dib; }
 			set
 			{
 				dib = value;
-				IntPtr header = new IntPtr(value);
+				IntPtr header = value;
 				int headerSize = Marshal.ReadInt32(header), bits = Marshal.ReadInt16(header, 14), colors = Marshal.ReadInt32(header, 32);
 				if (colors == 0 && bits <= 8)
 				{

@@ -21,7 +21,9 @@ namespace DorreVik.WinForms.ImagXpress7
 		ADDONBEHAVIOR_ShowEval = 1,
 		ADDONBEHAVIOR_FailWithError = 2,
 		ADDONBEHAVIOR_ShowEvalTopMost=3,
-		displayAddOn = ADDONBEHAVIOR_ShowEval
+		displayAddOn = ADDONBEHAVIOR_ShowEval,
+		IAOAll = ADDONBEHAVIOR_ShowEval,
+		CodeWizard = ADDONBEHAVIOR_ShowEval
 	}
 	/// <summary>   
 	///		Specifies the horizontal alignment.
@@ -31,7 +33,9 @@ namespace DorreVik.WinForms.ImagXpress7
 		ALIGNH_Left =0,
 		ALIGNH_Center=1,		
 		ALIGNH_Right =2,
-		alignHCenter = ALIGNH_Center
+		alignHCenter = ALIGNH_Center,
+		IAHCenter = ALIGNH_Center,
+		Center = ALIGNH_Center
 	}
 	/// <summary>
 	///		Specifies the vertical alignment.
@@ -41,7 +45,9 @@ namespace DorreVik.WinForms.ImagXpress7
 		ALIGNV_Top =0,
 	    ALIGNV_Center = 1,
 		ALIGNV_Bottom = 2,
-		alignVCenter = ALIGNV_Center
+		alignVCenter = ALIGNV_Center,
+		IAVCenter = ALIGNV_Center,
+		Center = ALIGNV_Center
 	}
 	/// <summary>
 	///		Specifies asychronous priority.
@@ -51,7 +57,9 @@ namespace DorreVik.WinForms.ImagXpress7
 		ASYNC_Low = -1,
 	    ASYNC_Normal = 0,
 	    ASYNC_High = 1,
-	    asyncPriorityNormal = ASYNC_Normal
+	    asyncPriorityNormal = ASYNC_Normal,
+	    IPRLow = ASYNC_Low,
+	    Normal = ASYNC_Normal
 	}
 	/// <summary>
 	///		Specifies auto-sizing behavior for the image control.
@@ -66,7 +74,10 @@ namespace DorreVik.WinForms.ImagXpress7
 	    ISIZE_CropImage = 5,
 		ISIZE_FitWidth = 6,
 		ISIZE_FitHeight = 7,
-		AutoSizePicture = ISIZE_ResizeControl
+		AutoSizePicture = ISIZE_ResizeControl,
+		ISFixedToImage = ISIZE_CropImageToControl,
+		ISZoomToFitDown = ISIZE_BestFit,
+		ScaleFit = ISIZE_BestFit
 	}
 	/// <summary>
 	///		Specifies the buffer blur level.
@@ -97,7 +108,9 @@ namespace DorreVik.WinForms.ImagXpress7
 	    STYLE_Dot = 3,
 	    STYLE_DashDot = 4,
 	    STYLE_DashDotDot = 5,
-	    drawSolid = STYLE_Solid
+	    drawSolid = STYLE_Solid,
+	    IBStyleSolid = STYLE_Solid,
+	    Solid = STYLE_Solid
 	}
 	/// <summary>
 	///		Specifies the border shape.
@@ -111,7 +124,9 @@ namespace DorreVik.WinForms.ImagXpress7
 		BORD_RaisedResizer, 
 		BORD_InsetResizer, 
 		BORD_InsetThickResizer,
-		borderSingle = BORD_Flat
+		borderSingle = BORD_Flat,
+		IBTFixedSingle = BORD_Flat,
+		SingleLine = BORD_Flat
 	}
 	/// <summary>
 	///		Specifies how to cancel the slideshow.
@@ -128,14 +143,18 @@ namespace DorreVik.WinForms.ImagXpress7
 		CM_MouseMove,
 		CM_KeyOrButton,
 		CM_KeyOrMove,
-		cancelModeFile = CM_None
+		cancelModeFile = CM_None,
+		ICMDisabled = CM_None,
+		Disabled = CM_None
 	}
 	public enum enumCompressInMemory
 	{
 		CMEM_NONE,
 		CMEM_NOFOCUS,
 		CMEM_ALWAYS,
-		compressInMemoryAlways = CMEM_ALWAYS
+		compressInMemoryAlways = CMEM_ALWAYS,
+		ipCompressNone = CMEM_NONE,
+		Disabled = CMEM_NONE
 	}
 	/// <summary>
 	///		Specifies the method for adjusting contrast
@@ -206,7 +225,8 @@ namespace DorreVik.WinForms.ImagXpress7
 		PEN_MergePenNot = 14,
 		PEN_MergePen = 15,
 		PEN_Whiteness = 16,
-		CopyPen = PEN_CopyPen
+		CopyPen = PEN_CopyPen,
+		IDMCopyPen = PEN_CopyPen
 	}	
 	/// <summary>
 	///		Specifies the ImagXpress Edition name.
@@ -217,7 +237,9 @@ namespace DorreVik.WinForms.ImagXpress7
 		EDITION_View = 2,
 		EDITION_Prof = 3,
 		EDITION_Photo = 4,
-		ProfessionalEdition = EDITION_Prof
+		ProfessionalEdition = EDITION_Prof,
+		IXPand = EDITION_Prof,
+		ProEdition = EDITION_Prof
 
 	}
 	/// <summary>
@@ -227,7 +249,9 @@ namespace DorreVik.WinForms.ImagXpress7
 	{
 		EVAL_Automatic,
 		EVAL_Watermark,
-		EvaluationNoTimeOut = EVAL_Automatic
+		EvaluationNoTimeOut = EVAL_Automatic,
+		IEMWait = EVAL_Automatic,
+		Watermarks = EVAL_Watermark
 	}
 	/// <summary>   
 	///		Events are defined, which can be handled in any way the user defines.
@@ -273,7 +297,9 @@ namespace DorreVik.WinForms.ImagXpress7
 	{
 		FTP_PASSIVE = 1,
 		FTP_ACTIVE = 0,	
-		FTPModeActive = FTP_ACTIVE
+		FTPModeActive = FTP_ACTIVE,
+		IFTPActive = FTP_ACTIVE,
+		Active = FTP_ACTIVE
 	}
 	/// <summary>
 	///		Specifies the image position in Windows fileformat.
@@ -284,7 +310,9 @@ namespace DorreVik.WinForms.ImagXpress7
 		FO_TIFFII,
 		FO_TIFFMM,
 		FO_UNKNOWN,
-		useFileOffsetNo = FO_IMAGE
+		useFileOffsetNo = FO_IMAGE,
+		IFOUUseExpand = FO_IMAGE,
+		Tiff = FO_TIFFII
 	}
 	/// <summary>   
 	///		Specifies the fill style.
@@ -299,7 +327,9 @@ namespace DorreVik.WinForms.ImagXpress7
 		FILL_UpwardDiagonal = 5,
 		FILL_Cross = 6,
 		FILL_DiagonalCross = 7,
-		drawFillNull = FILL_Transparent
+		drawFillNull = FILL_Transparent,
+		IFSFilled = FILL_Solid,
+		Transparent = FILL_Transparent
 	}
 	/// <summary>   
 	///		Specifies the GIF file type.
@@ -308,7 +338,9 @@ namespace DorreVik.WinForms.ImagXpress7
 	{
 		GIF89a,	//GIF 89a format
 		GIF87a,	//GIF 87a format
-		gifGIF87 = GIF87a
+		gifGIF87 = GIF87a,
+		IGT87a = GIF87a,
+		Gif87 = GIF87a
 	}	 
 	/// <summary>
 	///		Specifies the gray rendering mode.
@@ -317,7 +349,54 @@ namespace DorreVik.WinForms.ImagXpress7
 	{ 
 		GRAY_Standard, 
 		GRAY_Medical,
-		GrayModeBlackWhite = GRAY_Standard
+		GrayModeBlackWhite = GRAY_Standard,
+		IGMColor = GRAY_Standard,
+		Grayscale = GRAY_Standard
+	}
+	/// <summary>
+	///		Specifies the format of a loaded image (numbered as the matching enumSaveFileType members).
+	/// </summary>
+	public enum enumImageTypes
+	{
+		UnknownFormat = 0,
+		TGA = 1,
+		PCX = 2,
+		GIF = 3,
+		TIFFUncompressed = 4,
+		BMP = 5,
+		WMF = 7,
+		JPEG = 8,
+		PIC = 9,
+		PNG = 10,
+		ProgressiveJPEG = 11,
+		RLE = 12,
+		TIFFRLE = 13,
+		TIFFG3OneD = 14,
+		TIFFG4 = 15,
+		TIFFLZW = 16,
+		TIFFPackBits = 17,
+		TIFFJPEG = 18,
+		TIFFDEFLATE = 19,
+		ICO = 20,
+		PPM = 21,
+		PGM = 22,
+		PBM = 23,
+		DCX = 24,
+		EPIC = 25,
+		TIFFG32D = 26,
+		EXIF = 27,
+		ExifProgressive = 28,
+		LJP = 29,
+		MOD_CA = 32,
+		CALS = 33,
+		EPS = 34,
+		JP2 = 36,
+		WSQ = 37,
+		JLS = 38,
+		J2KCodeStreamLib = 39,
+		PDF = 40,
+		WBNP = 41,
+		DIB = 42
 	}
 	public enum enumIPEffect
 	{
@@ -413,7 +492,9 @@ namespace DorreVik.WinForms.ImagXpress7
 		IRes_None,
 		IRes_Inch,
 		IRes_Cm,
-		irInch = IRes_Inch
+		irInch = IRes_Inch,
+		IRCopy = IRes_NA,
+		Centimeters = IRes_Cm
 	}
 	/// <summary>
 	///		Events are defined, which can be handled in any way the user defines.
@@ -512,7 +593,9 @@ namespace DorreVik.WinForms.ImagXpress7
 	{
 		JP2_LOSSY,
 		JP2_LOSSLESS,
-		JP2_JP2 = JP2_LOSSY
+		JP2_JP2 = JP2_LOSSY,
+		IJTJP2 = JP2_LOSSY,
+		None = JP2_LOSSY
 	}
 	public enum enumLoadMode
 	{
@@ -530,7 +613,9 @@ namespace DorreVik.WinForms.ImagXpress7
 		LR_270DEGREES,
 		LR_FLIP,
 		LR_MIRROR,
-		loadRotatedNo = LR_NONE
+		loadRotatedNo = LR_NONE,
+		ILRBase = LR_NONE,
+		EXIFAutoRotate = LR_NONE
 	}
 	/// <summary>
 	///		Specifies the thumbnail size.
@@ -541,7 +626,9 @@ namespace DorreVik.WinForms.ImagXpress7
 		THUMBNAIL_4,
 		THUMBNAIL_16,
 		THUMBNAIL_64,
-		thumbNone = THUMBNAIL_None
+		thumbNone = THUMBNAIL_None,
+		ITLoadFull = THUMBNAIL_None,
+		Disabled = THUMBNAIL_None
 	}
 	/// <summary>
 	///		Specifies the pixel values that correspond to the colors black and white.
@@ -639,7 +726,9 @@ namespace DorreVik.WinForms.ImagXpress7
 	    MP_ArrowQuestion = 42,
 	    MP_SizeAll = 43,
 		MP_Custom = 99,
-		mousePointerDefault = MP_Default
+		mousePointerDefault = MP_Default,
+		IMPDefault = MP_Default,
+		Default = MP_Default
 	}
 	/// <summary>
 	///		Specifies action of dropping files to the OLE container.
@@ -649,7 +738,9 @@ namespace DorreVik.WinForms.ImagXpress7
 		OLEDROP_NONE,
 		OLEDROP_MANUAL,
 		OLEDROP_AUTOMATIC,
-		OLEDropNone = OLEDROP_NONE
+		OLEDropNone = OLEDROP_NONE,
+		IODMNone = OLEDROP_NONE,
+		None = OLEDROP_NONE
 	}
 	/// <summary>   
 	///		Specifies the palette type.
@@ -661,7 +752,9 @@ namespace DorreVik.WinForms.ImagXpress7
 		IPAL_Gray,
 		IPAL_PalFile,
 		IPAL_UserDefined,
-		palColorOptimized = IPAL_Optimized
+		palColorOptimized = IPAL_Optimized,
+		IPDefault = IPAL_Optimized,
+		LoadPalette = IPAL_PalFile
 	}
 	/// <summary>   
 	///		Specifies the image display behavior for the paletted and non-paletted display.
@@ -671,7 +764,9 @@ namespace DorreVik.WinForms.ImagXpress7
 		DM_TrueColor,
 		DM_PaletteColor,
 		DM_VGAColor,		//16 colors display only
-		picDisplayModeCopy = DM_TrueColor
+		picDisplayModeCopy = DM_TrueColor,
+		IDMCustom = DM_TrueColor,
+		ImagePanning = DM_TrueColor
 	}
 	/// <summary>   
 	///		Specifies options for the pixel format and structure.
@@ -715,7 +810,11 @@ namespace DorreVik.WinForms.ImagXpress7
 	{
 		PT_Binary,
 		PT_Ascii,
-		PortableBinary = PT_Binary
+		PortableBinary = PT_Binary,
+		ipPORTABLE_ASCII = PT_Ascii,
+		RawPBM = PT_Binary,
+		RawPGM = PT_Binary,
+		RawPPM = PT_Binary
 	}
 	/// <summary>
 	///		Specifies the JP2 progression order for compression
@@ -728,7 +827,9 @@ namespace DorreVik.WinForms.ImagXpress7
         PO_RPCL = 3,
         PO_PCRL = 4,
         PO_CPRL = 5,
-        JP2_LRCP = PO_LRCP
+        JP2_LRCP = PO_LRCP,
+        IPOLRCP = PO_LRCP,
+        LRCP = PO_LRCP
 	}
 	public enum enumPropertyLocations
 	{
@@ -812,7 +913,9 @@ namespace DorreVik.WinForms.ImagXpress7
 		FT_JPEG_CMYK = 44,
 		FT_JB2 = 45,
 		TIFF = FT_TIFF,
-		PDF = FT_PDF
+		PDF = FT_PDF,
+		ISFAuto = FT_DEFAULT,
+		Automatic = FT_DEFAULT
 	}
 	/// <summary>
 	///		Specifies the JPEG chroma subsampling.
@@ -823,7 +926,9 @@ namespace DorreVik.WinForms.ImagXpress7
 		SS_211,
 		SS_411,
 		SS_211v,
-		JPEG_SUBSAMP_411 = SS_411
+		JPEG_SUBSAMP_411 = SS_411,
+		ISS411 = SS_411,
+		Sub41 = SS_411
 	}
 	/// <summary>
 	///		Specifies the LJP method.
@@ -831,7 +936,9 @@ namespace DorreVik.WinForms.ImagXpress7
 	public enum enumSaveLJPCompMethod
 	{
 		LJPMETHOD_JPEG,
-		LJP_LOSSLESS = LJPMETHOD_JPEG
+		LJP_LOSSLESS = LJPMETHOD_JPEG,
+		ISM = LJPMETHOD_JPEG,
+		USER = LJPMETHOD_JPEG
 	}
 	/// <summary>
 	///		Specifies the LJP type.
@@ -840,7 +947,9 @@ namespace DorreVik.WinForms.ImagXpress7
 	{
 		LJPTYPE_RGB,
 		LJPTYPE_YCBCR,
-		LJP_LOSSY = LJPTYPE_RGB
+		LJP_LOSSY = LJPTYPE_RGB,
+		ISJPEGLS = LJPTYPE_RGB,
+		LOSSLESS = LJPTYPE_RGB
 	}
 	/// <summary>
 	///		Specifies the type of image compression.
@@ -856,7 +965,9 @@ namespace DorreVik.WinForms.ImagXpress7
 		PDF_Compress_SequentialJPEG,
 		PDF_Compress_CMYK_JPEG,
 		PDF_Compress_Default,
-		SavePDFCompressionG4 = PDF_Compress_G4
+		SavePDFCompressionG4 = PDF_Compress_G4,
+		IPDFCompressCCITT = PDF_CCITTFAX4,
+		None = PDF_Uncompressed
 	}
 	/// <summary>
 	///		Specifies the image Tiff byte order.
@@ -864,7 +975,9 @@ namespace DorreVik.WinForms.ImagXpress7
 	public enum enumSaveTIFFByteOrder
 	{
 		TIFF_INTEL,
-		TIFF_MOTOROLA
+		TIFF_MOTOROLA,
+		ipByteOrderIntel = TIFF_INTEL,
+		IntelByteOrder = TIFF_INTEL
 	}
 	/// <summary>
 	///		Specifies the image Tiff compression.
@@ -881,7 +994,9 @@ namespace DorreVik.WinForms.ImagXpress7
 		TIFF_Deflate,
 		TIFF_CCITTFAX3_2D,
 		compressTiffUncompressed = TIFF_Uncompressed,
-		compressTiffG4Fax = TIFF_CCITTFAX4
+		compressTiffG4Fax = TIFF_CCITTFAX4,
+		ipCompressionNone = TIFF_Uncompressed,
+		None = TIFF_Uncompressed
 	}
 	/// <summary>   
 	///		Specifies the scrollbar type.
@@ -892,7 +1007,9 @@ namespace DorreVik.WinForms.ImagXpress7
 		SB_Horizontal,
 		SB_Vertical,
 		SB_Both,
-		ScrollbarsNone = SB_None
+		ScrollbarsNone = SB_None,
+		IBScrollBothAlways = SB_Both,
+		None = SB_None
 	}
 	/// <summary>   
 	///		Specifies the sharpen filter.
@@ -930,7 +1047,9 @@ namespace DorreVik.WinForms.ImagXpress7
 		TRANSPARENT_None,
 		TRANSPARENT_ClosestMatch,
 		TRANSPARENT_ExactMatch,
-		TransparencyMatchOff = TRANSPARENT_None
+		TransparencyMatchOff = TRANSPARENT_None,
+		IXTColorExact = TRANSPARENT_ExactMatch,
+		NotTransparent = TRANSPARENT_None
 	}
 
 	/// <summary>   

@@ -23,7 +23,7 @@ namespace DorreVik.Applications.FDLDump
             string path = Environment.CurrentDirectory;
             string appdir = Path.GetDirectoryName(Application.ExecutablePath);
             Environment.CurrentDirectory = appdir;
-            this.fdlPath = Path.Combine(appdir, @"FDT\fdl");
+            this.fdlPath = Path.Combine(appdir, @"FDT/fdl");
             Environment.CurrentDirectory = path;
         }
 

@@ -55,6 +55,7 @@ namespace DorreVik.Applications.FDLTest
 					{
 						currentFolder = folderBrowser.SelectedPath;
 						context.PropertyDescriptor.SetValue(context.Instance, folderBrowser.SelectedPath);
+						value = folderBrowser.SelectedPath;
 					}
 				}
 			}

@@ -27,9 +27,9 @@ namespace DorreVik.Applications.FDLTest
 			string appPath = Path.GetDirectoryName(Application.ExecutablePath);
 
 			Environment.CurrentDirectory = appPath;
-			imagePath = Path.GetFullPath(@"..\..\..\..\Common\Images");
-			fdlPath = Path.Combine(appPath, @"FDT\fdl");
-			defaultClassifierPath = @"..\Classifiers\Data";
+			imagePath = Path.GetFullPath(@"../../../../Common/Images");
+			fdlPath = Path.Combine(appPath, @"FDT/fdl");
+			defaultClassifierPath = @"../Classifiers/Data";
 			Environment.CurrentDirectory = previousDir;
 		}
 
@@ -78,7 +78,7 @@ namespace DorreVik.Applications.FDLTest
 		[	
 			Editor(typeof(FolderBrowserEditor), typeof(UITypeEditor)),
 			Category("General"),
-			DefaultValue(@"..\Classifiers\Data"),
+			DefaultValue(@"../Classifiers/Data"),
 			Description("Specifies the default classifier path to use for new forms.")
 		]
 		public string DefaultClassifierPath

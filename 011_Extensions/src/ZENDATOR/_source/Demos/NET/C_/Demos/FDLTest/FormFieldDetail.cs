@@ -20,7 +20,7 @@ namespace DorreVik.Applications.FDLTest
 		private System.Windows.Forms.Label labelResultImage;
 		private System.Windows.Forms.Label labelResults;
 		private System.Windows.Forms.RichTextBox richTextBoxResults;
-		private int fieldImageHandle;
+		private IntPtr fieldImageHandle;
 		private System.ComponentModel.Container components = null;
 
 		public FormFieldDetail()
@@ -41,7 +41,7 @@ namespace DorreVik.Applications.FDLTest
 				{
 					components.Dispose();
 				}
-				Marshal.FreeHGlobal(new IntPtr(this.fieldImageHandle));
+				Marshal.FreeHGlobal(this.fieldImageHandle);
 			}
 
 			base.Dispose( disposing );
@@ -260,12 +260,12 @@ namespace DorreVik.Applications.FDLTest
 
 		}
 
-		public int FieldImage
+		public IntPtr FieldImage
 		{
 			set
 			{
 				this.fieldImageHandle = value;
-				if(this.fieldImageHandle != 0)
+				if(this.fieldImageHandle != IntPtr.Zero)
 				{
 					this.picImagXpress.AutoSize = DorreVik.WinForms.ImagXpress7.enumAutoSize.ISFixedToImage;
 					this.picImagXpress.hDIB = this.fieldImageHandle;
