@@ -103,7 +103,7 @@ namespace DorreVik.WinForms.IsisXpress3
 		private IntPtr ISISid ;
 		private IntPtr pISISid ;
 		private IntPtr pPEGid ;
-		internal static WorkerImports.NotifyProc ptrNotifyProc ;
+		internal WorkerImports.NotifyProc ptrNotifyProc ;
 		internal WorkerImports.DesignRunProc ptrDesignRun ;
 		private IntPtr workSpaceId;
 

@@ -23,7 +23,7 @@ namespace DorreVik.WinForms.Loader
                         SetLastError = true )]
         static extern bool FreeLibrary ( IntPtr hModule );
 
-        [DllImport( "DorreVik.Common.NotateXpress8.8.0.26.0.ssm",
+        [DllImport( DorreVik.Common.WorkerName.workerDLL,
                         EntryPoint = "WorkerCanDestroy" )]
         internal static extern bool WorkerCanDestroy();
 

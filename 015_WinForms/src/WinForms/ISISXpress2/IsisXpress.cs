@@ -30,8 +30,8 @@ namespace DorreVik.WinForms.IsisXpress2
 		private IntPtr pISISid;
 		private IntPtr pPEGid;
 
-		internal static WorkerImports.NotifyProc ptrNotifyProc;
-		internal static WorkerImports.DesignRunProc ptrDesignRun;
+		internal WorkerImports.NotifyProc ptrNotifyProc;
+		internal WorkerImports.DesignRunProc ptrDesignRun;
 		public delegate void ScanningEventHandler(object sender, ScanningEventArgs e);
 		public delegate void ScannedEventHandler(object sender, ScannedEventArgs e);
 		public delegate void ProgressEventHandler(object sender, ProgressEventArgs e);
@@ -75,7 +75,7 @@ namespace DorreVik.WinForms.IsisXpress2
 			}
 
 			// setup the notify proc callback function 
-			// save a reference to it in a static field
+			// save a reference to it in a field
 			ptrNotifyProc = new WorkerImports.NotifyProc(this.OnNotify);
 
 			// WrkrScanSetNotify, set a callback for this.OnNotify
@@ -183,6 +183,10 @@ namespace DorreVik.WinForms.IsisXpress2
 							return 1;
 						}
 					} //end if FeederEmpty is not null
+					else
+					{
+						return 1;
+					}
 					break;
 
 				//WM_SCANSTATUS
