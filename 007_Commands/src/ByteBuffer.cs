@@ -4,7 +4,6 @@ namespace QuaneniaSoftware.SyntaxEditor
     using System.Reflection;
 
     /// <summary>Represents a growable buffer of bytes.</summary>
-    [DefaultMember("Item")]
     internal class ByteBuffer
     {
         private byte[] buffer;

@@ -45,12 +45,9 @@ namespace QuaneniaSoftware.SyntaxEditor
         }
 
         /// <summary>Gets the member list box displayed by the popup.</summary>
-        internal IntelliPromptMemberListBox MemberListBox
+        internal IntelliPromptMemberListBox MemberListBox()
         {
-            get
-            {
-                return this.listBox;
-            }
+            return this.listBox;
         }
 
         /// <summary>Called when the member list is clicked.</summary>

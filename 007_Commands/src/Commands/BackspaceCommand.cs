@@ -35,7 +35,7 @@ namespace QuaneniaSoftware.SyntaxEditor.Commands {
 					string text = context.View.GetPaddingText(context.Selection.EndEditPosition, true);
 					if (text != string.Empty) {
 						VisualLine visualLine = context.View.DisplayLines.GetRenderInfo(context.Selection.StartEditPosition.Line);
-						int firstLineChar = visualLine.CellCount();
+						int firstLineChar = visualLine.CellCount;
 						int startChar = context.Selection.StartEditPosition.Character;
 						int backspaceCount = (text.EndsWith("\t") ? context.Document.TabSize : 1);
 						context.Selection.StartEditPosition = new EditPosition(context.Selection.StartEditPosition.Line, Math.Max(firstLineChar, startChar - backspaceCount));

@@ -45,11 +45,11 @@ namespace QuaneniaSoftware.SyntaxEditor.Commands
 				for (int i = 0; i < columnRanges.Length; i++) {
 					VisualLine visualLine = context.View.DisplayLines.GetRenderInfo(firstLine + i);
 					if (columnRanges[i].Max == short.MaxValue)
-						columnRanges[i].Max = visualLine.CellCount();
+						columnRanges[i].Max = visualLine.CellCount;
 
 					// Skip lines that end before the block and wrapped continuation lines
-					if ((columnRanges[i].Min < visualLine.CellCount()) && (visualLine.StartOffset() == context.Document.Lines[context.View.DisplayLines.GetDocumentLineIndex(firstLine + i)].StartOffset))
-						indentText[i] = context.View.GetSpacesToTabStop(visualLine.MarkerAt(columnRanges[i].Min).Line());
+					if ((columnRanges[i].Min < visualLine.CellCount) && (visualLine.StartOffset == context.Document.Lines[context.View.DisplayLines.GetDocumentLineIndex(firstLine + i)].StartOffset))
+						indentText[i] = context.View.GetSpacesToTabStop(visualLine.CellAt(columnRanges[i].Min).Line);
 				}
 				
 				// Insert the indent text on each line

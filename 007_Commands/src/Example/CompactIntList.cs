@@ -86,12 +86,19 @@ internal class CompactIntList
         this.shortItems = null;
     }
 
-    internal int Count
+    internal int Count()
     {
-        get
-        {
-            return this.count;
-        }
+        return this.count;
+    }
+
+    internal int GetValue(int index)
+    {
+        return this[index];
+    }
+
+    internal void SetValue(int index, int value)
+    {
+        this[index] = value;
     }
 
     private void EnsureIntCapacity(int capacity)

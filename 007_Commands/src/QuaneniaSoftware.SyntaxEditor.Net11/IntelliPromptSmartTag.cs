@@ -34,14 +34,14 @@ namespace QuaneniaSoftware.SyntaxEditor {
 		/// <summary>
 		/// Gets whether to ignore mouse events.
 		/// </summary>
-		bool ISyntaxEditorListener.ShouldIgnoreMouseEvents(EditorViewMouseEventArgs e) {
-			return true;
+		bool ISyntaxEditorListener.OnViewMouseHover(EditorViewMouseEventArgs e) {
+			return false;
 		}
 
 		/// <summary>
 		/// Occurs when a key is typed.
 		/// </summary>
-		void ISyntaxEditorListener.OnKeyTyping(KeyTypingEventArgs e) {
+		void ISyntaxEditorListener.OnContextKeyTyping(KeyTypingEventArgs e) {
 			if (this.Visible)
 				this.Hide();
 		}
@@ -50,7 +50,7 @@ namespace QuaneniaSoftware.SyntaxEditor {
 		/// Occurs after the mouse has been captured by the control.
 		/// </summary>
 		/// <param name="e">An <b>EventArgs</b> that contains the event data.</param>
-		void ISyntaxEditorListener.OnMouseCaptureChanged(EventArgs e) {
+		void ISyntaxEditorListener.HandleLostFocus(EventArgs e) {
 			// Hide when the editor has lost focus while its form is still active
 			if (!this.intelliPrompt.SyntaxEditor.ContainsFocus && Form.ActiveForm == this.intelliPrompt.SyntaxEditor.FindForm()) {
 				if (this.Visible)
@@ -62,7 +62,7 @@ namespace QuaneniaSoftware.SyntaxEditor {
 		/// Occurs when the mouse has entered a control.
 		/// </summary>
 		/// <param name="e">A <see cref="MouseEventArgs"/> that contains the event data.</param>
-		bool ISyntaxEditorListener.OnMouseEnter(MouseEventArgs e) {
+		bool ISyntaxEditorListener.HandleMouseDown(MouseEventArgs e) {
 			if (this.Visible)
 				this.Hide();
 			return false;
@@ -72,7 +72,7 @@ namespace QuaneniaSoftware.SyntaxEditor {
 		/// Occurs when the mouse has left a control.
 		/// </summary>
 		/// <param name="e">A <see cref="MouseEventArgs"/> that contains the event data.</param>
-		bool ISyntaxEditorListener.OnMouseLeave(MouseEventArgs e) {
+		bool ISyntaxEditorListener.HandleMouseWheel(MouseEventArgs e) {
 			if (this.Visible)
 				this.Hide();
 			return false;
@@ -82,7 +82,7 @@ namespace QuaneniaSoftware.SyntaxEditor {
 		/// Occurs when mouse focus is removed from a control.
 		/// </summary>
 		/// <param name="e">An <b>EventArgs</b> that contains the event data.</param>
-		void ISyntaxEditorListener.OnMouseFocusLeave(EventArgs e) {
+		void ISyntaxEditorListener.OnSelectedViewChanged(EventArgs e) {
 			if (this.Visible)
 				this.Hide();
 		}
@@ -100,7 +100,7 @@ namespace QuaneniaSoftware.SyntaxEditor {
 		/// Occurs when the document is modified in some way.
 		/// </summary>
 		/// <param name="e">A <see cref="DocumentModificationEventArgs"/> that contains the event data.</param>
-		void ISyntaxEditorListener.OnDocumentModification(DocumentModificationEventArgs e) {
+		void ISyntaxEditorListener.OnDocumentTextChanging(DocumentModificationEventArgs e) {
 			if (this.Visible)
 				this.Hide();
 		}
@@ -108,7 +108,7 @@ namespace QuaneniaSoftware.SyntaxEditor {
 		/// <summary>
 		/// Occurs when the language is changed.
 		/// </summary>
-		void ISyntaxEditorListener.OnLanguageChanged(){
+		void ISyntaxEditorListener.Deactivate(){
 			if (this.Visible)
 				this.Hide();
 		}
@@ -116,10 +116,15 @@ namespace QuaneniaSoftware.SyntaxEditor {
 		/// <summary>
 		/// Gets whether to use other popups in the mouse focus chain.
 		/// </summary>
-		bool ISyntaxEditorListener.UsePopupsInMouseFocusChain {
-			get {
-				return true;
-			}
+		bool ISyntaxEditorListener.IsFormDeactivationMonitored() {
+			return true;
+		}
+
+		/// <summary>
+		/// Gets whether the smart tag is shown.
+		/// </summary>
+		bool ISyntaxEditorListener.IsActive() {
+			return this.Visible;
 		}
 
 		/// <summary>

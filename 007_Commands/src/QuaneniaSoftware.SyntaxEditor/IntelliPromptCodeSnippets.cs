@@ -52,7 +52,7 @@ namespace QuaneniaSoftware.SyntaxEditor
 		/// <returns>
 		/// <see langword="true"/> if this <see cref="ISyntaxEditorListener"/> has handled event; otherwise, <see langword="false"/>.
 		/// </returns>
-		bool ISyntaxEditorListener.OnMouseHover(EditorViewMouseEventArgs e) {
+		bool ISyntaxEditorListener.OnViewMouseHover(EditorViewMouseEventArgs e) {
 			// Check for tooltip
 			if (this.IsActive) {
 				int iCaretOffset = _intelliPrompt.SyntaxEditor.SelectedView.LocationToOffset(new Point(e.X, e.Y), LocationToPositionAlgorithm.Absolute);
@@ -75,7 +75,7 @@ namespace QuaneniaSoftware.SyntaxEditor
 		/// Delegate for intellisense key typing processing.
 		/// </summary>
 		/// <param name="e">A <see cref="KeyTypingEventArgs"/> that contains the event data.</param>
-		void ISyntaxEditorListener.OnKeyTyping(KeyTypingEventArgs e) {
+		void ISyntaxEditorListener.OnContextKeyTyping(KeyTypingEventArgs e) {
 			Keys keyData = e.KeyData;
 			switch (keyData) {
 				case (Keys.Tab | Keys.Shift):
@@ -131,7 +131,7 @@ namespace QuaneniaSoftware.SyntaxEditor
 		/// Delegate for IntelliPrompt completion processing.
 		/// </summary>
 		/// <param name="e">An <see cref="EventArgs"/> that contains the event data.</param>
-		void ISyntaxEditorListener.OnCompletion(System.EventArgs e) {
+		void ISyntaxEditorListener.OnSelectedViewChanged(System.EventArgs e) {
 		}
 		/// <summary>
 		/// Notifies this <see cref="ISyntaxEditorListener"/> to process mouse down event.
@@ -140,7 +140,7 @@ namespace QuaneniaSoftware.SyntaxEditor
 		/// <returns>
 		/// <see langword="true"/> if this <see cref="ISyntaxEditorListener"/> has handled event; otherwise, <see langword="false"/>.
 		/// </returns>
-		bool ISyntaxEditorListener.OnMouseDown(MouseEventArgs e) {
+		bool ISyntaxEditorListener.HandleMouseDown(MouseEventArgs e) {
 			return false;
 		}
 		/// <summary>
@@ -150,20 +150,20 @@ namespace QuaneniaSoftware.SyntaxEditor
 		/// <returns>
 		/// <see langword="true"/> if this <see cref="ISyntaxEditorListener"/> has handled event; otherwise, <see langword="false"/>.
 		/// </returns>
-		bool ISyntaxEditorListener.OnMouseUp(MouseEventArgs e) {
+		bool ISyntaxEditorListener.HandleMouseWheel(MouseEventArgs e) {
 			return false;
 		}
 		/// <summary>
 		/// Delegate for IntelliPrompt canceled processing.
 		/// </summary>
 		/// <param name="e">An <see cref="EventArgs"/> that contains the event data.</param>
-		void ISyntaxEditorListener.OnCanceled(EventArgs e) {
+		void ISyntaxEditorListener.HandleLostFocus(EventArgs e) {
 		}
 		/// <summary>
 		/// Delegate for intellisense selection processing.
 		/// </summary>
 		/// <param name="e">A <see cref="SelectionEventArgs"/> that contains the event data.</param>
-		void ISyntaxEditorListener.OnSelection(SelectionEventArgs e) {
+		void ISyntaxEditorListener.OnSelectionChanged(SelectionEventArgs e) {
 			if (e.Selection.View.HasFocus) {
 				if (!_isModifyingDependentFields) {
 					int offset = _intelliPrompt.SyntaxEditor.Caret.Offset;
@@ -190,15 +190,18 @@ namespace QuaneniaSoftware.SyntaxEditor
 		/// Delegate for document modification processing.
 		/// </summary>
 		/// <param name="e">A <see cref="DocumentModificationEventArgs"/> that contains the event data.</param>
-		void ISyntaxEditorListener.OnDocumentModified(DocumentModificationEventArgs e) {
+		void ISyntaxEditorListener.OnDocumentTextChanging(DocumentModificationEventArgs e) {
 			_caretRange.UpdateForModification(e.Modification, false, false, true);
 			_selectionRange.UpdateForModification(e.Modification, false, false, false);
 			if (_selectionRange.IsDeleted) Cancel();
 		}
-		void ISyntaxEditorListener.OnReset() {
+		void ISyntaxEditorListener.Deactivate() {
 		}
-		bool ISyntaxEditorListener.IsEnabled {
-			get { return true; }
+		bool ISyntaxEditorListener.IsFormDeactivationMonitored() {
+			return false;
+		}
+		bool ISyntaxEditorListener.IsActive() {
+			return this.IsActive;
 		}
 		/// <summary>
 		/// Delegate for indicator removed processing.

@@ -235,8 +235,8 @@ namespace QuaneniaSoftware.SyntaxEditor
 			if (_rootNode.Count > 0) {
 				OutliningNode.ClearNodeChildren(_rootNode);
 				
-				_document.RaiseUserInterfaceCommand(new ItemEventArgs(RefreshFlags.Outlining));
-				_document.RaiseUserInterfaceCommand(new ItemEventArgs(RefreshFlags.Layout | RefreshFlags.Content));
+				_document.RaiseUserInterfaceCommand(new ItemEventArgs(ChangeInfo.Outlining));
+				_document.RaiseUserInterfaceCommand(new ItemEventArgs(ChangeInfo.Layout | ChangeInfo.Content));
 			}
 		}
 
@@ -257,7 +257,7 @@ namespace QuaneniaSoftware.SyntaxEditor
 		/// </summary>
 		/// <param name="textRange">The <see cref="TextRange"/> to ensure is visible.</param>
 		public void EnsureVisible(TextRange textRange) {
-			_document.RaiseUserInterfaceCommand(new ItemEventArgs(RefreshFlags.BeforeCollapse));
+			_document.RaiseUserInterfaceCommand(new ItemEventArgs(ChangeInfo.BeforeCollapse));
 
 			OutliningNode node = _rootNode.FindNodeRecursive(textRange.FirstOffset);
 			while (node != null) {
@@ -280,7 +280,7 @@ namespace QuaneniaSoftware.SyntaxEditor
 				}
 			}
 
-			_document.RaiseUserInterfaceCommand(new ItemEventArgs(RefreshFlags.AfterCollapse));
+			_document.RaiseUserInterfaceCommand(new ItemEventArgs(ChangeInfo.AfterCollapse));
 		}
 
 		/// <summary>

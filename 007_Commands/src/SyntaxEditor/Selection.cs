@@ -103,12 +103,12 @@ namespace QuaneniaSoftware.SyntaxEditor {
 				VisualLine startVisualLine = this.View.DisplayLines.GetVisualLine(editPositionRange.StartPosition.Line);
 
 				if (startVisualLine.IsPastEnd(editPositionRange.StartPosition.Character)) {
-					startOffset = startVisualLine.EndOffset();
+					startOffset = startVisualLine.EndOffset;
 					startOffsetPerLines = 0;
-					startColumnPerLines = editPositionRange.StartPosition.Character - startVisualLine.CellCount();
+					startColumnPerLines = editPositionRange.StartPosition.Character - startVisualLine.CellCount;
 				}
 				else {
-					startOffset = startVisualLine.MarkerAt(editPositionRange.StartPosition.Character).Line();
+					startOffset = startVisualLine.CellAt(editPositionRange.StartPosition.Character).Line;
 					startOffsetPerLines = 0;
 					startColumnPerLines = 0;
 				}
@@ -123,12 +123,12 @@ namespace QuaneniaSoftware.SyntaxEditor {
 				VisualLine endVisualLine = this.View.DisplayLines.GetVisualLine(editPositionRange.EndPosition.Line);
 
 				if (endVisualLine.IsPastEnd(editPositionRange.EndPosition.Character)) {
-					endOffset = endVisualLine.EndOffset();
+					endOffset = endVisualLine.EndOffset;
 					endOffsetPerLines = 0;
-					endColumnPerLines = editPositionRange.EndPosition.Character - endVisualLine.CellCount();
+					endColumnPerLines = editPositionRange.EndPosition.Character - endVisualLine.CellCount;
 				}
 				else {
-					endOffset = endVisualLine.MarkerAt(editPositionRange.EndPosition.Character).Line();
+					endOffset = endVisualLine.CellAt(editPositionRange.EndPosition.Character).Line;
 					endOffsetPerLines = 0;
 					endColumnPerLines = 0;
 				}
@@ -192,7 +192,7 @@ namespace QuaneniaSoftware.SyntaxEditor {
 
 			// Find the string index of the character on the line that is at the closest position of the column
 
-			return visualLine.MarkerAt(visualLine.IndexAtPoint(this.virtualColumn, false)).Line();
+			return visualLine.CellAt(visualLine.IndexAtPoint(this.virtualColumn, false)).Line;
 		}
 
 		/// <summary>
@@ -240,7 +240,7 @@ namespace QuaneniaSoftware.SyntaxEditor {
 			VisualLine firstVisualLine = this.View.DisplayLines.GetVisualLine(firstPosition.Line);
 			VisualLine lastVisualLine = this.View.DisplayLines.GetVisualLine(lastPosition.Line);
 
-			Range visualColumnOffsetRange = new Range(firstVisualLine.MarkerAt(firstPosition.Character).Column(), lastVisualLine.MarkerAt(lastPosition.Character).Column());
+			Range visualColumnOffsetRange = new Range(firstVisualLine.CellAt(firstPosition.Character).Column, lastVisualLine.CellAt(lastPosition.Character).Column);
 			visualColumnOffsetRange.Normalize();
 
 			Range[] rangeList = new Range[System.Math.Max(editPositionRange.Lines, minColumnsToBeSelected)];
@@ -274,14 +274,14 @@ namespace QuaneniaSoftware.SyntaxEditor {
 
 				// Check that the document is not read only
 				if (checkReadOnly) {
-					if (this.View.SyntaxEditor.Document.IsTextRangeReadOnly(new TextRange(lineColumnCollection.MarkerAt(offsetStart).Line(), lineColumnCollection.MarkerAt(offsetEnd).Line())))
+					if (this.View.SyntaxEditor.Document.IsTextRangeReadOnly(new TextRange(lineColumnCollection.CellAt(offsetStart).Line, lineColumnCollection.CellAt(offsetEnd).Line)))
 						return null;
 				}
 				
 				if (characters != null) {
 					// Copy the text range
 					if (offsetStart != offsetEnd)
-						characters.Append(this.View.SyntaxEditor.Document.GetSubstring(new TextRange(lineColumnCollection.MarkerAt(offsetStart).Line(), lineColumnCollection.MarkerAt(offsetEnd).Line())));
+						characters.Append(this.View.SyntaxEditor.Document.GetSubstring(new TextRange(lineColumnCollection.CellAt(offsetStart).Line, lineColumnCollection.CellAt(offsetEnd).Line)));
 
 					if (itemIndex < rangeList.Length - 1)
 						characters.Append(Term.LineFeed);
@@ -330,8 +330,8 @@ namespace QuaneniaSoftware.SyntaxEditor {
 					VisualLine firstDisplayLine = this.View.DisplayLines.GetVisualLine(firstPosition.Line);
 					VisualLine lastDisplayLine = this.View.DisplayLines.GetVisualLine(lastPosition.Line);
 
-					int visualColumnEnd = firstDisplayLine.MarkerAt(firstPosition.Character).Column();
-					int visualColumnStart = lastDisplayLine.MarkerAt(lastPosition.Character).Column();
+					int visualColumnEnd = firstDisplayLine.CellAt(firstPosition.Character).Column;
+					int visualColumnStart = lastDisplayLine.CellAt(lastPosition.Character).Column;
 
 					if (visualColumnEnd == visualColumnStart) {
 						if (firstPosition.Line == lastPosition.Line) {
@@ -354,7 +354,7 @@ namespace QuaneniaSoftware.SyntaxEditor {
 					if (this.View.SyntaxEditor.VirtualSpaceAtLineEndEnabled)
 						range.Max = (selectionEditPositionRange.EndPosition.Line == line ? selectionEditPositionRange.EndPosition.Character : short.MaxValue);
 					else
-						range.Max = (selectionEditPositionRange.EndPosition.Line == line ? selectionEditPositionRange.EndPosition.Character : displayLine.CellCount() + 1);
+						range.Max = (selectionEditPositionRange.EndPosition.Line == line ? selectionEditPositionRange.EndPosition.Character : displayLine.CellCount + 1);
 				}
 			}
 
@@ -448,7 +448,7 @@ namespace QuaneniaSoftware.SyntaxEditor {
 		internal void UpdatePreferredColumn() {
 			EditPosition editPosition = EndEditPosition;
 			VisualLine displayLine = this.View.DisplayLines.GetVisualLine(editPosition.Line);
-			this.virtualColumn = displayLine.MarkerAt(editPosition.Character).Column();
+			this.virtualColumn = displayLine.CellAt(editPosition.Character).Column;
 		}
 		
 		/// <summary>

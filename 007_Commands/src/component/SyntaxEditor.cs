@@ -18,10 +18,10 @@ namespace QuaneniaSoftware.SyntaxEditor {
 		private delegate void TextRangeAction(TextRange textRange);
 
 		/// <summary>
-		/// Represents a method that takes a T:RefreshFlags value.
+		/// Represents a method that takes a T:ChangeInfo value.
 		/// </summary>
-		/// <param name="changes">The T:RefreshFlags value.</param>
-		private delegate void RefreshFlagsAction(RefreshFlags changes);
+		/// <param name="changes">The T:ChangeInfo value.</param>
+		private delegate void RefreshFlagsAction(ChangeInfo changes);
 
 		/// <summary>
 		/// Represents a method that takes event data.

@@ -38,6 +38,26 @@ namespace QuaneniaSoftware.SyntaxEditor {
 			this.borderColor = borderColor;
 		}
 
+	// Public Methods (1) 
+
+		/// <summary>
+		/// Draws the glyph: a rounded rectangle filled with the back color and outlined with the border color.
+		/// </summary>
+		/// <param name="e">A <see cref="System.Windows.Forms.PaintEventArgs" /> that contains the event data.</param>
+		/// <param name="bounds">The bounds of the drawing region.</param>
+		public override void DrawGlyph(System.Windows.Forms.PaintEventArgs e, Rectangle bounds) {
+			int size = System.Math.Min(bounds.Width - 3, bounds.Height - 2);
+			Rectangle glyphBounds = new Rectangle(bounds.Left + (bounds.Width - size) / 2, bounds.Top + (bounds.Height - size) / 2, size, size - 2);
+			using (SolidBrush brush = new SolidBrush(backColor))
+				e.Graphics.FillRectangle(brush, glyphBounds.Left + 1, glyphBounds.Top + 1, glyphBounds.Width - 2, glyphBounds.Height - 2);
+			using (Pen pen = new Pen(borderColor)) {
+				e.Graphics.DrawLine(pen, glyphBounds.Left + 1, glyphBounds.Top, glyphBounds.Right - 2, glyphBounds.Top);
+				e.Graphics.DrawLine(pen, glyphBounds.Left + 1, glyphBounds.Bottom - 1, glyphBounds.Right - 2, glyphBounds.Bottom - 1);
+				e.Graphics.DrawLine(pen, glyphBounds.Left, glyphBounds.Top + 1, glyphBounds.Left, glyphBounds.Bottom - 2);
+				e.Graphics.DrawLine(pen, glyphBounds.Right - 1, glyphBounds.Top + 1, glyphBounds.Right - 1, glyphBounds.Bottom - 2);
+			}
+		}
+
 	// Public Properties (4) 
 
 		/// <summary>

@@ -279,7 +279,7 @@ namespace QuaneniaSoftware.SyntaxEditor {
 		public int TotalPageCount {
 			get {
 				// Get a work in process EditorView instance that will provide information about the number of pages
-				EditorView workView = new EditorView(this.syntaxEditor, ViewPosition.Primary, true, new TextRange(0, Int32.MaxValue));
+				EditorView workView = new EditorView(this.syntaxEditor, DefaultEditorSettings.Primary, true, new TextRange(0, Int32.MaxValue));
 				workView.SetDisplayLines(new DisplayLineCollection(this.syntaxEditor, true));
 				
 				// Calculate the page bounds to print

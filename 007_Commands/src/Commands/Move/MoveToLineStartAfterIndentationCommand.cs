@@ -14,7 +14,7 @@ namespace QuaneniaSoftware.SyntaxEditor.Commands
 			if (context.View.DisplayLines.IsVirtualLine(editPosition.Line))
 				context.Selection.StartEditPosition = new EditPosition(editPosition.Line, 0);
 			else 
-				context.Selection.StartOffset = displayLine.PositionToOffset(displayLine.BreakIndex()).EndOffset();
+				context.Selection.StartOffset = displayLine.CellAt(displayLine.BreakIndex).Line;
 		}
 	}
 }

@@ -14,11 +14,11 @@ namespace QuaneniaSoftware.SyntaxEditor.Commands
 			if (context.View.DisplayLines.IsVirtualLine(editPosition.Line))
 				context.Selection.StartEditPosition = new EditPosition(editPosition.Line, 0);
 			else {
-				if (editPosition.Character != displayLine.BreakIndex()) {
-					context.Selection.StartOffset = displayLine.PositionToOffset(displayLine.BreakIndex()).EndOffset();
+				if (editPosition.Character != displayLine.BreakIndex) {
+					context.Selection.StartOffset = displayLine.CellAt(displayLine.BreakIndex).Line;
 				}
 				else
-					context.Selection.StartOffset = displayLine.StartOffset();
+					context.Selection.StartOffset = displayLine.StartOffset;
 			}
 		}
 

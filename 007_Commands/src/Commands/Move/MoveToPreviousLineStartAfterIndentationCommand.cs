@@ -15,7 +15,7 @@ namespace QuaneniaSoftware.SyntaxEditor.Commands
 				if (context.View.DisplayLines.IsVirtualLine(newLine))
 					context.Selection.StartEditPosition = new EditPosition(newLine, 0);
 				else 
-					context.Selection.StartOffset = displayLine.PositionToOffset(displayLine.BreakIndex()).EndOffset();
+					context.Selection.StartOffset = displayLine.CellAt(displayLine.BreakIndex).Line;
 			}
 		}
 

@@ -23,8 +23,8 @@ namespace QuaneniaSoftware.SyntaxEditor
     /// Represents the main editor control in the Syntax Editor .NET.
     /// </summary>
     [ToolboxItem(true)]
-    [LicenseProvider(typeof(EditorLicenseProvider))]
-    [Designer(typeof(EditorDesigner))]
+    [LicenseProvider(typeof(SyntaxEditorLicenseProvider))]
+    [Designer(typeof(SyntaxEditorDesigner))]
     [ToolboxBitmap(typeof(SyntaxEditor))]
     public partial class SyntaxEditor : UIControl, ICommandTarget
     {

@@ -397,7 +397,7 @@ namespace QuaneniaSoftware.SyntaxEditor {
 			IUndoableModification lastActionPerformed = null;
 			try {
 				// Flag this as an undo/redo operation
-				this.document.RaiseUserInterfaceCommand(new ItemEventArgs(RefreshFlags.UndoRedoOperationStart));
+				this.document.RaiseUserInterfaceCommand(new ItemEventArgs(ChangeInfo.UndoRedoOperationStart));
 
 				if (nextStackItem is DocumentEditOperation) {
 					lastActionPerformed = new DocumentEditOperation(this.document, (DocumentEditOperation)nextStackItem);
@@ -408,7 +408,7 @@ namespace QuaneniaSoftware.SyntaxEditor {
 			}
 			finally {
 				// End undo/redo operation
-				this.document.RaiseUserInterfaceCommand(new ItemEventArgs(RefreshFlags.UndoRedoOperationEnd));
+				this.document.RaiseUserInterfaceCommand(new ItemEventArgs(ChangeInfo.UndoRedoOperationEnd));
 			}
 
 			// Push the item onto the undo stack
@@ -474,7 +474,7 @@ namespace QuaneniaSoftware.SyntaxEditor {
 			IUndoableModification lastActionPerformed = null;
 			try {
 				// Flag this as an undo/redo operation
-				this.document.RaiseUserInterfaceCommand(new ItemEventArgs(RefreshFlags.UndoRedoOperationStart));
+				this.document.RaiseUserInterfaceCommand(new ItemEventArgs(ChangeInfo.UndoRedoOperationStart));
 
 				if (nextStackItem is DocumentEditOperation) {
 					lastActionPerformed = new DocumentEditOperation(this.document, (DocumentEditOperation)nextStackItem);
@@ -485,7 +485,7 @@ namespace QuaneniaSoftware.SyntaxEditor {
 			}
 			finally {
 				// End undo/redo operation
-				this.document.RaiseUserInterfaceCommand(new ItemEventArgs(RefreshFlags.UndoRedoOperationEnd));
+				this.document.RaiseUserInterfaceCommand(new ItemEventArgs(ChangeInfo.UndoRedoOperationEnd));
 			}
 
 			// Push the item onto the redo stack and remember the save point if it was left

@@ -28,7 +28,7 @@ namespace QuaneniaSoftware.SyntaxEditor
 		/// </summary>
 		/// <param name="e">A <see cref="EditorViewMouseEventArgs"/> that contains event data.</param>
 		/// <returns><c>true</c> if the event was handled; otherwise, <c>false</c>.</returns>
-		bool ISyntaxEditorListener.ProcessMouseEvent(EditorViewMouseEventArgs e)
+		bool ISyntaxEditorListener.OnViewMouseHover(EditorViewMouseEventArgs e)
 		{
 			return false;
 		}
@@ -37,7 +37,7 @@ namespace QuaneniaSoftware.SyntaxEditor
 		/// Occurs when a key is pressed.
 		/// </summary>
 		/// <param name="e">A <see cref="KeyTypingEventArgs"/> that contains event data.</param>
-		void ISyntaxEditorListener.ProcessKeyDown(KeyTypingEventArgs e)
+		void ISyntaxEditorListener.OnContextKeyTyping(KeyTypingEventArgs e)
 		{
 			if (this.Visible)
 			{
@@ -66,7 +66,7 @@ namespace QuaneniaSoftware.SyntaxEditor
 		/// Processes the specified event.
 		/// </summary>
 		/// <param name="e">A <see cref="EventArgs"/> that contains event data.</param>
-		void ISyntaxEditorListener.ProcessMouseLeave(EventArgs e)
+		void ISyntaxEditorListener.HandleLostFocus(EventArgs e)
 		{
 		}
 
@@ -75,7 +75,7 @@ namespace QuaneniaSoftware.SyntaxEditor
 		/// </summary>
 		/// <param name="e">A <see cref="MouseEventArgs"/> that contains event data.</param>
 		/// <returns><c>true</c> if the event was handled; otherwise, <c>false</c>.</returns>
-		bool ISyntaxEditorListener.ProcessMouseDown(MouseEventArgs e)
+		bool ISyntaxEditorListener.HandleMouseDown(MouseEventArgs e)
 		{
 			if (this.Visible)
 			{
@@ -93,7 +93,7 @@ namespace QuaneniaSoftware.SyntaxEditor
 		/// </summary>
 		/// <param name="e">A <see cref="MouseEventArgs"/> that contains event data.</param>
 		/// <returns><c>true</c> if the event was handled; otherwise, <c>false</c>.</returns>
-		bool ISyntaxEditorListener.ProcessMouseUp(MouseEventArgs e)
+		bool ISyntaxEditorListener.HandleMouseWheel(MouseEventArgs e)
 		{
 			return false;
 		}
@@ -102,7 +102,7 @@ namespace QuaneniaSoftware.SyntaxEditor
 		/// Processes the specified event.
 		/// </summary>
 		/// <param name="e">A <see cref="EventArgs"/> that contains event data.</param>
-		void ISyntaxEditorListener.ProcessMouseEnter(EventArgs e)
+		void ISyntaxEditorListener.OnSelectedViewChanged(EventArgs e)
 		{
 			if (this.Visible)
 				this.Hide();
@@ -112,7 +112,7 @@ namespace QuaneniaSoftware.SyntaxEditor
 		/// Processes the specified selection event.
 		/// </summary>
 		/// <param name="e">A <see cref="SelectionEventArgs"/> that contains event data.</param>
-		void ISyntaxEditorListener.ProcessSelectionChanged(SelectionEventArgs e)
+		void ISyntaxEditorListener.OnSelectionChanged(SelectionEventArgs e)
 		{
 			if (!this.validTextRange.IsDeleted)
 			{
@@ -131,7 +131,7 @@ namespace QuaneniaSoftware.SyntaxEditor
 		/// Processes the specified document modification event.
 		/// </summary>
 		/// <param name="e">A <see cref="DocumentModificationEventArgs"/> that contains event data.</param>
-		void ISyntaxEditorListener.ProcessDocumentModification(DocumentModificationEventArgs e)
+		void ISyntaxEditorListener.OnDocumentTextChanging(DocumentModificationEventArgs e)
 		{
 			if (!this.validTextRange.IsDeleted)
 			{
@@ -148,7 +148,7 @@ namespace QuaneniaSoftware.SyntaxEditor
 		/// <summary>
 		/// Processes the specified event.
 		/// </summary>
-		void ISyntaxEditorListener.ProcessResetKeyState()
+		void ISyntaxEditorListener.Deactivate()
 		{
 			if (this.Visible)
 				this.Hide();
@@ -158,9 +158,18 @@ namespace QuaneniaSoftware.SyntaxEditor
 		/// Gets a value indicating whether this processor blocks inferior processing of events.
 		/// </summary>
 		/// <value><c>true</c> if this processor blocks inferior processing of events; otherwise, <c>false</c>.</value>
-		bool ISyntaxEditorListener.Modal
+		bool ISyntaxEditorListener.IsFormDeactivationMonitored()
 		{
-			get { return this.hideOnParentFormDeactivate; }
+			return this.hideOnParentFormDeactivate;
+		}
+
+		/// <summary>
+		/// Gets whether the parameter info is shown.
+		/// </summary>
+		/// <returns><c>true</c> if the parameter info is shown; otherwise, <c>false</c>.</returns>
+		bool ISyntaxEditorListener.IsActive()
+		{
+			return this.Visible;
 		}
 		#endregion
 
@@ -298,7 +307,7 @@ namespace QuaneniaSoftware.SyntaxEditor
 		/// </summary>
 		public void Hide()
 		{
-			this.intelliPrompt.SyntaxEditor.RemoveKeyboardProcessor(this);
+			this.intelliPrompt.SyntaxEditor.UntrackFormActivation(this);
 
 			if (this.popup != null)
 			{
@@ -490,7 +499,7 @@ namespace QuaneniaSoftware.SyntaxEditor
 			else
 				return;
 
-			this.intelliPrompt.SyntaxEditor.AddKeyboardProcessor(this);
+			this.intelliPrompt.SyntaxEditor.TrackFormActivation(this);
 		}
 
 		/// <summary>

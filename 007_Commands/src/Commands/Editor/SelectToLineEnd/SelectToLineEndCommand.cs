@@ -22,7 +22,7 @@ namespace QuaneniaSoftware.SyntaxEditor.Commands
 				if (context.SyntaxEditor.IsSelectionModeEnabled(context.Selection.Mode))
 				{
 					VisualLine visualLine = context.View.DisplayLines.GetVisualLine(endEditPosition.Line);
-					context.Selection.EndEditPosition = new EditPosition(endEditPosition.Line, visualLine.CellCount());
+					context.Selection.EndEditPosition = new EditPosition(endEditPosition.Line, visualLine.CellCount);
 				}
 			}
 			else

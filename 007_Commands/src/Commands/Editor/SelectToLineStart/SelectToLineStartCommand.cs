@@ -15,7 +15,7 @@ namespace QuaneniaSoftware.SyntaxEditor.Commands
 		{
 			EditPosition endEditPosition = context.Selection.EndEditPosition;
 			VisualLine visualLine = context.View.DisplayLines.GetVisualLine(endEditPosition.Line);
-			int indentationWidth = visualLine.BreakIndex();
+			int indentationWidth = visualLine.BreakIndex;
 
 			if (context.SyntaxEditor.VirtualSpaceAtLineEndEnabled || (context.Selection.Mode == SelectionModes.Block) || (context.View.DisplayLines.IsVirtualLine(endEditPosition.Line)))
 			{
@@ -32,9 +32,9 @@ namespace QuaneniaSoftware.SyntaxEditor.Commands
 				if (context.SyntaxEditor.IsSelectionModeEnabled(SelectionModes.ContinuousStream))
 				{
 					if (endEditPosition.Character == indentationWidth)
-						context.Selection.EndOffset = visualLine.StartOffset();
+						context.Selection.EndOffset = visualLine.StartOffset;
 					else
-						context.Selection.EndOffset = visualLine.GetColumnCharacterOffset(indentationWidth).VisibleStartOffset();
+						context.Selection.EndOffset = visualLine.CellAt(indentationWidth).Line;
 				}
 			}
 		}

@@ -48,9 +48,9 @@ namespace QuaneniaSoftware.SyntaxEditor {
 			ResetAllowedCharacters();
 		}
 
-		bool ISyntaxEditorListener.HandleMouseEvent(EditorViewMouseEventArgs e) { return false; }
+		bool ISyntaxEditorListener.OnViewMouseHover(EditorViewMouseEventArgs e) { return false; }
 
-		void ISyntaxEditorListener.HandleKeyTypingEvent(KeyTypingEventArgs e) {
+		void ISyntaxEditorListener.OnContextKeyTyping(KeyTypingEventArgs e) {
 			if (!Visible)
 				return;
 
@@ -144,11 +144,11 @@ namespace QuaneniaSoftware.SyntaxEditor {
 			}
 		}
 
-		void ISyntaxEditorListener.HandleCompletedEvent(EventArgs e) {}
+		void ISyntaxEditorListener.OnSelectedViewChanged(EventArgs e) {}
 
-		bool ISyntaxEditorListener.HandleMouseDownEvent(MouseEventArgs e) { return false; }
+		bool ISyntaxEditorListener.HandleMouseDown(MouseEventArgs e) { return false; }
 
-		bool ISyntaxEditorListener.HandleMouseWheelEvent(MouseEventArgs e) {
+		bool ISyntaxEditorListener.HandleMouseWheel(MouseEventArgs e) {
 			if (popup != null)
 				if (e.Delta > 0)
 					popup.MemberListBox().ScrollUp();
@@ -158,9 +158,11 @@ namespace QuaneniaSoftware.SyntaxEditor {
 			return true;
 		}
 
-		void ISyntaxEditorListener.HandleCancelledEvent(EventArgs e) { if (Visible) Abort(); }
+		void ISyntaxEditorListener.HandleLostFocus(EventArgs e) { if (Visible) Abort(); }
 
-		void ISyntaxEditorListener.HandleDocumentModificationEvent(DocumentModificationEventArgs e) {
+		void ISyntaxEditorListener.OnSelectionChanged(SelectionEventArgs e) {}
+
+		void ISyntaxEditorListener.OnDocumentTextChanging(DocumentModificationEventArgs e) {
 			if ((e.Modification.StartOffset < offset) ||
 				(e.Modification.StartOffset + e.Modification.DeletedText.Length > offset + length))
 				Abort();
@@ -168,11 +170,13 @@ namespace QuaneniaSoftware.SyntaxEditor {
 				length += e.Modification.LengthDelta;
 		}
 
-		void ISyntaxEditorListener.Unload() { if (Visible) Abort(); }
+		void ISyntaxEditorListener.Deactivate() { if (Visible) Abort(); }
 
-		bool ISyntaxEditorListener.HideOnParentFormDeactivate {
-			get { return hideOnParentFormDeactivate; }
+		bool ISyntaxEditorListener.IsFormDeactivationMonitored() {
+			return hideOnParentFormDeactivate;
 		}
+
+		bool ISyntaxEditorListener.IsActive() { return Visible; }
 
 		/// <summary>
 		/// Handles the Hiding event of the popup.
@@ -185,7 +189,7 @@ namespace QuaneniaSoftware.SyntaxEditor {
 				mouseHook = null;
 			}
 
-			intelliPrompt.SyntaxEditor.UninstallKeyFilter(this);
+			intelliPrompt.SyntaxEditor.UntrackFormActivation(this);
 		}
 
 		/// <summary>
@@ -1059,7 +1063,7 @@ namespace QuaneniaSoftware.SyntaxEditor {
 				mouseHook = new MouseHook(this);
 
 			// Install the key filter
-			intelliPrompt.SyntaxEditor.InstallKeyFilter(this);
+			intelliPrompt.SyntaxEditor.TrackFormActivation(this);
 		}
 
 		/// <summary>

@@ -289,7 +289,7 @@ namespace QuaneniaSoftware.SyntaxEditor
 			this.leftPaneWidth = 0;
 			SetStyle(ControlStyles.Selectable, true);
 			SetStyle(ControlStyles.Opaque, true);
-			QuaneniaLicenseProvider.EnsureLicenseProvider(this, typeof(EditorLicenseProvider));
+			QuaneniaLicenseProvider.EnsureLicenseProvider(this, typeof(SyntaxEditorLicenseProvider));
 			this.license = LicenseManager.Validate(GetType(), this) as QuaneniaLicense;
 			this.coreState = new EditorTextMetrics(this);
 			this.ResetCommandLinks();

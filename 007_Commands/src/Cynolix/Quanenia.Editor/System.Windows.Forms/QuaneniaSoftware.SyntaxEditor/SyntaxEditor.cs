@@ -287,7 +287,7 @@ namespace QuaneniaSoftware.SyntaxEditor {
 		/// Ensures that the specified object provides monitoring of the form's activation state.
 		/// </summary>
 		/// <param name="o">An object.</param>
-		internal void TrackFormActivation(EditorViewItem o) {
+		internal void TrackFormActivation(ISyntaxEditorListener o) {
 			if (!this.pendingNotifications.Contains(o)) {
 				this.pendingNotifications.Add(o);
 
@@ -316,7 +316,7 @@ namespace QuaneniaSoftware.SyntaxEditor {
 		/// Releases monitoring of the form's activation state for the specified object.
 		/// </summary>
 		/// <param name="o">An object.</param>
-		internal void UntrackFormActivation(EditorViewItem o) {
+		internal void UntrackFormActivation(ISyntaxEditorListener o) {
 			if (this.pendingNotifications.Contains(o))
 				this.pendingNotifications.Remove(o);
 
@@ -693,7 +693,7 @@ namespace QuaneniaSoftware.SyntaxEditor {
 			// Fire on the current context
 			for (int index = this.pendingNotifications.Count - 1; index >= 0; index--) {
 				if (index < this.pendingNotifications.Count) {
-					((EditorViewItem)this.pendingNotifications[index]).OnContextKeyTyping(keyTypingEventArgs);
+					((ISyntaxEditorListener)this.pendingNotifications[index]).OnContextKeyTyping(keyTypingEventArgs);
 					if (keyTypingEventArgs.Cancel)
 						return false;
 				}

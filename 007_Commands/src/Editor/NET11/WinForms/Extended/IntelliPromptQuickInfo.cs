@@ -35,13 +35,13 @@ namespace QuaneniaSoftware.SyntaxEditor
 			this.ownerIntelliPrompt = ownerIntelliPrompt;
 		}
 
-		bool ISyntaxEditorListener.OnMouseDown(EditorViewMouseEventArgs e)
+		bool ISyntaxEditorListener.OnViewMouseHover(EditorViewMouseEventArgs e)
 		{
 			// This method is ignored
 			return false;
 		}
 
-		void ISyntaxEditorListener.OnKeyTyping(KeyTypingEventArgs e)
+		void ISyntaxEditorListener.OnContextKeyTyping(KeyTypingEventArgs e)
 		{
 			if (Visible)
 				// Was the escape key pressed
@@ -50,7 +50,7 @@ namespace QuaneniaSoftware.SyntaxEditor
 					Hide();
 		}
 
-		void ISyntaxEditorListener.OnMouseLeave(EventArgs e)
+		void ISyntaxEditorListener.OnSelectedViewChanged(EventArgs e)
 		{
 			if (hideOnMouseMove)
 			{
@@ -68,19 +68,19 @@ namespace QuaneniaSoftware.SyntaxEditor
 			}
 		}
 
-		bool ISyntaxEditorListener.OnMouseMove(MouseEventArgs e)
+		bool ISyntaxEditorListener.HandleMouseDown(MouseEventArgs e)
 		{
 			// This method is ignored
 			return false;
 		}
 
-		bool ISyntaxEditorListener.OnMouseUp(MouseEventArgs e)
+		bool ISyntaxEditorListener.HandleMouseWheel(MouseEventArgs e)
 		{
 			// This method is ignored
 			return false;
 		}
 
-		void ISyntaxEditorListener.OnLostFocus(EventArgs e)
+		void ISyntaxEditorListener.HandleLostFocus(EventArgs e)
 		{
 			// Was the infotip already shown
 			if (this.Visible)
@@ -96,20 +96,24 @@ namespace QuaneniaSoftware.SyntaxEditor
 				this.Hide();
 		}
 
-		void ISyntaxEditorListener.OnDocumentModified(DocumentModificationEventArgs e)
+		void ISyntaxEditorListener.OnDocumentTextChanging(DocumentModificationEventArgs e)
 		{
 		}
 
-		void ISyntaxEditorListener.OnReset()
+		void ISyntaxEditorListener.Deactivate()
 		{
+			if (this.Visible)
+				this.Hide();
 		}
 
-		bool ISyntaxEditorListener.HideOnParentFormDeactivate
+		bool ISyntaxEditorListener.IsActive()
 		{
-			get
-			{
-				return this.hideOnParentFormDeactivate;
-			}
+			return this.Visible;
+		}
+
+		bool ISyntaxEditorListener.IsFormDeactivationMonitored()
+		{
+			return this.hideOnParentFormDeactivate;
 		}
 
 		/// <summary>
