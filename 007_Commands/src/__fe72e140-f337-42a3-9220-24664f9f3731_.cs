@@ -77,7 +77,7 @@ internal class SmartTagPopup : PopupControl
 	protected override void OnMouseEnter(EventArgs e)
 	{
 		base.OnMouseEnter(e);
-		this.intelliPrompt.SyntaxEditor.SetFocusCheck(5);
+		this.intelliPrompt.SyntaxEditor.CancelUpdate(5);
 		this.UpdateSize();
 		if (this.ActiveSmartTag != null && this.ActiveSmartTag.ToolTipText != null)
 		{
@@ -92,7 +92,7 @@ internal class SmartTagPopup : PopupControl
 		this.UpdateSize();
 		if (this.intelliPrompt.SmartTag.AutoHideTimeout > 0)
 		{
-			this.intelliPrompt.SyntaxEditor.SetTimerUpdateTimerInterval(5, this.intelliPrompt.SmartTag.AutoHideTimeout);
+			this.intelliPrompt.SyntaxEditor.ScheduleUpdate(5, this.intelliPrompt.SmartTag.AutoHideTimeout);
 		}
 	}
 

@@ -36,7 +36,7 @@ namespace QuaneniaSoftware.SyntaxEditor
 			_list.Clear();
 
 			// Update the list
-			SpanIndicator[] indicators = _parent.Document.Lines.GetAttribute(_parent.Index, 2) as SpanIndicator[];
+			SpanIndicator[] indicators = _parent.Document.Lines.GetLineIndicatorValue(_parent.Index, 2) as SpanIndicator[];
 			if (indicators != null)
 			{
 				_list.AddRange(indicators);

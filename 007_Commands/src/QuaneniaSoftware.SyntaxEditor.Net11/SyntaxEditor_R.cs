@@ -236,8 +236,8 @@ namespace QuaneniaSoftware.SyntaxEditor {
                     }
 
                     bool isBlockSelection = false;
-                    if (e.Data.GetDataPresent(typeof(SplitDragData).FullName))
-                        isBlockSelection = ((SplitDragData)e.Data.GetData(typeof(SplitDragData).FullName)).IsBlockSelection;
+                    if (e.Data.GetDataPresent(typeof(StateFlags).FullName))
+                        isBlockSelection = ((StateFlags)e.Data.GetData(typeof(StateFlags).FullName)).IsSecondary;
 
                     if ((e.Effect == DragDropEffects.Move || e.Effect == DragDropEffects.Copy)
                         && (isSameDocument || activeView != null)) {

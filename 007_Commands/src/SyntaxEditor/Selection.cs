@@ -100,7 +100,7 @@ namespace QuaneniaSoftware.SyntaxEditor {
 				startColumnPerLines = editPositionRange.StartPosition.Character;
 			}
 			else {
-				VisualLine startVisualLine = this.View.DisplayLines.GetVisualLine(editPositionRange.StartPosition.Line);
+				VisualLine startVisualLine = this.View.DisplayLines.GetRenderInfo(editPositionRange.StartPosition.Line);
 
 				if (startVisualLine.IsPastEnd(editPositionRange.StartPosition.Character)) {
 					startOffset = startVisualLine.EndOffset;
@@ -120,7 +120,7 @@ namespace QuaneniaSoftware.SyntaxEditor {
 				endColumnPerLines = editPositionRange.EndPosition.Character;
 			}
 			else {
-				VisualLine endVisualLine = this.View.DisplayLines.GetVisualLine(editPositionRange.EndPosition.Line);
+				VisualLine endVisualLine = this.View.DisplayLines.GetRenderInfo(editPositionRange.EndPosition.Line);
 
 				if (endVisualLine.IsPastEnd(editPositionRange.EndPosition.Character)) {
 					endOffset = endVisualLine.EndOffset;
@@ -177,7 +177,7 @@ namespace QuaneniaSoftware.SyntaxEditor {
 		/// <returns>The offset of the character that is closest to this.virtualColumn on the specified line.</returns>
 
 		internal int GetPreferredColumnOffset(int line) {
-			VisualLine visualLine = this.View.DisplayLines.GetVisualLine(line);
+			VisualLine visualLine = this.View.DisplayLines.GetRenderInfo(line);
 			return visualLine.IndexAtPoint(this.virtualColumn, this.View.SyntaxEditor.VirtualSpaceAtLineEndEnabled || this.mode == SelectionModes.Block || !this.View.DisplayLines.IsVirtualLine(line));
 		}
 
@@ -188,7 +188,7 @@ namespace QuaneniaSoftware.SyntaxEditor {
 		/// <returns>The offset on the specified line that is closest to this.virtualColumn.</returns>
 
 		internal int GetClampedLineOffset(int line) {
-			VisualLine visualLine = this.View.DisplayLines.GetVisualLine(line);
+			VisualLine visualLine = this.View.DisplayLines.GetRenderInfo(line);
 
 			// Find the string index of the character on the line that is at the closest position of the column
 
@@ -237,8 +237,8 @@ namespace QuaneniaSoftware.SyntaxEditor {
 			EditPosition firstPosition = editPositionRange.FirstPosition;
 			EditPosition lastPosition = editPositionRange.LastPosition;
 
-			VisualLine firstVisualLine = this.View.DisplayLines.GetVisualLine(firstPosition.Line);
-			VisualLine lastVisualLine = this.View.DisplayLines.GetVisualLine(lastPosition.Line);
+			VisualLine firstVisualLine = this.View.DisplayLines.GetRenderInfo(firstPosition.Line);
+			VisualLine lastVisualLine = this.View.DisplayLines.GetRenderInfo(lastPosition.Line);
 
 			Range visualColumnOffsetRange = new Range(firstVisualLine.CellAt(firstPosition.Character).Column, lastVisualLine.CellAt(lastPosition.Character).Column);
 			visualColumnOffsetRange.Normalize();
@@ -265,7 +265,7 @@ namespace QuaneniaSoftware.SyntaxEditor {
 			}
 
 			for (int itemIndex = 0; itemIndex < rangeList.Length; itemIndex++) {
-				VisualLine lineColumnCollection = this.View.DisplayLines.GetVisualLine(firstPosition.Line + itemIndex);
+				VisualLine lineColumnCollection = this.View.DisplayLines.GetRenderInfo(firstPosition.Line + itemIndex);
 
 				int offsetStart = lineColumnCollection.IndexAtPoint(visualColumnOffsetRange.Min, true);
 				int offsetEnd = (itemIndex < editPositionRange.Lines ? lineColumnCollection.IndexAtPoint(visualColumnOffsetRange.Max, true) : offsetStart);
@@ -284,7 +284,7 @@ namespace QuaneniaSoftware.SyntaxEditor {
 						characters.Append(this.View.SyntaxEditor.Document.GetSubstring(new TextRange(lineColumnCollection.CellAt(offsetStart).Line, lineColumnCollection.CellAt(offsetEnd).Line)));
 
 					if (itemIndex < rangeList.Length - 1)
-						characters.Append(Term.LineFeed);
+						characters.Append('\n');
 				}
 			}
 
@@ -327,8 +327,8 @@ namespace QuaneniaSoftware.SyntaxEditor {
 					EditPosition firstPosition = selectionEditPositionRange.FirstPosition;
 					EditPosition lastPosition = selectionEditPositionRange.LastPosition;
 
-					VisualLine firstDisplayLine = this.View.DisplayLines.GetVisualLine(firstPosition.Line);
-					VisualLine lastDisplayLine = this.View.DisplayLines.GetVisualLine(lastPosition.Line);
+					VisualLine firstDisplayLine = this.View.DisplayLines.GetRenderInfo(firstPosition.Line);
+					VisualLine lastDisplayLine = this.View.DisplayLines.GetRenderInfo(lastPosition.Line);
 
 					int visualColumnEnd = firstDisplayLine.CellAt(firstPosition.Character).Column;
 					int visualColumnStart = lastDisplayLine.CellAt(lastPosition.Character).Column;
@@ -417,8 +417,8 @@ namespace QuaneniaSoftware.SyntaxEditor {
 					if ((startBackup.Line != -1) &&
 						(startBackup.Line < this.View.SyntaxEditor.Document.Lines.Count)) {
 						if ((!this.View.SyntaxEditor.Document.AutoCaseCorrectOnlyOnModification) ||
-							((this.View.SyntaxEditor.Document.LastModificationTextRange.StartOffset >= this.View.SyntaxEditor.Document.Lines.GetStartOffset(startBackup.Line)) &&
-							(this.View.SyntaxEditor.Document.LastModificationTextRange.EndOffset <= this.View.SyntaxEditor.Document.Lines.GetEndOffset(startBackup.Line)))) {
+							((this.View.SyntaxEditor.Document.LastModificationTextRange.StartOffset >= this.View.SyntaxEditor.Document.Lines.GetLineStartOffset(startBackup.Line)) &&
+							(this.View.SyntaxEditor.Document.LastModificationTextRange.EndOffset <= this.View.SyntaxEditor.Document.Lines.GetLineEndOffset(startBackup.Line)))) {
 							TextRange caseCorrectedTextRange = this.View.SyntaxEditor.Document.CaseCorrectText(startBackup.Line, startBackup.Line);
 
 							if (!caseCorrectedTextRange.IsDeleted) {
@@ -447,7 +447,7 @@ namespace QuaneniaSoftware.SyntaxEditor {
 		/// </summary>
 		internal void UpdatePreferredColumn() {
 			EditPosition editPosition = EndEditPosition;
-			VisualLine displayLine = this.View.DisplayLines.GetVisualLine(editPosition.Line);
+			VisualLine displayLine = this.View.DisplayLines.GetRenderInfo(editPosition.Line);
 			this.virtualColumn = displayLine.CellAt(editPosition.Character).Column;
 		}
 		

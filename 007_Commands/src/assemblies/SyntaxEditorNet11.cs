@@ -543,9 +543,9 @@ namespace QuaneniaSoftware.SyntaxEditor
 					foreach (EditorView view in Views)
 					{
 						if (this.bracketVisible)
-							view.BracketHighlighting.Enable();
+							view.BracketHighlighting.UpdateHighlight();
 						else
-							view.BracketHighlighting.Disable();
+							view.BracketHighlighting.ClearHighlights();
 					}
 				}
 			}

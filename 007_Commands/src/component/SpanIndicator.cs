@@ -249,6 +249,9 @@ namespace QuaneniaSoftware.SyntaxEditor {
 
 	/// <summary>Represents a read-only indicator.</summary>
 	public class ReadOnlySpanIndicator: SpanIndicator {
+		/// <summary>The key of the span indicator layer whose read-only indicators protect text from changes.</summary>
+		public const string LayerKey = "ReadOnly";
+
 		private Color backColor;
 
 		/// <summary>Initializes a new instance of the <see cref="T:ReadOnlySpanIndicator"/> class.</summary>

@@ -307,7 +307,7 @@ namespace QuaneniaSoftware.SyntaxEditor {
                 IUIElement element = ((IUIElement)view).HitTest(new PointHitTestParameters(point)).Element;
                 if (element is EditorViewButtonLink) return new SyntaxEditorHitTestResult(SyntaxEditorHitTestTarget.EditorViewButtonLink, view, element, point);
                 if (element is SplitterElement) {
-                    if (((SplitterElement)element).Orientation() == Orientation.Horizontal) return new SyntaxEditorHitTestResult(SyntaxEditorHitTestTarget.HorizontalSplitterButton, view, element, point);
+                    if (((SplitterElement)element).Orientation == Orientation.Horizontal) return new SyntaxEditorHitTestResult(SyntaxEditorHitTestTarget.HorizontalSplitterButton, view, element, point);
                     else return new SyntaxEditorHitTestResult(SyntaxEditorHitTestTarget.VerticalSplitterButton, view, element, point);
                 }
                 if (element is ScrollBarBlock) return new SyntaxEditorHitTestResult(SyntaxEditorHitTestTarget.ScrollBarBlock, view, element, point);

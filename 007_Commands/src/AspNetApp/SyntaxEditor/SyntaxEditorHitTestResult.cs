@@ -156,7 +156,8 @@ namespace QuaneniaSoftware.SyntaxEditor {
 
 				// Get the visual line
 				VisualLine visualLine = view.DisplayLines.GetRenderInfo(editPosition.Line);
-				return (visualLine.GetOutliningNodeAt(editPosition.Character).GetCollapsedLevel() > 1);
+				OutliningNode node = view.DisplayLines.FindOutliningNode(editPosition.Line, visualLine.CellAt(editPosition.Character).Line);
+				return ((node != null) && (!node.Expanded));
 			}
 		}
 

@@ -36,7 +36,7 @@ namespace QuaneniaSoftware.SyntaxEditor.Commands
 			}
 
 			int startOffset = textStream.Offset;
-			context.Document.LowLevelReplace(DocumentModificationType.TransposeCharacters, startOffset - 1, 2, context.Document[startOffset].ToString() + context.Document[startOffset - 1], DocumentModificationOptions.CheckReadOnly, new WeakReference(context.View));
+			context.Document.ModifyText(DocumentModificationType.TransposeCharacters, startOffset - 1, 2, context.Document[startOffset].ToString() + context.Document[startOffset - 1], DocumentModificationOptions.CheckReadOnly, new WeakReference(context.View));
 
 		}
 

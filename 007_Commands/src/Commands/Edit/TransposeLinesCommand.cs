@@ -30,7 +30,7 @@ namespace QuaneniaSoftware.SyntaxEditor.Commands
 				string[] strings = context.Document.GetSubstring(startOffset, endOffset - startOffset, LineTerminator.Newline).Split(DefaultLineTerminatorString.ToCharArray());
 				try {
 					context.Selection.SuspendEvents();
-					context.Document.LowLevelReplace(DocumentModificationType.TransposeLines, startOffset, endOffset - startOffset, strings[1] + DefaultLineTerminatorString + strings[0], DocumentModificationOptions.None, new WeakReference(context.View));
+					context.Document.ModifyText(DocumentModificationType.TransposeLines, startOffset, endOffset - startOffset, strings[1] + DefaultLineTerminatorString + strings[0], DocumentModificationOptions.None, new WeakReference(context.View));
 					context.SyntaxEditor.Caret.Offset = context.Document.PositionToOffset(new DocumentPosition(endDocumentPosition.Line + 1, endDocumentPosition.Character));
 				}	
 				finally {

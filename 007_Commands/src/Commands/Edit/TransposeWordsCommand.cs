@@ -67,9 +67,9 @@ namespace QuaneniaSoftware.SyntaxEditor.Commands
 				string secondWordString = context.Document.GetSubstring(secondWordTextRange);
 
 				// Transpose the words
-				context.Document.LowLevelReplace(DocumentModificationType.TransposeWords, secondWordTextRange.FirstOffset, secondWordTextRange.AbsoluteLength, DocumentModificationOptions.None, new WeakReference(context.View));
-				context.Document.LowLevelReplace(DocumentModificationType.TransposeWords, firstWordTextRange.FirstOffset, firstWordTextRange.AbsoluteLength, secondWordString, DocumentModificationOptions.None, new WeakReference(context.View));
-				context.Document.LowLevelInsert(DocumentModificationType.TransposeWords, secondWordTextRange.StartOffset + (secondWordTextRange.Length - firstWordTextRange.Length), firstWordString, DocumentModificationOptions.None, new WeakReference(context.View));
+				context.Document.ModifyText(DocumentModificationType.TransposeWords, secondWordTextRange.FirstOffset, secondWordTextRange.AbsoluteLength, string.Empty, DocumentModificationOptions.None, new WeakReference(context.View));
+				context.Document.ModifyText(DocumentModificationType.TransposeWords, firstWordTextRange.FirstOffset, firstWordTextRange.AbsoluteLength, secondWordString, DocumentModificationOptions.None, new WeakReference(context.View));
+				context.Document.ModifyText(DocumentModificationType.TransposeWords, secondWordTextRange.StartOffset + (secondWordTextRange.Length - firstWordTextRange.Length), 0, firstWordString, DocumentModificationOptions.None, new WeakReference(context.View));
 			}
 			finally {
 				// End the group explicitly

@@ -14,7 +14,7 @@ namespace QuaneniaSoftware.SyntaxEditor.Commands
 			TextRange linesTextRange = new TextRange(context.View.DisplayLines[context.Selection.FirstEditPosition.Line].StartOffset, context.View.DisplayLines[context.Selection.EndEditPosition.Line].EndOffset);
 			if (linesTextRange.IsZeroLength)
 				return;
-			context.Document.LowLevelReplace(DocumentModificationType.ConvertTabsToSpaces, linesTextRange.StartOffset, linesTextRange.Length, IndentationHelper.ConvertLeadingTabsToSpaces(context.Document.GetSubstring(linesTextRange, LineTerminator.Newline), context.Document.TabSize, true), DocumentModificationOptions.CheckReadOnly, new WeakReference(context.View));
+			context.Document.ModifyText(DocumentModificationType.ConvertTabsToSpaces, linesTextRange.StartOffset, linesTextRange.Length, IndentationHelper.ConvertLeadingTabsToSpaces(context.Document.GetSubstring(linesTextRange, LineTerminator.Newline), context.Document.TabSize, true), DocumentModificationOptions.CheckReadOnly, new WeakReference(context.View));
 		}
 	}
 }

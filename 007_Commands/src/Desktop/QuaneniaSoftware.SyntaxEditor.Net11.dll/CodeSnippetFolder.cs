@@ -10,6 +10,11 @@ namespace QuaneniaSoftware.SyntaxEditor
 	/// </summary>
 	public class CodeSnippetFolder
 	{
+		/// <summary>CodeSnippetFolder that is not read from disk.</summary>
+		public CodeSnippetFolder(string name) : this(name, null, null, true)
+		{
+		}
+
 		/// <summary>CodeSnippetFolder</summary>
 		public CodeSnippetFolder(string name, string path, string searchPattern) : this(name, path, searchPattern, true)
 		{

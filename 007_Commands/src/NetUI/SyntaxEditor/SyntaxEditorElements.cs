@@ -110,7 +110,7 @@ internal class SplitterElement : UIElement
 
 	protected override void OnMouseDown(MouseEventArgs e)
 	{
-		OwnerView.SyntaxEditor.BeginSplitterResize(orientation == Orientation.Horizontal, orientation == Orientation.Vertical, e.X, e.Y);
+		OwnerView.SyntaxEditor.BeginSplitterDrag(orientation == Orientation.Horizontal, orientation == Orientation.Vertical, e.X, e.Y);
 		base.OnMouseDown(e);
 	}
 
@@ -120,14 +120,14 @@ internal class SplitterElement : UIElement
 		if (splitterResizing)
 		{
 			Point point = OwnerView.SyntaxEditor.PointToScreen(new Point(e.X, e.Y));
-			OwnerView.SyntaxEditor.UpdateSplitterResize(point.X, point.Y);
+			OwnerView.SyntaxEditor.ResizeSplitter(point.X, point.Y);
 		}
 		base.OnMouseMove(e);
 	}
 
 	protected override void OnMouseUp(MouseEventArgs e)
 	{
-		OwnerView.SyntaxEditor.IsResizing(false);
+		OwnerView.SyntaxEditor.CollapseSplitter(false);
 		base.OnMouseUp(e);
 	}
 

@@ -15,6 +15,18 @@ namespace QuaneniaSoftware.SyntaxEditor
 		private DocumentModification moModification;
 
 		/// <summary>
+		/// Initializes a new instance of the <c>DocumentModificationEventArgs</c> class.
+		/// </summary>
+		/// <param name="document">The <see cref="Document"/> that is modified.</param>
+		/// <param name="modification">The <see cref="DocumentModification"/> that describes the modification.</param>
+		public DocumentModificationEventArgs(Document document, DocumentModification modification)
+		{
+			moDocument = document;
+			moModification = modification;
+			moDirtyTextRange = TextRange.Deleted;
+		}
+
+		/// <summary>
 		/// Gets and sets whether the event should be cancelled. This is not applicable for after modification events.
 		/// </summary>
 		/// <returns>true if the event is to be cancelled; otherwise, false.</returns>

@@ -189,6 +189,39 @@ namespace QuaneniaSoftware.SyntaxEditor
 		internal int MergedWidth => _mergedHighlightingStyleData.right - _mergedHighlightingStyleData.left;
 
 		/// <summary>
+		/// Adds a border around the text to the adornment lines.
+		/// </summary>
+		public void ApplyBorder(Color color, HighlightingStyleLineStyle style, HighlightingStyleBorderCornerStyle cornerStyle)
+		{
+			AddLine(new StyleRun(color, style, cornerStyle));
+		}
+
+		/// <summary>
+		/// Adds a strike out line to the adornment lines.
+		/// </summary>
+		public void ApplyStrikeOut(Color color, HighlightingStyleLineStyle style, HighlightingStyleLineWeight weight)
+		{
+			AddLine(new StyleRun(color, style, weight, true));
+		}
+
+		/// <summary>
+		/// Adds an underline to the adornment lines.
+		/// </summary>
+		public void ApplyUnderline(Color color, HighlightingStyleLineStyle style, HighlightingStyleLineWeight weight)
+		{
+			AddLine(new StyleRun(color, style, weight, false));
+		}
+
+		/// <summary>
+		/// Adds an adornment line, if fewer than the greatest number are set.
+		/// </summary>
+		private void AddLine(StyleRun line)
+		{
+			if (_mergedLineCount < kMaxLines)
+				_mergedLines[_mergedLineCount++] = line;
+		}
+
+		/// <summary>
 		/// Applies the result data line
 		/// </summary>
 		private void ApplyCacheLine()

@@ -406,7 +406,7 @@ namespace QuaneniaSoftware.SyntaxEditor
 					if (this.Visible)
 					{
 						// Fire this event in case the status area wants to update itself
-						this.intelliPrompt.SyntaxEditor.OnParameterInfoParameterIndexChanged(EventArgs.Empty);
+						this.intelliPrompt.SyntaxEditor.RaiseParameterInfoIndexChanged(EventArgs.Empty);
 					}
 				}
 			}
@@ -430,7 +430,7 @@ namespace QuaneniaSoftware.SyntaxEditor
 					if (this.Visible)
 					{
 						// Fire this event in case the status area wants to update itself
-						this.intelliPrompt.SyntaxEditor.OnParameterInfoSelectedIndexChanged(EventArgs.Empty);
+						this.intelliPrompt.SyntaxEditor.RaiseParameterInfoSelectedIndexChanged(EventArgs.Empty);
 					}
 
 					if (this.popup != null)

@@ -10,22 +10,22 @@ namespace QuaneniaSoftware.SyntaxEditor {
 	public class CutCopyDragEventArgs : EventArgs {
 
 		private CutCopyDragSource source;
-		private DataObject dataObject;
+		private IDataObject dataObject;
 
 		/// <summary>
 		/// Initializes a new instance of the <c>CutCopyDragEventArgs</c> class.
 		/// </summary>
 		/// <param name="source">The operation that raised the event.</param>
-		/// <param name="dataObject">The <see cref="DataObject"/> that holds the data.</param>
-		public CutCopyDragEventArgs(CutCopyDragSource source, DataObject dataObject) {
+		/// <param name="dataObject">The <see cref="IDataObject"/> that holds the data.</param>
+		public CutCopyDragEventArgs(CutCopyDragSource source, IDataObject dataObject) {
 			this.source = source;
 			this.dataObject = dataObject;
 		}
 
 		/// <summary>
-		/// Gets the <see cref="DataObject"/> that holds the data.
+		/// Gets the <see cref="IDataObject"/> that holds the data.
 		/// </summary>
-		public DataObject DataObject {
+		public IDataObject DataObject {
 			get { return dataObject; }
 		}
 

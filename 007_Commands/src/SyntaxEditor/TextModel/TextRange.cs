@@ -10,7 +10,7 @@ namespace QuaneniaSoftware.SyntaxEditor {
 	/// <see cref="NormalizedTextRange"/> returns the range with the lower offset first.
 	/// </remarks>
 	[Serializable]
-	public struct TextRange : ICloneable, IComparable {
+	public struct TextRange : ICloneable, IComparable, ITextRange {
 
 		private int startOffset;
 		private int endOffset;
@@ -39,6 +39,14 @@ namespace QuaneniaSoftware.SyntaxEditor {
 		public TextRange(int startOffset, int endOffset) {
 			this.startOffset = startOffset;
 			this.endOffset = endOffset;
+		}
+
+		/// <summary>
+		/// Gets or sets the range itself, so that a range can be passed where an <see cref="ITextRange"/> is expected.
+		/// </summary>
+		TextRange ITextRange.TextRange {
+			get { return this; }
+			set { this = value; }
 		}
 
 		/// <summary>
@@ -122,6 +130,14 @@ namespace QuaneniaSoftware.SyntaxEditor {
 				startOffset = endOffset;
 				endOffset = offset;
 			}
+		}
+
+		/// <summary>
+		/// Limits the offsets of the range to the bounds of a document, keeping their order.
+		/// </summary>
+		/// <param name="document">The <see cref="Document"/> that holds the range.</param>
+		public void Normalize(Document document) {
+			this.FixupTextRange(document);
 		}
 
 		/// <summary>

@@ -815,7 +815,7 @@ namespace QuaneniaSoftware.SyntaxEditor {
 		/// <param name="syntaxEditor">The <see cref="SyntaxEditor"/> that contains the splitter control.</param>
 		/// <param name="orientation">The orientation of the splitter.</param>
 		public override void DrawSplitter(PaintEventArgs e, Rectangle bounds, SyntaxEditor syntaxEditor, Orientation orientation) {
-			this.splitterBackgroundFill.Draw(e.Graphics, bounds, (orientation == Orientation.Horizontal ? Sides.Top : Sides.Right));
+			this.splitterBackgroundFill.Draw(e.Graphics, bounds);
 		}
 
 		#endregion

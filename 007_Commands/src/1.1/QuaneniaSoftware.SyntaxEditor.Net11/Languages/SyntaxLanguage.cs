@@ -545,7 +545,7 @@ namespace QuaneniaSoftware.SyntaxEditor
 		/// <returns>The result of contracting the selection.</returns>
 		public bool CodeBlockSelectionContract(SyntaxEditor syntaxEditor)
 		{
-			return syntaxEditor.SelectedView.Selection.Contract();
+			return syntaxEditor.SelectedView.Selection.TryCollapseCodeBlock();
 		}
 
 		/// <summary>

@@ -19,9 +19,9 @@ namespace QuaneniaSoftware.SyntaxEditor.Commands
 				normalizedSelection = !normalizedSelection;
 
 			if (normalizedSelection)
-				context.Selection.Collapse();
+				context.Selection.CollapseToLast();
 			else
-				context.Selection.CollapseToEnd();
+				context.Selection.CollapseToFirst();
 		}
 	}
 }

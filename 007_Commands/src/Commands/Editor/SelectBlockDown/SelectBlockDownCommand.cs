@@ -18,7 +18,7 @@ namespace QuaneniaSoftware.SyntaxEditor.Commands
 				EditPosition endEditPosition = context.Selection.EndEditPosition;
 
 				if (!context.View.DisplayLines.IsVirtualLine(endEditPosition.Line + 1) || context.SyntaxEditor.VirtualSpaceAtDocumentEndEnabled)
-					context.Selection.SelectRangeInternal(new EditPositionRange(context.Selection.StartEditPosition, new EditPosition(endEditPosition.Line + 1, context.Selection.GetBlockCharacter(endEditPosition.Line + 1))), SelectionModes.Block);
+					context.Selection.ApplyEditPositionRange(new EditPositionRange(context.Selection.StartEditPosition, new EditPosition(endEditPosition.Line + 1, context.Selection.GetPreferredColumnOffset(endEditPosition.Line + 1))), SelectionModes.Block);
 			}
 		}
 	}

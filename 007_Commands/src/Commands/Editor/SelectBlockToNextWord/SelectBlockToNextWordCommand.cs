@@ -18,7 +18,7 @@ namespace QuaneniaSoftware.SyntaxEditor.Commands
 				int nextWordStart = context.View.FindNextWordStart();
 				int lineIndex = context.View.DisplayLines.IndexOf(nextWordStart);
 
-				VisualLine visualLine = context.View.DisplayLines.GetVisualLine(lineIndex);
+				VisualLine visualLine = context.View.DisplayLines.GetRenderInfo(lineIndex);
 				context.Selection.SelectRange(context.Selection.StartEditPosition, new EditPosition(lineIndex, visualLine.IndexOfOffset(nextWordStart)), SelectionModes.Block);
 			}
 		}

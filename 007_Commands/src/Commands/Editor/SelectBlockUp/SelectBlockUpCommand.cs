@@ -16,7 +16,7 @@ namespace QuaneniaSoftware.SyntaxEditor.Commands
 			if (context.SyntaxEditor.IsSelectionModeEnabled(SelectionModes.Block))
 			{
 				if (context.Selection.EndEditPosition.Line > 0)
-					context.Selection.SelectRangeInternal(new EditPositionRange(context.Selection.StartEditPosition, new EditPosition(context.Selection.EndEditPosition.Line - 1, context.Selection.GetBlockCharacter(context.Selection.EndEditPosition.Line - 1))), SelectionModes.Block);
+					context.Selection.ApplyEditPositionRange(new EditPositionRange(context.Selection.StartEditPosition, new EditPosition(context.Selection.EndEditPosition.Line - 1, context.Selection.GetPreferredColumnOffset(context.Selection.EndEditPosition.Line - 1))), SelectionModes.Block);
 			}
 		}
 	}

@@ -22,12 +22,12 @@ namespace QuaneniaSoftware.SyntaxEditor.Commands
 			if (isVirtualLine || context.SyntaxEditor.VirtualSpaceAtLineEndEnabled || (context.Selection.Mode == SelectionModes.Block))
 			{
 				if (context.SyntaxEditor.IsSelectionModeEnabled(context.Selection.Mode))
-					context.Selection.SelectRangeInternal(new EditPositionRange(context.Selection.StartEditPosition, new EditPosition(endEditPosition.Line + 1, context.Selection.GetBlockCharacter(endEditPosition.Line + 1))));
+					context.Selection.ApplyEditPositionRange(new EditPositionRange(context.Selection.StartEditPosition, new EditPosition(endEditPosition.Line + 1, context.Selection.GetPreferredColumnOffset(endEditPosition.Line + 1))));
 			}
 			else
 			{
 				if (context.SyntaxEditor.IsSelectionModeEnabled(SelectionModes.ContinuousStream))
-					context.Selection.SelectRangeInternal(new TextRange(context.Selection.StartOffset, context.Selection.GetCharacterOffset(endEditPosition.Line + 1)));
+					context.Selection.ApplyTextRange(new TextRange(context.Selection.StartOffset, context.Selection.GetClampedLineOffset(endEditPosition.Line + 1)));
 			}
 		}
 	}

@@ -25,13 +25,13 @@ namespace QuaneniaSoftware.SyntaxEditor.Commands
 			{
 				// Try to select new location
 				if (context.SyntaxEditor.IsSelectionModeEnabled(context.Selection.Mode))
-					context.Selection.SelectRangeInternal(new EditPositionRange(context.Selection.StartEditPosition, new EditPosition(newEndEditPositionRow, context.Selection.GetBlockCharacter(newEndEditPositionRow))));
+					context.Selection.ApplyEditPositionRange(new EditPositionRange(context.Selection.StartEditPosition, new EditPosition(newEndEditPositionRow, context.Selection.GetPreferredColumnOffset(newEndEditPositionRow))));
 			}
 			else
 			{
 				// Try to select new location
 				if (context.SyntaxEditor.IsSelectionModeEnabled(SelectionModes.ContinuousStream))
-					context.Selection.SelectRangeInternal(new TextRange(context.Selection.StartOffset, context.Selection.GetCharacterOffset(newEndEditPositionRow)));
+					context.Selection.ApplyTextRange(new TextRange(context.Selection.StartOffset, context.Selection.GetClampedLineOffset(newEndEditPositionRow)));
 			}
 		}
 	}

@@ -21,7 +21,7 @@ namespace QuaneniaSoftware.SyntaxEditor.Commands
 			{
 				if (context.SyntaxEditor.IsSelectionModeEnabled(context.Selection.Mode))
 				{
-					VisualLine visualLine = context.View.DisplayLines.GetVisualLine(endEditPosition.Line);
+					VisualLine visualLine = context.View.DisplayLines.GetRenderInfo(endEditPosition.Line);
 					context.Selection.EndEditPosition = new EditPosition(endEditPosition.Line, visualLine.CellCount);
 				}
 			}

@@ -14,7 +14,7 @@ namespace QuaneniaSoftware.SyntaxEditor.Commands
 		public override void Execute(EditCommandContext context)
 		{
 			EditPosition endEditPosition = context.Selection.EndEditPosition;
-			VisualLine visualLine = context.View.DisplayLines.GetVisualLine(endEditPosition.Line);
+			VisualLine visualLine = context.View.DisplayLines.GetRenderInfo(endEditPosition.Line);
 			int indentationWidth = visualLine.BreakIndex;
 
 			if (context.SyntaxEditor.VirtualSpaceAtLineEndEnabled || (context.Selection.Mode == SelectionModes.Block) || (context.View.DisplayLines.IsVirtualLine(endEditPosition.Line)))

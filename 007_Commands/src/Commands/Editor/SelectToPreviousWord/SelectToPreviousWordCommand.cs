@@ -20,7 +20,7 @@ namespace QuaneniaSoftware.SyntaxEditor.Commands
 			{
 				if (context.SyntaxEditor.IsSelectionModeEnabled(context.Selection.Mode))
 				{
-					VisualLine visualLine = context.View.DisplayLines.GetVisualLine(lineIndex);
+					VisualLine visualLine = context.View.DisplayLines.GetRenderInfo(lineIndex);
 					context.Selection.EndEditPosition = new EditPosition(lineIndex, visualLine.IndexOfOffset(nextWordStart));
 				}
 			}

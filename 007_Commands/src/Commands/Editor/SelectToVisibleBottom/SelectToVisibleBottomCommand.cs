@@ -22,9 +22,9 @@ namespace QuaneniaSoftware.SyntaxEditor.Commands
 				return;
 
 			if (context.SyntaxEditor.VirtualSpaceAtLineEndEnabled || (context.Selection.Mode == SelectionModes.Block) || (context.View.DisplayLines.IsVirtualLine(targetLineIndex)))
-				context.Selection.SelectRangeInternal(new EditPositionRange(context.Selection.StartEditPosition, new EditPosition(targetLineIndex, context.Selection.GetBlockCharacter(targetLineIndex))));
+				context.Selection.ApplyEditPositionRange(new EditPositionRange(context.Selection.StartEditPosition, new EditPosition(targetLineIndex, context.Selection.GetPreferredColumnOffset(targetLineIndex))));
 			else
-				context.Selection.SelectRangeInternal(new TextRange(context.Selection.StartOffset, context.Selection.GetCharacterOffset(targetLineIndex)));
+				context.Selection.ApplyTextRange(new TextRange(context.Selection.StartOffset, context.Selection.GetClampedLineOffset(targetLineIndex)));
 		}
 	}
 }

@@ -17,9 +17,9 @@ namespace QuaneniaSoftware.SyntaxEditor.Commands
 				return;
 
 			if (context.SyntaxEditor.VirtualSpaceAtLineEndEnabled || (context.Selection.Mode == SelectionModes.Block) || (context.View.DisplayLines.IsVirtualLine(context.View.FirstVisibleDisplayLineIndex)))
-				context.Selection.SelectRangeInternal(new EditPositionRange(context.Selection.StartEditPosition, new EditPosition(context.View.FirstVisibleDisplayLineIndex, context.Selection.GetBlockCharacter(context.View.FirstVisibleDisplayLineIndex))));
+				context.Selection.ApplyEditPositionRange(new EditPositionRange(context.Selection.StartEditPosition, new EditPosition(context.View.FirstVisibleDisplayLineIndex, context.Selection.GetPreferredColumnOffset(context.View.FirstVisibleDisplayLineIndex))));
 			else
-				context.Selection.SelectRangeInternal(new TextRange(context.Selection.StartOffset, context.Selection.GetCharacterOffset(context.View.FirstVisibleDisplayLineIndex)));
+				context.Selection.ApplyTextRange(new TextRange(context.Selection.StartOffset, context.Selection.GetClampedLineOffset(context.View.FirstVisibleDisplayLineIndex)));
 		}
 	}
 }

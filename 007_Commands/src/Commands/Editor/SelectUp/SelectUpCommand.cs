@@ -22,12 +22,12 @@ namespace QuaneniaSoftware.SyntaxEditor.Commands
 			if (isVirtualLine || context.SyntaxEditor.VirtualSpaceAtLineEndEnabled || (context.Selection.Mode == SelectionModes.Block))
 			{
 				if (context.SyntaxEditor.IsSelectionModeEnabled(context.Selection.Mode))
-					context.Selection.SelectRangeInternal(new EditPositionRange(context.Selection.StartEditPosition, new EditPosition(newEndEditPositionLine, context.Selection.GetBlockCharacter(newEndEditPositionLine))));
+					context.Selection.ApplyEditPositionRange(new EditPositionRange(context.Selection.StartEditPosition, new EditPosition(newEndEditPositionLine, context.Selection.GetPreferredColumnOffset(newEndEditPositionLine))));
 			}
 			else
 			{
 				if (context.SyntaxEditor.IsSelectionModeEnabled(SelectionModes.ContinuousStream))
-					context.Selection.SelectRangeInternal(new TextRange(context.Selection.StartOffset, context.Selection.GetCharacterOffset(newEndEditPositionLine)));
+					context.Selection.ApplyTextRange(new TextRange(context.Selection.StartOffset, context.Selection.GetClampedLineOffset(newEndEditPositionLine)));
 			}
 		}
 	}

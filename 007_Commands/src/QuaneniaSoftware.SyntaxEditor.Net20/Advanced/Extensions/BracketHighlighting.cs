@@ -208,7 +208,7 @@ namespace QuaneniaSoftware.SyntaxEditor {
 				currentToken = null;
 
 			EditorViewBracketHighlightingEventArgs e = new EditorViewBracketHighlightingEventArgs(editorView, currentToken, matchingToken);
-			editorView.SyntaxEditor.RaiseViewBracketHighlighting(e);
+			editorView.SyntaxEditor.RaiseBracketHighlightingUpdate(e);
 
 			if (bracketToken != e.BracketToken) {
 				if (e.BracketToken == currentToken)

@@ -222,7 +222,7 @@ namespace QuaneniaSoftware.SyntaxEditor {
 				s = s + selItem.AutoCompletePostText.Replace("\\", String.Empty);
 			}
 
-			this.intelliPrompt.SyntaxEditor.Document.AddModification(DocumentModificationType.AutoComplete, offset, length, s, DocumentModificationOptions.None, new System.WeakReference(intelliPrompt.SyntaxEditor.SelectedView));
+			this.intelliPrompt.SyntaxEditor.Document.ModifyText(DocumentModificationType.AutoComplete, offset, length, s, DocumentModificationOptions.None, new System.WeakReference(intelliPrompt.SyntaxEditor.SelectedView));
 
 			if (selItem.AutoCompletePostText != null) {
 				this.view.Selection.StartOffset = offset + x;

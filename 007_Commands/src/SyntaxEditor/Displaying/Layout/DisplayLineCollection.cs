@@ -119,7 +119,7 @@ namespace QuaneniaSoftware.SyntaxEditor{
 			byte tabSize = (byte)Math.Min(255, this.syntaxEditor.Document.TabSize);
 			if (this.IsVirtualLine(lineNumber)) {
 				return new VisualLine(this.syntaxEditor.Document.Length, tabSize,
-					renderingCache.GetFontAt(this.syntaxEditor.Document.Lines.Count - 1, this.syntaxEditor.Document.Length).j,
+					renderingCache.GetFontAt(this.syntaxEditor.Document.Lines.Count - 1, this.syntaxEditor.Document.Length).HardLineEndWidth,
 					renderingCache.GetCharWidthAt(this.syntaxEditor.Document.Lines.Count - 1, this.syntaxEditor.Document.Length),
 					true);
 			}
@@ -132,7 +132,7 @@ namespace QuaneniaSoftware.SyntaxEditor{
 			if (displayLine.HasHardLineBreak)
 				lineEndCharWidth = renderingCache.GetCharWidth(displayLine.EndOffset);
 			else
-				lineEndCharWidth = renderingCache.GetFontAt(this.GetDocumentLineIndex(lineNumber), displayLine.EndOffset - 1).n;
+				lineEndCharWidth = renderingCache.GetFontAt(this.GetDocumentLineIndex(lineNumber), displayLine.EndOffset - 1).SoftLineEndWidth;
 
 			int position = 0;
 			int startOffset = displayLine.StartOffset;
@@ -185,7 +185,7 @@ namespace QuaneniaSoftware.SyntaxEditor{
 					return this.syntaxEditor.Document.Length - this.offsetList[lineNumber];
 			}
 			else
-				return this.syntaxEditor.Document.Lines.d(lineNumber);
+				return this.syntaxEditor.Document.Lines.GetLineLength(lineNumber);
 				
 			return 0;
 		}
@@ -586,7 +586,7 @@ namespace QuaneniaSoftware.SyntaxEditor{
 				this.inlineSpanIndicatorEffectedLineRange													= Range.Empty;
 			}
 			
-			this.syntaxEditor.Document.Outlining.b(this[startLineIndex].StartOffset, out currentNode, out currentNodeParseData);
+			this.syntaxEditor.Document.Outlining.FindNodeAndPath(this[startLineIndex].StartOffset, out currentNode, out currentNodeParseData);
 			indicatorFlags = (LineIndicatorFlags)(currentNode.IsRoot ? 1 : 0);
 			if (!currentNode.IsRoot) {
 				if (currentNode.StartOffset == this[startLineIndex].StartOffset) {
@@ -622,11 +622,11 @@ namespace QuaneniaSoftware.SyntaxEditor{
 				for (int index = lineStartOffset; index <= lineEndOffset; ++index)
 					if (currentNode != null && !currentNode.Expanded) {
 						index																			= currentNode.EndOffset;
-						this.syntaxEditor.Document.Outlining.b(index, out currentNode, out currentNodeParseData);
+						this.syntaxEditor.Document.Outlining.FindNodeAndPath(index, out currentNode, out currentNodeParseData);
 						isNodeChange																	= true;
 					}
 					else
-						this.syntaxEditor.Document.Outlining.a(index, ref currentNode, ref currentNodeParseData, ref indicatorFlags);
+						this.syntaxEditor.Document.Outlining.UpdateLineIndicators(index, ref currentNode, ref currentNodeParseData, ref indicatorFlags);
 
 				bool isRoot = (indicatorFlags & LineIndicatorFlags.b) == LineIndicatorFlags.b;
 				bool isEndLine = (indicatorFlags & LineIndicatorFlags.c) == LineIndicatorFlags.c;
@@ -691,13 +691,13 @@ namespace QuaneniaSoftware.SyntaxEditor{
 			bool expandNodes					= (this.wordWrappingDisabled ? this.syntaxEditor.PrintSettings.ExpandOutliningNodes : false);
 			bool skipCollapsedCheck				= false;
 			int lastLineIndex					= doc.Lines.Count - 1;
-			int nextLineStartOffset				= (lineIndex == lastLineIndex ? -1 : doc.Lines.b(lineIndex + 1));
+			int nextLineStartOffset				= (lineIndex == lastLineIndex ? -1 : doc.Lines.GetLineStartOffset(lineIndex + 1));
 			int nextWordBreakStartOffset		= -1;
 			bool outliningExists				= !(doc.Outlining.Mode == OutliningMode.None);
 			ArrayList currentNodeParseData		= null;
 			LineIndicatorFlags indicatorFlags	= LineIndicatorFlags.a;
 			EditorTextMetrics renderingCache	= this.syntaxEditor.RenderingCache;
-			int lineStartOffset					= doc.Lines.b(lineIndex);
+			int lineStartOffset					= doc.Lines.GetLineStartOffset(lineIndex);
 			int tabSize							= doc.TabSize;
 			IToken token						= null;
 			TokenStream tokenStream				= doc.GetTokenStream(doc.Tokens.IndexOf(lineStartOffset));
@@ -723,7 +723,7 @@ namespace QuaneniaSoftware.SyntaxEditor{
 			++virtualLineIndex;
 
 			if (outliningExists)
-				doc.Outlining.b(lineStartOffset, out currentNode, out currentNodeParseData);
+				doc.Outlining.FindNodeAndPath(lineStartOffset, out currentNode, out currentNodeParseData);
 
 			token = tokenStream.Read();
 			int offset = lineStartOffset;
@@ -734,7 +734,7 @@ namespace QuaneniaSoftware.SyntaxEditor{
 				if (offset >= tokenStream.Peek().StartOffset)
 					token = tokenStream.Read();
 				if (outliningExists)
-					doc.Outlining.a(offset, ref currentNode, ref currentNodeParseData, ref indicatorFlags);
+					doc.Outlining.UpdateLineIndicators(offset, ref currentNode, ref currentNodeParseData, ref indicatorFlags);
 
 				if (!skipCollapsedCheck && !expandNodes && !currentNode.Expanded) {
 					// Display the collapsed node by its text
@@ -773,7 +773,7 @@ namespace QuaneniaSoftware.SyntaxEditor{
 						skipCollapsedCheck						= false;
 					}
 
-					doc.Outlining.b(offset, out currentNode, out currentNodeParseData);
+					doc.Outlining.FindNodeAndPath(offset, out currentNode, out currentNodeParseData);
 					lineWidth									+= collapsedTextWidth;
 					charCount									+= collapsedText.Length;
 					column										+= collapsedText.Length;
@@ -828,7 +828,7 @@ namespace QuaneniaSoftware.SyntaxEditor{
 					if (offset + 1 == nextLineStartOffset) {
 						// Advance to the next document line
 						if (++lineIndex < lastLineIndex)
-							nextLineStartOffset					= doc.Lines.b(lineIndex + 1);
+							nextLineStartOffset					= doc.Lines.GetLineStartOffset(lineIndex + 1);
 						else
 							nextLineStartOffset					= -1;
 					}
@@ -888,7 +888,7 @@ namespace QuaneniaSoftware.SyntaxEditor{
 		/// Gets the version for the collection.
 		/// </summary>
 		/// <value>The version.</value>
-		internal int Version => this.useDocumentLines ? this.syntaxEditor.Document.Lines.g : this.LayoutVersion;
+		internal int Version => this.useDocumentLines ? this.syntaxEditor.Document.Lines.version : this.LayoutVersion;
 		
 		/// <summary>
 		/// Gets the index of the column at which word wrapping occurs.

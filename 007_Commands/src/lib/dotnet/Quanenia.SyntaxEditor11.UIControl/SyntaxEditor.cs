@@ -553,7 +553,7 @@ namespace QuaneniaSoftware.SyntaxEditor
 		}
 		private void RaiseUserInterfaceUpdateNow(SyntaxEditor editor)
 		{
-			this.currentDocument.Language.NotifyUserInterfaceUpdate(this, EventArgs.Empty);
+			this.currentDocument.Language.HandleSyntaxEditorUserInterfaceUpdate(this, EventArgs.Empty);
 			this.OnUserInterfaceUpdate(EventArgs.Empty);
 		}
 		private void ProcessUpdateQueue()
@@ -712,7 +712,7 @@ namespace QuaneniaSoftware.SyntaxEditor
 			}
 			view.SetDisplayLines(displayLines);
 			view.UpdateScrollBarType();
-			this.Views.InternalAdd(view);
+			this.Views.AddView(view);
 			switch (kind)
 			{
 				case DefaultEditorSettings.Primary:
@@ -755,7 +755,7 @@ namespace QuaneniaSoftware.SyntaxEditor
 				this.bottomView = null;
 			else
 				this.SetSelectedView(this.Views[0]);
-			this.Views.InternalRemove(viewToRemove);
+			this.Views.RemoveView(viewToRemove);
 			viewToRemove.Dispose();
 			if (this.primaryDisplayLines != null && this.bottomLeftView == null && this.topLeftView == null)
 				this.primaryDisplayLines = null;

@@ -166,9 +166,9 @@ namespace QuaneniaSoftware.SyntaxEditor {
 					if ((trigger is AutoReplaceTrigger)) {
 						AutoReplaceTrigger autoReplaceTrigger = (AutoReplaceTrigger)trigger;
 						if ((autoReplaceTrigger.Characters.Contains(character)) && (autoReplaceTrigger.ValidLexicalStates.Contains(currentLexicalState))) {
-							AutoReplaceEventArgs autoReplaceEventArgs = currentLanguage.AutoReplace.Lookup(this.currentDocument, caretOffset, character);
+							AutoReplaceEventArgs autoReplaceEventArgs = currentLanguage.AutoReplace.FindMatch(this.currentDocument, caretOffset, character);
 							if ((autoReplaceTrigger.AllowGlobalLookup) && (autoReplaceEventArgs == null))
-								autoReplaceEventArgs = this.autoReplaceEntries.Lookup(this.currentDocument, caretOffset, character);
+								autoReplaceEventArgs = this.autoReplaceEntries.FindMatch(this.currentDocument, caretOffset, character);
 
 							if (autoReplaceEventArgs != null) {
 								this.RaiseTriggerActivated(new TriggerEventArgs(autoReplaceTrigger));
@@ -255,7 +255,7 @@ namespace QuaneniaSoftware.SyntaxEditor {
 			CutCopyDragEventArgs args = new CutCopyDragEventArgs(CutCopyDragSource.Drag, dataObject);
 			this.OnCutCopyDrag(args);
 
-			args.DataObject.SetData(typeof(CutCopyPayload).FullName, false, new CutCopyPayload(this.currentDocument.Guid, this.dropRange, this.activeView.Selection.TextRange.NormalizedTextRange));
+			args.DataObject.SetData(typeof(ViewDragData).FullName, false, new ViewDragData(this.currentDocument.Guid, this.dropRange, this.activeView.Selection.TextRange.NormalizedTextRange));
 
 			this.ResumePainting();
 
@@ -384,21 +384,21 @@ namespace QuaneniaSoftware.SyntaxEditor {
 					break;
 				default:
 					if ((changes & ChangeInfo.InvalidateDocumentScrollRanges) == ChangeInfo.InvalidateDocumentScrollRanges)
-						this.coreState.UpdateScrollRanges();
+						this.coreState.RebuildAllWidths();
 
 					if ((changes & ChangeInfo.Layout) == ChangeInfo.Layout)
 						this.Invalidate(InvalidationLevels.All, InvalidationTypes.OnlyThis);
 
 					if ((changes & ChangeInfo.SynchronizeScrollBarRanges) == ChangeInfo.SynchronizeScrollBarRanges) {
 						if (this.bottomRightView != null)
-							this.secondaryDisplayLines.SetScrollRange(Math.Max((this.wordWrap != WordWrapStyles.None) ? ((this.secondaryDisplayLines.WordWrapColumnIndex > 0) ? this.secondaryDisplayLines.WordWrapColumnIndex * this.charWidth + 1 : this.bottomRightView.TextAreaBounds.Width) : int.MaxValue, this.charWidth * 5) - this.charWidth);
+							this.secondaryDisplayLines.SetMaxLineWidth(Math.Max((this.wordWrap != WordWrapType.None) ? ((this.secondaryDisplayLines.WordWrapColumnIndex > 0) ? this.secondaryDisplayLines.WordWrapColumnIndex * this.charWidth + 1 : this.bottomRightView.TextAreaBounds.Width) : int.MaxValue, this.charWidth * 5) - this.charWidth);
 						if (this.bottomLeftView != null)
-							this.primaryDisplayLines.SetScrollRange(Math.Max((this.wordWrap != WordWrapStyles.None) ? ((this.primaryDisplayLines.WordWrapColumnIndex > 0) ? this.primaryDisplayLines.WordWrapColumnIndex * this.charWidth + 1 : this.bottomLeftView.TextAreaBounds.Width) : int.MaxValue, this.charWidth * 5) - this.charWidth);
+							this.primaryDisplayLines.SetMaxLineWidth(Math.Max((this.wordWrap != WordWrapType.None) ? ((this.primaryDisplayLines.WordWrapColumnIndex > 0) ? this.primaryDisplayLines.WordWrapColumnIndex * this.charWidth + 1 : this.bottomLeftView.TextAreaBounds.Width) : int.MaxValue, this.charWidth * 5) - this.charWidth);
 
-						if ((this.primaryDisplayLines != null) && (!this.primaryDisplayLines.HasValidScrollRange()))
-							this.primaryDisplayLines.SetScrollRange();
-						if ((this.secondaryDisplayLines != null) && (!this.secondaryDisplayLines.HasValidScrollRange()))
-							this.secondaryDisplayLines.SetScrollRange();
+						if (this.primaryDisplayLines != null)
+							this.primaryDisplayLines.Rebuild();
+						if (this.secondaryDisplayLines != null)
+							this.secondaryDisplayLines.Rebuild();
 					}
 
 					if ((changes & ChangeInfo.Content) == ChangeInfo.Content) {
@@ -577,7 +577,7 @@ namespace QuaneniaSoftware.SyntaxEditor {
 
 				currentView.UpdateScrollBars(true, true);
 				if (notifySelections)
-					currentView.Selection.OnDocumentModification(new DocumentModificationEventArgs(this.currentDocument, new DocumentModification(this.currentDocument, DocumentModificationType.Typing, 0, string.Empty, string.Empty, DocumentModificationFlags.TextReplacement | DocumentModificationFlags.ProgrammaticTextReplacement)));
+					currentView.Selection.OnDocumentModified(new DocumentModificationEventArgs(this.currentDocument, new DocumentModification(this.currentDocument, DocumentModificationType.Typing, 0, string.Empty, string.Empty, DocumentModificationFlags.TextReplacement | DocumentModificationFlags.ProgrammaticTextReplacement)));
 			}
 
 			this.ApplyUpdateFlags(ChangeInfo.Content);
@@ -594,8 +594,8 @@ namespace QuaneniaSoftware.SyntaxEditor {
 		/// Revalidates the metrics using the current <see cref="System.Drawing.Font"/>.
 		/// </summary>
 		private void ApplyRendererChanges() {
-			this.coreState.Refresh(true);
-			this.charWidth = this.coreState.GetCharacterSize().Width;
+			this.coreState.ResetFonts(true);
+			this.charWidth = this.coreState.GetDefaultFont().CharWidth;
 
 			// Clear the HighlightingStyleResolver so that it is refreshed on next access
 			this.styleResolver = null;
@@ -621,12 +621,12 @@ namespace QuaneniaSoftware.SyntaxEditor {
 		/// </summary>
 		/// <param name="textRange">A <see cref="TextRange"/>.</param>
 		internal void UpdateTextRange(TextRange textRange) {
-			this.coreState.ScrollToTextRange(textRange);
+			this.coreState.UpdateWidths(textRange);
 
 			if (this.primaryDisplayLines != null)
-				this.primaryDisplayLines.ScrollToTextRange(textRange);
+				this.primaryDisplayLines.UpdateRange(textRange);
 			if (this.secondaryDisplayLines != null)
-				this.secondaryDisplayLines.ScrollToTextRange(textRange);
+				this.secondaryDisplayLines.UpdateRange(textRange);
 		}
 
 		#endregion

@@ -457,7 +457,7 @@ namespace QuaneniaSoftware.SyntaxEditor
 			this.contextKey = null;
 
 			// Reset handler state
-			ownerIntelliPrompt.SyntaxEditor.ResetMouseHandlerState(this);
+			ownerIntelliPrompt.SyntaxEditor.UntrackFormActivation(this);
 
 			if (this.complexPopup != null && complexPopup.Visible)
 				this.complexPopup.HidePopup();
@@ -570,7 +570,7 @@ namespace QuaneniaSoftware.SyntaxEditor
 				ownerIntelliPrompt.SyntaxEditor.Focus();
 
 			// Reset handler state
-			ownerIntelliPrompt.SyntaxEditor.SetMouseHandlerState(this);
+			ownerIntelliPrompt.SyntaxEditor.TrackFormActivation(this);
 		}
 
 		/// <summary>

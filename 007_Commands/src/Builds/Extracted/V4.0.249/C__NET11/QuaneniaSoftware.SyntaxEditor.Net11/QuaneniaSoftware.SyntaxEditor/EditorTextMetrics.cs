@@ -211,7 +211,7 @@ internal class EditorTextMetrics : DisposableObject
 					HighlightingStyle[] highlightingStyles = new HighlightingStyle[editor.Document.Language.HighlightingStyles.Count + 1];
 					if (editor.Document.Language.HighlightingStyles.Count > 0)
 					{
-						editor.Document.Language.HighlightingStyles.CopyTo(highlightingStyles, 0);
+						((System.Collections.ICollection)editor.Document.Language.HighlightingStyles).CopyTo(highlightingStyles, 0);
 					}
 					highlightingStyles[highlightingStyles.Length - 1] = GutterStyle();
 					foreach (HighlightingStyle highlightingStyle in highlightingStyles)
@@ -274,7 +274,7 @@ internal class EditorTextMetrics : DisposableObject
 		{
 			return uniformCharWidth;
 		}
-		return charWidths.b(offset);
+		return charWidths[offset];
 	}
 
 	internal FontMetrics GetDefaultFont()
@@ -332,7 +332,7 @@ internal class EditorTextMetrics : DisposableObject
 		{
 			minDescent = ((minDescent > 0) ? Math.Min((int)metrics.Descent, minDescent) : metrics.Descent);
 		}
-		metrics.Hfont = font.ToHfont();
+		metrics.Hfont = NativeGdi.CreateFont(font);
 		font.Dispose();
 		NativeGdi.GdiRectangle textSize = new NativeGdi.GdiRectangle(0, 0, 0, 0);
 		Graphics graphics = editor.CreateGraphics();
@@ -409,7 +409,7 @@ internal class EditorTextMetrics : DisposableObject
 		highlightingStyleResolver.UseCurrentData = true;
 		highlightingStyleResolver.ResetCurrentFont();
 		int tokenIndex = editor.Document.Tokens.IndexOf(offset);
-		HighlightingStyle highlightingStyle = editor.Document.Language.a(editor.Document.Tokens[tokenIndex]);
+		HighlightingStyle highlightingStyle = editor.Document.Language.ResolveHighlightingStyle(editor.Document.Tokens[tokenIndex]);
 		if (highlightingStyle.HasFontChange)
 		{
 			highlightingStyle.ApplyFont(highlightingStyleResolver);
@@ -448,7 +448,7 @@ internal class EditorTextMetrics : DisposableObject
 		if (!HasUniformWidth())
 		{
 			int tokenIndex = editor.Document.Tokens.IndexOf(offset);
-			HighlightingStyle highlightingStyle = editor.Document.Language.a(editor.Document.Tokens[tokenIndex]);
+			HighlightingStyle highlightingStyle = editor.Document.Language.ResolveHighlightingStyle(editor.Document.Tokens[tokenIndex]);
 			DocumentLineSpanIndicatorCollection spanIndicators = editor.Document.Lines[lineIndex].SpanIndicators;
 			HighlightingStyleResolver highlightingStyleResolver = editor.HighlightingStyleResolver;
 			highlightingStyleResolver.UseCurrentData = true;
@@ -500,7 +500,7 @@ internal class EditorTextMetrics : DisposableObject
 	{
 		byte[] widths = new byte[textRange.Length];
 		DocumentLineCollection lines = document.Lines;
-		int lineEndOffset = lines.a(lineIndex);
+		int lineEndOffset = lines.GetLineEndOffset(lineIndex);
 		DocumentLineSpanIndicatorCollection spanIndicators = null;
 		bool hasFontChange = document.SpanIndicatorLayers.HasFontChange;
 		if (hasFontChange)
@@ -515,7 +515,7 @@ internal class EditorTextMetrics : DisposableObject
 		{
 			nextTokenOffset = tokens[tokenIndex + 1].StartOffset;
 		}
-		HighlightingStyle highlightingStyle = editor.Document.Language.a(tokens[tokenIndex]);
+		HighlightingStyle highlightingStyle = editor.Document.Language.ResolveHighlightingStyle(tokens[tokenIndex]);
 		Graphics graphics = editor.CreateGraphics();
 		IntPtr dc = graphics.GetHdc();
 		FontMetrics defaultFont = GetDefaultFont();
@@ -540,7 +540,7 @@ internal class EditorTextMetrics : DisposableObject
 			{
 				tokenIndex++;
 				nextTokenOffset = tokens[tokenIndex + 1].StartOffset;
-				highlightingStyle = editor.Document.Language.a(tokens[tokenIndex]);
+				highlightingStyle = editor.Document.Language.ResolveHighlightingStyle(tokens[tokenIndex]);
 			}
 			if (highlightingStyle.HasFontChange)
 			{
@@ -550,7 +550,7 @@ internal class EditorTextMetrics : DisposableObject
 			if (hasFontChange && offset > lineEndOffset)
 			{
 				lineIndex++;
-				lineEndOffset = lines.a(lineIndex);
+				lineEndOffset = lines.GetLineEndOffset(lineIndex);
 				spanIndicators = lines[lineIndex].SpanIndicators;
 			}
 			if (spanIndicators != null && spanIndicators.Count > 0)

@@ -2222,7 +2222,7 @@ namespace QuaneniaSoftware.SyntaxEditor
 				return true;
 
 			// Check if any read-only spans are in the range
-			SpanIndicatorLayer layer = this.spanIndicatorLayers[HighlighterLayer.Name];
+			SpanIndicatorLayer layer = this.spanIndicatorLayers[ReadOnlySpanIndicator.LayerKey];
 			if (layer != null) {
 				if (layer.OverlapsWith(textRange))
 					return true;
