@@ -282,7 +282,7 @@ internal partial class DynamicLanguageXmlLoader {
 	private void LoadLexicalStateName(DynamicSyntaxLanguage dynamicLanguage, System.Xml.XmlTextReader reader, DynamicLexicalState lexicalState) {
 		string name = this.ReadAttribute(dynamicLanguage, reader, DynamicLanguageXmlConstants.LEXICAL_STATE_ELEMENT, DynamicLanguageXmlConstants.ATTR_KEY);
 
-		lexicalState.XmlLoadInfo.Items.Add(name);
+		lexicalState.XmlLoadInfo.ChildLexicalStateKeys.Add(name);
 		
 		if (!reader.IsEmptyElement) {
 			int depth = reader.Depth;

@@ -17,7 +17,7 @@ internal class PlainTextToken : MergableToken
 		return base.ToString("Base");
 	}
 	
-	public override bool IsOperator
+	public bool IsOperator
 	{
 		get
 		{
@@ -25,7 +25,7 @@ internal class PlainTextToken : MergableToken
 		}
 	}
 
-	public override bool IsWhitespace2
+	public bool IsWhitespace2
 	{
 		get
 		{
@@ -33,7 +33,7 @@ internal class PlainTextToken : MergableToken
 		}
 	}
 
-	public override bool IsTerminator
+	public bool IsTerminator
 	{
 		get
 		{
@@ -50,7 +50,7 @@ internal class PlainTextToken : MergableToken
 		}
 	}
 
-	public override string TokenKey
+	public string TokenKey
 	{
 		get
 		{

@@ -25,7 +25,7 @@ namespace QuaneniaSoftware.SyntaxEditor.Addons.Dynamic
 
 		private void BuildDictionary()
 		{
-			MacroCollection lexicalMacros = ((DynamicSyntaxLanguage)Language).LexicalMacros;
+			LexicalMacroCollection lexicalMacros = ((DynamicSyntaxLanguage)Language).LexicalMacros;
 
 			this.zeroBasedLexicalPatternList = new ArrayList();
 			foreach (LexicalPatternGroup lexicalPatternGroup1 in this.lexicalPatternGroups)

@@ -6,6 +6,18 @@ namespace QuaneniaSoftware.SyntaxEditor.Addons.PlainText {
 		private PlainTextLexicalParser plainTextLexicalParser = new PlainTextLexicalParser();
 
 		/// <summary>
+		/// Initializes a new instance of the <see cref="PlainTextSyntaxLanguage"/> class.
+		/// </summary>
+		public PlainTextSyntaxLanguage() : base("PlainText") {
+			DefaultLexicalState lexicalState = new DefaultLexicalState(PlainTextLexicalStateID.Default, PlainTextLexicalStateID.GetLexicalStateKey(PlainTextLexicalStateID.Default));
+			lexicalState.DefaultTokenID = PlainTextTokenID.Default;
+			lexicalState.DefaultTokenKey = PlainTextTokenID.GetTokenKey(PlainTextTokenID.Default);
+			lexicalState.DefaultHighlightingStyle = this.HighlightingStyles[KeyStrings.NormalText];
+			this.LexicalStates.Add(lexicalState);
+			this.DefaultLexicalState = lexicalState;
+		}
+
+		/// <summary>
 		/// Returns a new document end token.
 		/// </summary>
 		/// <param name="startOffset">The start offset of the token.</param>
@@ -45,7 +57,7 @@ namespace QuaneniaSoftware.SyntaxEditor.Addons.PlainText {
 		/// <param name="token">The token for which to return a <see cref="HighlightingStyle"/> object.</param>
 		/// <returns>A <see cref="HighlightingStyle"/> object.</returns>
 		public override HighlightingStyle GetHighlightingStyle(IToken token) {
-			return this.HighlightingStyles[Module.DecodeString("", 5)];
+			return this.HighlightingStyles[KeyStrings.NormalText];
 		}
 		
 		/// <summary>

@@ -309,7 +309,7 @@ internal partial class DynamicLanguageXmlLoader
 	private void ReadTriggerKeys(DynamicSyntaxLanguage language, XmlTextReader reader, KeyPressTrigger trigger)
 	{
 		string key = this.ReadAttribute(language, reader, "key", "<UNKNOWN SCOPE KEY>");
-		trigger.XmlLoadInfo.PaintSequenceKeys.Add(key);
+		trigger.XmlLoadInfo.ValidLexicalStateKeys.Add(key);
 		if (reader.IsEmptyElement)
 		{
 			return;

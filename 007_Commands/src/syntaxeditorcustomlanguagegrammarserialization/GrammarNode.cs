@@ -1,3 +1,5 @@
+using QuaneniaSoftware.SyntaxEditor;
+
 internal class GrammarNode
 {
     internal const int RootKind = 1;

@@ -1,5 +1,6 @@
 using System;
 using System.Text;
+using QuaneniaSoftware.SyntaxEditor;
 using QuaneniaSoftware.SyntaxEditor.ParserGenerator;
 
 internal class GrammarParser
@@ -371,7 +372,7 @@ internal class GrammarParser
                 {
                     throw new InvalidGrammarException(this.ruleName, this.position, string.Format(Module.DecodeString("", messageId), this.ruleName, this.GetContext()));
                 }
-                this.grammar.RegisterNonTerminal(name);
+                this.grammar.GetSymbolIndex(name);
                 if (!this.grammar.FollowSets.ContainsName(name))
                 {
                     this.grammar.FollowSets.Add(new GrammarNode(2, name));

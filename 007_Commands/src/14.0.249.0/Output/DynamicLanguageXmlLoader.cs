@@ -168,13 +168,13 @@ internal partial class DynamicLanguageXmlLoader {
             if (highlightingStyle.BackColor != System.Drawing.Color.Empty) {
                 writer.WriteAttributeString("BackColor", string.Format("#{0:X2}{1:X2}{2:X2}", highlightingStyle.BackColor.R, highlightingStyle.BackColor.G, highlightingStyle.BackColor.B));
             }
-            if (highlightingStyle.Bold != BoldOverride.Default) {
+            if (highlightingStyle.Bold != QuaneniaSoftware.ComponentModel.DefaultableBoolean.Default) {
                 writer.WriteAttributeString("Bold", highlightingStyle.Bold.ToString());
             }
             if (highlightingStyle.BorderColor != System.Drawing.Color.Empty) {
                 writer.WriteAttributeString("BorderColor", string.Format("#{0:X2}{1:X2}{2:X2}", highlightingStyle.BorderColor.R, highlightingStyle.BorderColor.G, highlightingStyle.BorderColor.B));
             }
-            if (highlightingStyle.BorderCornerStyle != HighlightingStyleLineCornerStyle.Default) {
+            if (highlightingStyle.BorderCornerStyle != HighlightingStyleBorderCornerStyle.Default) {
                 writer.WriteAttributeString("BorderCornerStyle", highlightingStyle.BorderCornerStyle.ToString());
             }
             if (highlightingStyle.BorderStyle != HighlightingStyleLineStyle.Default) {
@@ -192,7 +192,7 @@ internal partial class DynamicLanguageXmlLoader {
             if (highlightingStyle.FontSize != 0f) {
                 writer.WriteAttributeString("FontSize", highlightingStyle.FontSize.ToString());
             }
-            if (highlightingStyle.Italic != ItalicOverride.Default) {
+            if (highlightingStyle.Italic != QuaneniaSoftware.ComponentModel.DefaultableBoolean.Default) {
                 writer.WriteAttributeString("Italic", highlightingStyle.Italic.ToString());
             }
             if (highlightingStyle.StrikeOutColor != System.Drawing.Color.Empty) {

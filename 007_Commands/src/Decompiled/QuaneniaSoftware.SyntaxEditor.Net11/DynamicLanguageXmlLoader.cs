@@ -100,7 +100,7 @@ internal partial class DynamicLanguageXmlLoader
 		string styleAttribute = reader.GetAttribute(Module.DecodeString("", 10));
 		if (styleAttribute != null)
 		{
-			lexicalState.XmlLoadInfo.b = styleAttribute;
+			lexicalState.XmlLoadInfo.HighlightingStyleKey = styleAttribute;
 		}
 		string patternsAttribute = reader.GetAttribute(Module.DecodeString("", 10));
 		string patternAttribute = reader.GetAttribute(Module.DecodeString("", 10));
@@ -108,20 +108,20 @@ internal partial class DynamicLanguageXmlLoader
 		{
 			if (patternsAttribute == null)
 			{
-				lexicalState.XmlLoadInfo.d = Module.DecodeString("", 10) + patternAttribute + Module.DecodeString("", 10);
+				lexicalState.XmlLoadInfo.IncludeDefinition = Module.DecodeString("", 10) + patternAttribute + Module.DecodeString("", 10);
 			}
 			else
 			{
-				if (language.XmlLoadInfo.b == null && patternsAttribute.IndexOf(',') == 0)
+				if (language.XmlLoadInfo.SecondValue == null && patternsAttribute.IndexOf(',') == 0)
 				{
 					this.ReportError(language, reader, Module.DecodeString("", 10));
 				}
-				lexicalState.XmlLoadInfo.d = patternsAttribute;
+				lexicalState.XmlLoadInfo.IncludeDefinition = patternsAttribute;
 			}
 			string colorAttribute = reader.GetAttribute(Module.DecodeString("", 10));
 			if (colorAttribute != null && colorAttribute.ToLower() != Module.DecodeString("", 10))
 			{
-				lexicalState.XmlLoadInfo.c = QuaneniaSoftware.Drawing.UIColor.FromWebColor(colorAttribute).ToColor();
+				lexicalState.XmlLoadInfo.BackColor = QuaneniaSoftware.Drawing.UIColor.FromWebColor(colorAttribute).ToColor();
 			}
 		}
 		if (!reader.IsEmptyElement)
@@ -210,36 +210,36 @@ internal partial class DynamicLanguageXmlLoader
 		string scopeAttribute = reader.GetAttribute(Module.DecodeString("", 2));
 		if (scopeAttribute != null)
 		{
-			scope.XmlLoadInfo.e = scopeAttribute;
+			scope.XmlLoadInfo.LexicalStateKey = scopeAttribute;
 		}
 		string patternsAttribute = reader.GetAttribute(Module.DecodeString("", 2));
 		string patternAttribute = reader.GetAttribute(Module.DecodeString("", 2));
 		if (patternsAttribute != null || patternAttribute != null)
 		{
-			if (scope.XmlLoadInfo.e == null)
+			if (scope.XmlLoadInfo.LexicalStateKey == null)
 			{
-				scope.XmlLoadInfo.e = Module.DecodeString("", 2);
+				scope.XmlLoadInfo.LexicalStateKey = Module.DecodeString("", 2);
 			}
-			else if (scope.XmlLoadInfo.e != Module.DecodeString("", 2))
+			else if (scope.XmlLoadInfo.LexicalStateKey != Module.DecodeString("", 2))
 			{
 				this.ReportError(language, reader, Module.DecodeString("", 2));
 			}
 			if (patternsAttribute == null)
 			{
-				scope.XmlLoadInfo.c = Module.DecodeString("", 2) + patternAttribute + Module.DecodeString("", 2);
+				scope.XmlLoadInfo.IncludeDefinition = Module.DecodeString("", 2) + patternAttribute + Module.DecodeString("", 2);
 			}
 			else
 			{
-				if (language.XmlLoadInfo.b == null && patternsAttribute.IndexOf(',') == 0)
+				if (language.XmlLoadInfo.SecondValue == null && patternsAttribute.IndexOf(',') == 0)
 				{
 					this.ReportError(language, reader, Module.DecodeString("", 2));
 				}
-				scope.XmlLoadInfo.c = patternsAttribute;
+				scope.XmlLoadInfo.IncludeDefinition = patternsAttribute;
 			}
 			string colorAttribute = reader.GetAttribute(Module.DecodeString("", 2));
 			if (colorAttribute != null && colorAttribute.ToLower() != Module.DecodeString("", 2))
 			{
-				scope.XmlLoadInfo.b = QuaneniaSoftware.Drawing.UIColor.FromWebColor(colorAttribute).ToColor();
+				scope.XmlLoadInfo.BackColor = QuaneniaSoftware.Drawing.UIColor.FromWebColor(colorAttribute).ToColor();
 			}
 		}
 		if (!reader.IsEmptyElement)
@@ -256,11 +256,11 @@ internal partial class DynamicLanguageXmlLoader
 				string name = reader.Name;
 				if (name == Module.DecodeString("", 2))
 				{
-					scope.XmlLoadInfo.d = this.ReadLexicalPatternGroup(language, reader);
+					scope.XmlLoadInfo.EndLexicalPatternGroup = this.ReadLexicalPatternGroup(language, reader);
 				}
 				else if (name == Module.DecodeString("", 2))
 				{
-					scope.XmlLoadInfo.d = this.ReadPatternGroup(language, reader);
+					scope.XmlLoadInfo.EndLexicalPatternGroup = this.ReadPatternGroup(language, reader);
 				}
 				else
 				{
@@ -269,11 +269,11 @@ internal partial class DynamicLanguageXmlLoader
 				reader.Read();
 			}
 		}
-		if (scope.XmlLoadInfo.e == null)
+		if (scope.XmlLoadInfo.LexicalStateKey == null)
 		{
 			this.ReportError(language, reader, Module.DecodeString("", 2));
 		}
-		if (scope.XmlLoadInfo.d == null)
+		if (scope.XmlLoadInfo.EndLexicalPatternGroup == null)
 		{
 			this.ReportError(language, reader, Module.DecodeString("", 2));
 		}

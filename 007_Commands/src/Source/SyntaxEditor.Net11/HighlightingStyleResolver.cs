@@ -189,6 +189,27 @@ namespace QuaneniaSoftware.SyntaxEditor
 		internal int MergedWidth => _mergedHighlightingStyleData.right - _mergedHighlightingStyleData.left;
 
 		/// <summary>
+		/// Adds a border of the merged highlighting style.
+		/// </summary>
+		internal void ApplyBorder(Color color, HighlightingStyleLineStyle borderStyle, HighlightingStyleBorderCornerStyle borderCornerStyle) => AddRunStyle(new StyleRun(color, borderStyle, borderCornerStyle));
+
+		/// <summary>
+		/// Adds a strike-out line of the merged highlighting style.
+		/// </summary>
+		internal void ApplyStrikeOut(Color color, HighlightingStyleLineStyle lineStyle, HighlightingStyleLineWeight lineWeight) => AddRunStyle(new StyleRun(color, lineStyle, lineWeight, false));
+
+		/// <summary>
+		/// Adds an underline of the merged highlighting style.
+		/// </summary>
+		internal void ApplyUnderline(Color color, HighlightingStyleLineStyle lineStyle, HighlightingStyleLineWeight lineWeight) => AddRunStyle(new StyleRun(color, lineStyle, lineWeight, true));
+
+		private void AddRunStyle(StyleRun styleRun)
+		{
+			if (_mergedLineCount < kMaxLines)
+				_mergedLines[_mergedLineCount++] = styleRun;
+		}
+
+		/// <summary>
 		/// Applies the result data line
 		/// </summary>
 		private void ApplyCacheLine()

@@ -23,7 +23,7 @@ namespace QuaneniaSoftware.SyntaxEditor.ParserGenerator
 					string keyToken = match.Groups["Key"].Value;
 					string valueToken = null;
 					if (match.Groups["Value"].Success) valueToken = match.Groups["Value"].Value;
-					code = code.Substring(0, match.Index) + this.GenerateRuleBody(template, new MarkupNode(-1, 3, template.PendingValues.GetValue(keyToken)), null, null, null, valueToken) + code.Substring(match.Index + match.Length);
+					code = code.Substring(0, match.Index) + this.GenerateRuleBody(template, new MarkupNode(-1, 3, template.PendingValues.FindByName(keyToken)), null, null, null, valueToken) + code.Substring(match.Index + match.Length);
 				}
 				else
 					break;

@@ -1,6 +1,5 @@
 namespace QuaneniaSoftware.SyntaxEditor.ParserGenerator {
     using QuaneniaSoftware.SyntaxEditor;
-    using QuaneniaSoftware.Text.Utility;
 
     /// <summary>
     /// Represents a C# recursive descent lexical parser.

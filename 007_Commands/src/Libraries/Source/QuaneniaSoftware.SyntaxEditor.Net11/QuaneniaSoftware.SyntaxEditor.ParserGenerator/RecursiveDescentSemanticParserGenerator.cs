@@ -1,6 +1,4 @@
 namespace QuaneniaSoftware.SyntaxEditor.ParserGenerator {
-    using QuaneniaSoftware.Text;
-    using QuaneniaSoftware.Text.Utility;
 
     /// <summary>
     /// Specifies an output language for the recursive descent semantic parser generator.

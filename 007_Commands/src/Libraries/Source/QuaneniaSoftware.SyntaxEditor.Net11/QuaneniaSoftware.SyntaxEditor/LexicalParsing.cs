@@ -1,6 +1,4 @@
 namespace QuaneniaSoftware.SyntaxEditor {
-    using QuaneniaSoftware.Collections.Specialized;
-    using QuaneniaSoftware.Text.Utility;
 
     /// <summary>
     /// Specifies the divider type for a content divider <see cref="TokenKind"/>.

@@ -123,12 +123,12 @@ namespace QuaneniaSoftware.SyntaxEditor.ParserGenerator
 					for (itemIndex = 0; itemIndex < node.children.Count; itemIndex++)
 					{
 						MarkupNode item = (MarkupNode)node.children[itemIndex];
-						if (item.IsLeafKind() || item.IsLiteralKind())
+						if (item.IsLeafKind || item.IsLiteralKind)
 							continue;
 
 						StringCollection childSymbols = CollectTerminalNames(grammar, item, alreadyExpandedRules);
 						MergeInto(childSymbols, symbols);
-						if (node.kind == 4 && !item.IsGroupKind())
+						if (node.kind == 4 && !item.IsGroupKind)
 							break;
 					}
 
@@ -137,7 +137,7 @@ namespace QuaneniaSoftware.SyntaxEditor.ParserGenerator
 					for (itemIndex = 0; itemIndex < node.children.Count; itemIndex++)
 					{
 						MarkupNode item = (MarkupNode)node.children[itemIndex];
-						if (item.IsLeafKind())
+						if (item.IsLeafKind)
 							continue;
 
 						StringCollection childSymbols = CollectTerminalNames(grammar, item, alreadyExpandedRules);
@@ -260,7 +260,7 @@ namespace QuaneniaSoftware.SyntaxEditor.ParserGenerator
 					for (expressionIndex = 0; expressionIndex < node.children.Count; expressionIndex++)
 					{
 						MarkupNode child = (MarkupNode)node.children[expressionIndex];
-						if (child.IsLeafKind())
+						if (child.IsLeafKind)
 							continue;
 
 						childFaa = ComputeFirstSet(grammar, stack, child, state);
@@ -279,7 +279,7 @@ namespace QuaneniaSoftware.SyntaxEditor.ParserGenerator
 					for (expressionIndex = 0; expressionIndex < node.children.Count; expressionIndex++)
 					{
 						MarkupNode child = (MarkupNode)node.children[expressionIndex];
-						if (child.IsLeafKind())
+						if (child.IsLeafKind)
 							continue;
 
 						childFaa = ComputeFirstSet(grammar, stack, child, state);
@@ -386,7 +386,7 @@ namespace QuaneniaSoftware.SyntaxEditor.ParserGenerator
 
 			if (trueValues > 3)
 			{
-				int setIndex = grammar.GetFirstSetIndex(faa);
+				int setIndex = grammar.AddBitSet(faa);
 				sb.Append((isVB ? Module.DecodeString("", 4) : Module.DecodeString("", 4)) + Module.DecodeString("", 4) + setIndex + Module.DecodeString("", 4) + replaceableOutput + Module.DecodeString("", 4));
 
 				if (exclusiveSet != null)

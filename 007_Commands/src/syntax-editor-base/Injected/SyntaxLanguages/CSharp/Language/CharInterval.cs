@@ -201,13 +201,13 @@ namespace QuaneniaSoftware.SyntaxEditor
 			string s;
 			if (this.startChar != this.endChar)
 			{
-				s = (RegexParser.IsMetaCharacter(this.startChar) || (this.startChar == '-') ? String.Format(Module.DecodeString("", 15), this.startChar) : ((this.startChar < 21) || (this.startChar > '~') ? String.Format(ObfuscatedStrings.HXDJCgYYY, (int)this.startChar) : this.startChar.ToString()));
+				s = (RegexParser.IsMetaCharacter(this.startChar) || (this.startChar == '-') ? String.Format("\\{0}", this.startChar) : ((this.startChar < 21) || (this.startChar > '~') ? String.Format("\\u{0:X4}", (int)this.startChar) : this.startChar.ToString()));
 				s += "-";
-				s += (RegexParser.IsMetaCharacter(this.endChar) || (this.endChar == '-') ? String.Format(Module.DecodeString("", 15), this.endChar) : ((this.endChar < 21) || (this.endChar > '~') ? String.Format(ObfuscatedStrings.HXDJCgYYY, (int)this.endChar) : this.endChar.ToString()));
+				s += (RegexParser.IsMetaCharacter(this.endChar) || (this.endChar == '-') ? String.Format("\\{0}", this.endChar) : ((this.endChar < 21) || (this.endChar > '~') ? String.Format("\\u{0:X4}", (int)this.endChar) : this.endChar.ToString()));
 			}
 			else
 			{
-				s = (RegexParser.IsMetaCharacter(this.startChar) || (this.startChar == '-') ? String.Format(Module.DecodeString("", 15), this.startChar) : ((this.startChar < 21) || (this.startChar > '~') ? String.Format(ObfuscatedStrings.HXDJCgYYY, (int)this.startChar) : this.startChar.ToString()));
+				s = (RegexParser.IsMetaCharacter(this.startChar) || (this.startChar == '-') ? String.Format("\\{0}", this.startChar) : ((this.startChar < 21) || (this.startChar > '~') ? String.Format("\\u{0:X4}", (int)this.startChar) : this.startChar.ToString()));
 			}
 			return s;
 		}
