@@ -189,36 +189,24 @@ namespace QuaneniaSoftware.SyntaxEditor
 		internal int MergedWidth => _mergedHighlightingStyleData.right - _mergedHighlightingStyleData.left;
 
 		/// <summary>
-		/// Adds a border around the text to the adornment lines.
+		/// Adds a border of the merged highlighting style.
 		/// </summary>
-		public void ApplyBorder(Color color, HighlightingStyleLineStyle style, HighlightingStyleBorderCornerStyle cornerStyle)
-		{
-			AddLine(new StyleRun(color, style, cornerStyle));
-		}
+		internal void ApplyBorder(Color color, HighlightingStyleLineStyle borderStyle, HighlightingStyleBorderCornerStyle borderCornerStyle) => AddRunStyle(new StyleRun(color, borderStyle, borderCornerStyle));
 
 		/// <summary>
-		/// Adds a strike out line to the adornment lines.
+		/// Adds a strike-out line of the merged highlighting style.
 		/// </summary>
-		public void ApplyStrikeOut(Color color, HighlightingStyleLineStyle style, HighlightingStyleLineWeight weight)
-		{
-			AddLine(new StyleRun(color, style, weight, true));
-		}
+		internal void ApplyStrikeOut(Color color, HighlightingStyleLineStyle lineStyle, HighlightingStyleLineWeight lineWeight) => AddRunStyle(new StyleRun(color, lineStyle, lineWeight, false));
 
 		/// <summary>
-		/// Adds an underline to the adornment lines.
+		/// Adds an underline of the merged highlighting style.
 		/// </summary>
-		public void ApplyUnderline(Color color, HighlightingStyleLineStyle style, HighlightingStyleLineWeight weight)
-		{
-			AddLine(new StyleRun(color, style, weight, false));
-		}
+		internal void ApplyUnderline(Color color, HighlightingStyleLineStyle lineStyle, HighlightingStyleLineWeight lineWeight) => AddRunStyle(new StyleRun(color, lineStyle, lineWeight, true));
 
-		/// <summary>
-		/// Adds an adornment line, if fewer than the greatest number are set.
-		/// </summary>
-		private void AddLine(StyleRun line)
+		private void AddRunStyle(StyleRun styleRun)
 		{
 			if (_mergedLineCount < kMaxLines)
-				_mergedLines[_mergedLineCount++] = line;
+				_mergedLines[_mergedLineCount++] = styleRun;
 		}
 
 		/// <summary>
