@@ -259,7 +259,7 @@ namespace QuaneniaSoftware.SyntaxEditor {
 			ArrayList result = new ArrayList();
 
 			// Validate
-			if (assemblies.Length != flags.Length) throw new System.ApplicationException(Exceptions.DimensionMismatch);
+			if (assemblies.Length != flags.Length) throw new System.ApplicationException("The assemblies and flags arrays must have the same length.");
 
 			if (namespaceNames == null)
 				namespaceNames = new System.Collections.Specialized.StringCollection();

@@ -120,8 +120,8 @@ internal class EditorTextMetrics : DisposableObject
 		fonts = new HybridDictionary();
 		pens = new HybridDictionary();
 		scaledFonts = new HybridDictionary();
-		defaultGutterStyle = new HighlightingStyle(Module.DecodeString("", stringId), null, Color.Empty, Color.Silver);
-		defaultMarginStyle = new HighlightingStyle(Module.DecodeString("", stringId), null, Color.Gray, Color.Empty);
+		defaultGutterStyle = new HighlightingStyle("LineNumberMarginStyle", null, Color.Empty, Color.Silver);
+		defaultMarginStyle = new HighlightingStyle("OutliningCollapsedTextStyle", null, Color.Gray, Color.Empty);
 		defaultMarginStyle.BorderStyle = HighlightingStyleLineStyle.Solid;
 		defaultMarginStyle.BorderCornerStyle = HighlightingStyleBorderCornerStyle.SinglePixelRounded;
 	}
@@ -131,7 +131,7 @@ internal class EditorTextMetrics : DisposableObject
 		int stringId = 11;
 		if (gutterStyle == null)
 		{
-			HighlightingStyle style = editor.Document.Language.HighlightingStyles[Module.DecodeString("", stringId)];
+			HighlightingStyle style = editor.Document.Language.HighlightingStyles["LineNumberMarginStyle"];
 			if (style != null)
 			{
 				gutterStyle = style.Clone();
@@ -148,7 +148,7 @@ internal class EditorTextMetrics : DisposableObject
 		int stringId = 7;
 		if (marginStyle == null)
 		{
-			HighlightingStyle style = editor.Document.Language.HighlightingStyles[Module.DecodeString("", stringId)];
+			HighlightingStyle style = editor.Document.Language.HighlightingStyles["OutliningCollapsedTextStyle"];
 			if (style != null)
 			{
 				marginStyle = style.Clone();
@@ -338,11 +338,11 @@ internal class EditorTextMetrics : DisposableObject
 		Graphics graphics = editor.CreateGraphics();
 		IntPtr dc = graphics.GetHdc();
 		IntPtr previousFont = NativeGdi.SelectObject(dc, metrics.Hfont);
-		NativeGdi.a(dc, Module.DecodeString("", stringId), 1, textSize, 3104, scaleX, scaleY);
+		NativeGdi.a(dc, "W", 1, textSize, 3104, scaleX, scaleY);
 		metrics.CharWidth = (byte)Math.Min(255L, textSize.sk);
-		NativeGdi.a(dc, Module.DecodeString("", stringId), 1, textSize, 3104, scaleX, scaleY);
+		NativeGdi.a(dc, "i", 1, textSize, 3104, scaleX, scaleY);
 		metrics.IsUniform = (!editor.UnicodeEnabled && metrics.CharWidth == (byte)Math.Min(255L, textSize.sk));
-		NativeGdi.a(dc, Module.DecodeString("", stringId), 1, textSize, 3104, scaleX, scaleY);
+		NativeGdi.a(dc, " ", 1, textSize, 3104, scaleX, scaleY);
 		metrics.TabWidth = (byte)Math.Min(255L, textSize.sk);
 		metrics.CharWidth = (byte)Math.Min(255L, textSize.sk);
 		NativeGdi.a(dc, editor.WhitespaceHardLineEndCharacter.ToString(), 1, textSize, 3104, scaleX, scaleY);

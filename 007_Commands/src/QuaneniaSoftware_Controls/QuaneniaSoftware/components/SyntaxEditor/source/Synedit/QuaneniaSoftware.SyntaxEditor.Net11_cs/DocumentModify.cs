@@ -108,7 +108,7 @@ namespace QuaneniaSoftware.SyntaxEditor
 			if (modification.HasFlag(DocumentModificationFlags.TextReplacement)) {
 				// Rebuild all lines
 				this.documentLines.Initialize();
-				this.AddLines(0, 0, modification.InsertedText);
+				this.AddLines(1, 0, modification.InsertedText);
 				return;
 			}
 
