@@ -100,15 +100,15 @@ namespace QuaneniaSoftware.SyntaxEditor {
 				startColumnPerLines = editPositionRange.StartPosition.Character;
 			}
 			else {
-				VisualLine startVisualLine = this.View.DisplayLines.GetVisualLine(editPositionRange.StartPosition.Line);
+				VisualLine startVisualLine = this.View.DisplayLines.GetRenderInfo(editPositionRange.StartPosition.Line);
 
 				if (startVisualLine.IsPastEnd(editPositionRange.StartPosition.Character)) {
-					startOffset = startVisualLine.EndOffset();
+					startOffset = startVisualLine.EndOffset;
 					startOffsetPerLines = 0;
-					startColumnPerLines = editPositionRange.StartPosition.Character - startVisualLine.CellCount();
+					startColumnPerLines = editPositionRange.StartPosition.Character - startVisualLine.CellCount;
 				}
 				else {
-					startOffset = startVisualLine.MarkerAt(editPositionRange.StartPosition.Character).Line();
+					startOffset = startVisualLine.CellAt(editPositionRange.StartPosition.Character).Line;
 					startOffsetPerLines = 0;
 					startColumnPerLines = 0;
 				}
@@ -120,15 +120,15 @@ namespace QuaneniaSoftware.SyntaxEditor {
 				endColumnPerLines = editPositionRange.EndPosition.Character;
 			}
 			else {
-				VisualLine endVisualLine = this.View.DisplayLines.GetVisualLine(editPositionRange.EndPosition.Line);
+				VisualLine endVisualLine = this.View.DisplayLines.GetRenderInfo(editPositionRange.EndPosition.Line);
 
 				if (endVisualLine.IsPastEnd(editPositionRange.EndPosition.Character)) {
-					endOffset = endVisualLine.EndOffset();
+					endOffset = endVisualLine.EndOffset;
 					endOffsetPerLines = 0;
-					endColumnPerLines = editPositionRange.EndPosition.Character - endVisualLine.CellCount();
+					endColumnPerLines = editPositionRange.EndPosition.Character - endVisualLine.CellCount;
 				}
 				else {
-					endOffset = endVisualLine.MarkerAt(editPositionRange.EndPosition.Character).Line();
+					endOffset = endVisualLine.CellAt(editPositionRange.EndPosition.Character).Line;
 					endOffsetPerLines = 0;
 					endColumnPerLines = 0;
 				}
@@ -177,7 +177,7 @@ namespace QuaneniaSoftware.SyntaxEditor {
 		/// <returns>The offset of the character that is closest to this.virtualColumn on the specified line.</returns>
 
 		internal int GetPreferredColumnOffset(int line) {
-			VisualLine visualLine = this.View.DisplayLines.GetVisualLine(line);
+			VisualLine visualLine = this.View.DisplayLines.GetRenderInfo(line);
 			return visualLine.IndexAtPoint(this.virtualColumn, this.View.SyntaxEditor.VirtualSpaceAtLineEndEnabled || this.mode == SelectionModes.Block || !this.View.DisplayLines.IsVirtualLine(line));
 		}
 
@@ -188,11 +188,11 @@ namespace QuaneniaSoftware.SyntaxEditor {
 		/// <returns>The offset on the specified line that is closest to this.virtualColumn.</returns>
 
 		internal int GetClampedLineOffset(int line) {
-			VisualLine visualLine = this.View.DisplayLines.GetVisualLine(line);
+			VisualLine visualLine = this.View.DisplayLines.GetRenderInfo(line);
 
 			// Find the string index of the character on the line that is at the closest position of the column
 
-			return visualLine.MarkerAt(visualLine.IndexAtPoint(this.virtualColumn, false)).Line();
+			return visualLine.CellAt(visualLine.IndexAtPoint(this.virtualColumn, false)).Line;
 		}
 
 		/// <summary>
@@ -237,10 +237,10 @@ namespace QuaneniaSoftware.SyntaxEditor {
 			EditPosition firstPosition = editPositionRange.FirstPosition;
 			EditPosition lastPosition = editPositionRange.LastPosition;
 
-			VisualLine firstVisualLine = this.View.DisplayLines.GetVisualLine(firstPosition.Line);
-			VisualLine lastVisualLine = this.View.DisplayLines.GetVisualLine(lastPosition.Line);
+			VisualLine firstVisualLine = this.View.DisplayLines.GetRenderInfo(firstPosition.Line);
+			VisualLine lastVisualLine = this.View.DisplayLines.GetRenderInfo(lastPosition.Line);
 
-			Range visualColumnOffsetRange = new Range(firstVisualLine.MarkerAt(firstPosition.Character).Column(), lastVisualLine.MarkerAt(lastPosition.Character).Column());
+			Range visualColumnOffsetRange = new Range(firstVisualLine.CellAt(firstPosition.Character).Column, lastVisualLine.CellAt(lastPosition.Character).Column);
 			visualColumnOffsetRange.Normalize();
 
 			Range[] rangeList = new Range[System.Math.Max(editPositionRange.Lines, minColumnsToBeSelected)];
@@ -265,7 +265,7 @@ namespace QuaneniaSoftware.SyntaxEditor {
 			}
 
 			for (int itemIndex = 0; itemIndex < rangeList.Length; itemIndex++) {
-				VisualLine lineColumnCollection = this.View.DisplayLines.GetVisualLine(firstPosition.Line + itemIndex);
+				VisualLine lineColumnCollection = this.View.DisplayLines.GetRenderInfo(firstPosition.Line + itemIndex);
 
 				int offsetStart = lineColumnCollection.IndexAtPoint(visualColumnOffsetRange.Min, true);
 				int offsetEnd = (itemIndex < editPositionRange.Lines ? lineColumnCollection.IndexAtPoint(visualColumnOffsetRange.Max, true) : offsetStart);
@@ -274,17 +274,17 @@ namespace QuaneniaSoftware.SyntaxEditor {
 
 				// Check that the document is not read only
 				if (checkReadOnly) {
-					if (this.View.SyntaxEditor.Document.IsTextRangeReadOnly(new TextRange(lineColumnCollection.MarkerAt(offsetStart).Line(), lineColumnCollection.MarkerAt(offsetEnd).Line())))
+					if (this.View.SyntaxEditor.Document.IsTextRangeReadOnly(new TextRange(lineColumnCollection.CellAt(offsetStart).Line, lineColumnCollection.CellAt(offsetEnd).Line)))
 						return null;
 				}
 				
 				if (characters != null) {
 					// Copy the text range
 					if (offsetStart != offsetEnd)
-						characters.Append(this.View.SyntaxEditor.Document.GetSubstring(new TextRange(lineColumnCollection.MarkerAt(offsetStart).Line(), lineColumnCollection.MarkerAt(offsetEnd).Line())));
+						characters.Append(this.View.SyntaxEditor.Document.GetSubstring(new TextRange(lineColumnCollection.CellAt(offsetStart).Line, lineColumnCollection.CellAt(offsetEnd).Line)));
 
 					if (itemIndex < rangeList.Length - 1)
-						characters.Append(Term.LineFeed);
+						characters.Append('\n');
 				}
 			}
 
@@ -327,11 +327,11 @@ namespace QuaneniaSoftware.SyntaxEditor {
 					EditPosition firstPosition = selectionEditPositionRange.FirstPosition;
 					EditPosition lastPosition = selectionEditPositionRange.LastPosition;
 
-					VisualLine firstDisplayLine = this.View.DisplayLines.GetVisualLine(firstPosition.Line);
-					VisualLine lastDisplayLine = this.View.DisplayLines.GetVisualLine(lastPosition.Line);
+					VisualLine firstDisplayLine = this.View.DisplayLines.GetRenderInfo(firstPosition.Line);
+					VisualLine lastDisplayLine = this.View.DisplayLines.GetRenderInfo(lastPosition.Line);
 
-					int visualColumnEnd = firstDisplayLine.MarkerAt(firstPosition.Character).Column();
-					int visualColumnStart = lastDisplayLine.MarkerAt(lastPosition.Character).Column();
+					int visualColumnEnd = firstDisplayLine.CellAt(firstPosition.Character).Column;
+					int visualColumnStart = lastDisplayLine.CellAt(lastPosition.Character).Column;
 
 					if (visualColumnEnd == visualColumnStart) {
 						if (firstPosition.Line == lastPosition.Line) {
@@ -354,7 +354,7 @@ namespace QuaneniaSoftware.SyntaxEditor {
 					if (this.View.SyntaxEditor.VirtualSpaceAtLineEndEnabled)
 						range.Max = (selectionEditPositionRange.EndPosition.Line == line ? selectionEditPositionRange.EndPosition.Character : short.MaxValue);
 					else
-						range.Max = (selectionEditPositionRange.EndPosition.Line == line ? selectionEditPositionRange.EndPosition.Character : displayLine.CellCount() + 1);
+						range.Max = (selectionEditPositionRange.EndPosition.Line == line ? selectionEditPositionRange.EndPosition.Character : displayLine.CellCount + 1);
 				}
 			}
 
@@ -417,8 +417,8 @@ namespace QuaneniaSoftware.SyntaxEditor {
 					if ((startBackup.Line != -1) &&
 						(startBackup.Line < this.View.SyntaxEditor.Document.Lines.Count)) {
 						if ((!this.View.SyntaxEditor.Document.AutoCaseCorrectOnlyOnModification) ||
-							((this.View.SyntaxEditor.Document.LastModificationTextRange.StartOffset >= this.View.SyntaxEditor.Document.Lines.GetStartOffset(startBackup.Line)) &&
-							(this.View.SyntaxEditor.Document.LastModificationTextRange.EndOffset <= this.View.SyntaxEditor.Document.Lines.GetEndOffset(startBackup.Line)))) {
+							((this.View.SyntaxEditor.Document.LastModificationTextRange.StartOffset >= this.View.SyntaxEditor.Document.Lines.GetLineStartOffset(startBackup.Line)) &&
+							(this.View.SyntaxEditor.Document.LastModificationTextRange.EndOffset <= this.View.SyntaxEditor.Document.Lines.GetLineEndOffset(startBackup.Line)))) {
 							TextRange caseCorrectedTextRange = this.View.SyntaxEditor.Document.CaseCorrectText(startBackup.Line, startBackup.Line);
 
 							if (!caseCorrectedTextRange.IsDeleted) {
@@ -447,8 +447,8 @@ namespace QuaneniaSoftware.SyntaxEditor {
 		/// </summary>
 		internal void UpdatePreferredColumn() {
 			EditPosition editPosition = EndEditPosition;
-			VisualLine displayLine = this.View.DisplayLines.GetVisualLine(editPosition.Line);
-			this.virtualColumn = displayLine.MarkerAt(editPosition.Character).Column();
+			VisualLine displayLine = this.View.DisplayLines.GetRenderInfo(editPosition.Line);
+			this.virtualColumn = displayLine.CellAt(editPosition.Character).Column;
 		}
 		
 		/// <summary>

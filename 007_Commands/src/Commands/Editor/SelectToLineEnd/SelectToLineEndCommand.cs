@@ -21,8 +21,8 @@ namespace QuaneniaSoftware.SyntaxEditor.Commands
 			{
 				if (context.SyntaxEditor.IsSelectionModeEnabled(context.Selection.Mode))
 				{
-					VisualLine visualLine = context.View.DisplayLines.GetVisualLine(endEditPosition.Line);
-					context.Selection.EndEditPosition = new EditPosition(endEditPosition.Line, visualLine.CellCount());
+					VisualLine visualLine = context.View.DisplayLines.GetRenderInfo(endEditPosition.Line);
+					context.Selection.EndEditPosition = new EditPosition(endEditPosition.Line, visualLine.CellCount);
 				}
 			}
 			else
