@@ -208,24 +208,24 @@ internal class IndentationHelper {
 			return LineTerminator.Newline;
 		}
 		if (index + 1 >= text.Length) {
-			return LineTerminator.CarriageReturnNewline;
-		}
-		if (text[index + 1] == '\n') {
 			return LineTerminator.CarriageReturn;
 		}
-		return LineTerminator.CarriageReturnNewline;
+		if (text[index + 1] == '\n') {
+			return LineTerminator.CarriageReturnNewline;
+		}
+		return LineTerminator.CarriageReturn;
 	}
 	internal static string GetLineTerminatorText(LineTerminator lineTerminator) {
 		int key = 11;
 		switch (lineTerminator) {
 			case LineTerminator.Newline:
-				return Module.DecodeString("\u000e&}J", key);
+				return "\n";
 			case LineTerminator.CarriageReturnNewline:
-				return Module.DecodeString("\f%~K", key);
+				return "\r\n";
 			case LineTerminator.CarriageReturn:
-				return Module.DecodeString("\n#", key);
+				return "\r";
 		}
-		return Module.DecodeString("\u0016$\u007f", key);
+		return Environment.NewLine;
 	}
 	internal static int GetIndentLevel(Document document, TextRange textRange) {
 		return IndentationHelper.GetVisualIndentWidth(document, textRange) / document.TabSize;

@@ -54,6 +54,7 @@ namespace QuaneniaSoftware.SyntaxEditor
 
 				// Update the line start offsets
 				this.UpdateLines(modification);
+				this.tokens.ProcessDocumentModification(modification);
 
 				// Move the indicators and outlining nodes
 				foreach (SpanIndicatorLayer layer in this.spanIndicatorLayers)
