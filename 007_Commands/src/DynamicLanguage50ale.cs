@@ -94,7 +94,7 @@ internal partial class DynamicLanguageXmlLoader {
 				switch (reader.NodeType) {
 					case System.Xml.XmlNodeType.Element:
 						string elementName = reader.Name;
-						if ((elementName != null) && ReferenceEquals(String.IsInterned(elementName), DynamicLanguageXmlConstants.REPLACEMENTFORMAT_ELEMENT))
+						if ((elementName != null) && ReferenceEquals(String.IsInterned(elementName), DynamicLanguageXmlConstants.VALID_LEXICAL_STATE_ELEMENT))
 							this.LoadTriggerText(dynamicLanguage, reader, trigger);
 						else
 							this.SkipXmlNode(dynamicLanguage, reader, DynamicLanguageXmlConstants.SKIP_XML_NODE_ELEMENT);
@@ -111,7 +111,7 @@ internal partial class DynamicLanguageXmlLoader {
 	/// </summary>
 	private void LoadTriggerText(DynamicSyntaxLanguage dynamicLanguage, System.Xml.XmlTextReader reader, AutoReplaceTrigger trigger) {
 		// Deserialize the "type" attribute
-		string type = this.ReadAttribute(dynamicLanguage, reader, DynamicLanguageXmlConstants.REPLACEMENTFORMAT_ELEMENT, DynamicLanguageXmlConstants.ATTR_TYPE);
+		string type = this.ReadAttribute(dynamicLanguage, reader, DynamicLanguageXmlConstants.VALID_LEXICAL_STATE_ELEMENT, DynamicLanguageXmlConstants.ATTR_KEY);
 
 		// Store the replacement format to post-load
 		trigger.XmlLoadInfo.Items.Add(type);

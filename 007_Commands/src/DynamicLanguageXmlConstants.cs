@@ -14,8 +14,9 @@ internal sealed class DynamicLanguageXmlConstants {
 	internal const string AUTO_REPLACE_TRIGGER_ELEMENT	= "AutoReplaceTrigger";
 	internal const string CHARACTERS_ELEMENT			= "Character";
 	internal const string LEXICAL_STATE_ELEMENT			= "ChildLexicalState";
-	internal const string PATTERN_ELEMENT				= "ExplicitPattern";
+	internal const string PATTERN_ELEMENT				= "LexicalPattern";
 	internal const string REPLACEMENTFORMAT_ELEMENT		= "ValidLexicalStates";
 	internal const string SKIP_XML_NODE_ELEMENT			= "Element";
 	internal const string TRIGGERCHARACTERS_ELEMENT		= "Characters";
+	internal const string VALID_LEXICAL_STATE_ELEMENT	= "LexicalState";
 }

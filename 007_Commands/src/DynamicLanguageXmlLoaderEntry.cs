@@ -23,14 +23,34 @@ internal partial class DynamicLanguageXmlLoader {
 	}
 
 	/// <summary>
-	/// Saves a language and the child languages it includes as a definition document.
+	/// Saves a language and the child languages it includes as a definition document; a language with child languages is
+	/// written with them within a <c>SyntaxLanguages</c> element.
 	/// </summary>
 	/// <param name="language">The <see cref="DynamicSyntaxLanguage"/> to save.</param>
 	/// <param name="writer">The <see cref="XmlTextWriter"/> to write to.</param>
 	internal void SaveFullLanguageToXml(DynamicSyntaxLanguage language, XmlTextWriter writer) {
+		bool hasChildLanguages = (language.ChildLanguages.Count > 0);
 		writer.WriteStartDocument();
+		if (hasChildLanguages)
+			writer.WriteStartElement("SyntaxLanguages");
 		this.WriteLanguage(language, writer, new StringCollection());
+		if (hasChildLanguages)
+			writer.WriteEndElement();
 		writer.WriteEndDocument();
+	}
+
+	/// <summary>
+	/// Reads the attributes of a lexical pattern group that name other objects of the language; they are resolved once the
+	/// whole language is loaded.
+	/// </summary>
+	/// <param name="reader">The <see cref="XmlTextReader"/> positioned on the pattern group element.</param>
+	/// <param name="lexicalPatternGroup">The <see cref="LexicalPatternGroup"/> whose load information is set.</param>
+	private void ReadLexicalPatternGroupReferences(XmlTextReader reader, LexicalPatternGroup lexicalPatternGroup) {
+		LexicalPatternGroupXmlInfo loadInfo = lexicalPatternGroup.XmlLoadInfo;
+		loadInfo.ClassName = reader.GetAttribute("ClassName");
+		loadInfo.HighlightingStyleKey = reader.GetAttribute("HighlightingStyle");
+		loadInfo.StartBracketKey = reader.GetAttribute("StartBracket");
+		loadInfo.EndBracketKey = reader.GetAttribute("EndBracket");
 	}
 
 	/// <summary>
@@ -42,12 +62,19 @@ internal partial class DynamicLanguageXmlLoader {
 	private void WriteLexicalPatternGroup(DynamicSyntaxLanguage language, XmlTextWriter writer, LexicalPatternGroup lexicalPatternGroup) {
 		if (lexicalPatternGroup == null)
 			return;
+		DynamicLexicalScope lexicalScope = lexicalPatternGroup.Parent as DynamicLexicalScope;
 		writer.WriteStartElement("LexicalPatternGroup");
 		writer.WriteAttributeString("Type", lexicalPatternGroup.Type.ToString());
+		if (lexicalScope != null)
+			writer.WriteAttributeString("ClassName", (lexicalScope.StartLexicalPatternGroup == lexicalPatternGroup ? "StartLexicalPattern" : "EndLexicalPattern"));
 		writer.WriteAttributeString("TokenKey", lexicalPatternGroup.TokenKey);
 		writer.WriteAttributeString("TokenID", lexicalPatternGroup.TokenID.ToString());
 		if (lexicalPatternGroup.HighlightingStyle != null)
 			writer.WriteAttributeString("HighlightingStyle", lexicalPatternGroup.HighlightingStyle.Key);
+		if ((lexicalScope == null) && (lexicalPatternGroup.StartBracket != null))
+			writer.WriteAttributeString("StartBracket", lexicalPatternGroup.StartBracket.Key);
+		if ((lexicalScope == null) && (lexicalPatternGroup.EndBracket != null))
+			writer.WriteAttributeString("EndBracket", lexicalPatternGroup.EndBracket.Key);
 		if (lexicalPatternGroup.LookBehindPattern != null)
 			writer.WriteAttributeString("LookBehindPattern", lexicalPatternGroup.LookBehindPattern);
 		if (lexicalPatternGroup.CaseSensitivity != CaseSensitivity.Sensitive)

@@ -9,22 +9,27 @@ internal partial class DynamicLanguageXmlLoader
 {
 	private LexicalPatternGroup ReadLexicalPatternGroup(DynamicSyntaxLanguage language, XmlTextReader reader)
 	{
-		string text = this.ReadAttribute(language, reader, "key", null);
-		string attribute = reader.GetAttribute("group");
+		if (reader.GetAttribute("Type") == LexicalPatternType.Regex.ToString())
+		{
+			return this.ReadPatternGroup(language, reader);
+		}
+		string text = this.ReadAttribute(language, reader, "LexicalPatternGroup", "TokenKey");
+		string attribute = reader.GetAttribute("Pattern");
 		LexicalPatternGroup lexicalPatternGroup = new LexicalPatternGroup(LexicalPatternType.Explicit, text, null, null, attribute);
 		lexicalPatternGroup.XmlLoadInfo = new LexicalPatternGroupXmlInfo();
-		lexicalPatternGroup.LookBehindPattern = reader.GetAttribute("lookBehindPattern");
-		string attribute2 = reader.GetAttribute("disableMacroReplacements");
+		this.ReadLexicalPatternGroupReferences(reader, lexicalPatternGroup);
+		lexicalPatternGroup.LookBehindPattern = reader.GetAttribute("LookBehindPattern");
+		string attribute2 = reader.GetAttribute("DisableMacroReplacements");
 		if (attribute2 != null)
 		{
 			lexicalPatternGroup.XmlLoadInfo.DisableMacroReplacements = attribute2;
 		}
-		string attribute3 = reader.GetAttribute("ignorePriority");
+		string attribute3 = reader.GetAttribute("IgnorePriority");
 		if (attribute3 != null)
 		{
 			lexicalPatternGroup.XmlLoadInfo.IgnorePriority = attribute3;
 		}
-		string attribute4 = reader.GetAttribute("isWhitespace");
+		string attribute4 = reader.GetAttribute("IsWhitespace");
 		if (attribute4 != null)
 		{
 			try
@@ -35,7 +40,7 @@ internal partial class DynamicLanguageXmlLoader
 			{
 			}
 		}
-		string attribute5 = reader.GetAttribute("caseSensitivity");
+		string attribute5 = reader.GetAttribute("CaseSensitivity");
 		if (attribute5 != null)
 		{
 			try
@@ -46,7 +51,7 @@ internal partial class DynamicLanguageXmlLoader
 			{
 			}
 		}
-		string attribute6 = reader.GetAttribute("isContentDivider");
+		string attribute6 = reader.GetAttribute("IsContentDivider");
 		if (attribute6 != null)
 		{
 			try
@@ -57,22 +62,22 @@ internal partial class DynamicLanguageXmlLoader
 			{
 			}
 		}
-		string attribute7 = reader.GetAttribute("xUsageMode");
+		string attribute7 = reader.GetAttribute("ExtendedUsageMode");
 		if (attribute7 != null)
 		{
 			lexicalPatternGroup.XmlLoadInfo.ExtendedUsageMode = attribute7;
 		}
-		string attribute8 = reader.GetAttribute("key");
+		string attribute8 = reader.GetAttribute("Key");
 		if (attribute8 != null)
 		{
 			lexicalPatternGroup.Key = attribute8;
 		}
-		string attribute9 = reader.GetAttribute("xKey");
+		string attribute9 = reader.GetAttribute("ExtendedKey");
 		if (attribute9 != null)
 		{
 			lexicalPatternGroup.XmlLoadInfo.ExtendedKey = attribute9;
 		}
-		string attribute10 = reader.GetAttribute("tokenID");
+		string attribute10 = reader.GetAttribute("TokenID");
 		if (attribute10 != null)
 		{
 			try
@@ -102,7 +107,7 @@ internal partial class DynamicLanguageXmlLoader
 					{
 						continue;
 					}
-					if (fieldInfo.Name == text || (text.Length > 5 && text.EndsWith("_Start") && fieldInfo.Name == text.Substring(0, text.Length - 5)))
+					if (fieldInfo.Name == text || (text.Length > 5 && text.EndsWith("Token") && fieldInfo.Name == text.Substring(0, text.Length - 5)))
 					{
 						lexicalPatternGroup.TokenID = (int)fieldInfo.GetValue(null);
 						flag = true;
@@ -119,7 +124,7 @@ internal partial class DynamicLanguageXmlLoader
 				this.ReportWarning(language, reader, string.Format("Invalid Token ID Value: \"{0}\" (\"{1}\") for Group Type: {2}", language.Key, text, language.TokenIDType.FullName));
 			}
 		}
-		string attribute11 = reader.GetAttribute("pattern");
+		string attribute11 = reader.GetAttribute("Pattern");
 		if (!reader.IsEmptyElement)
 		{
 			int depth = reader.Depth;
@@ -129,11 +134,11 @@ internal partial class DynamicLanguageXmlLoader
 				if (reader.NodeType == XmlNodeType.Element)
 				{
 					string name = string.IsInterned(reader.Name);
-					if (name == "pattern")
+					if (name == DynamicLanguageXmlConstants.PATTERN_ELEMENT)
 					{
 						this.LoadLexicalPattern(language, reader, lexicalPatternGroup);
 					}
-					else if (name == "patterns")
+					else if (name == "LexicalPatterns")
 					{
 						this.ReadLexicalPatterns(language, reader, lexicalPatternGroup);
 					}
@@ -225,7 +230,7 @@ internal partial class DynamicLanguageXmlLoader
 				}
 				string text = reader.Name;
 				text = string.IsInterned(text);
-				if (text == "languageBlock")
+				if (text == "LexicalState")
 				{
 					if (syntaxLanguageCollection.Count > 0)
 					{
@@ -233,7 +238,7 @@ internal partial class DynamicLanguageXmlLoader
 					}
 					syntaxLanguageCollection.AddLanguage(this.ReadLanguage(designerHost, reader, source, language));
 				}
-				else if (text == "languageBlocks")
+				else if (text == "SyntaxLanguages")
 				{
 					this.ReadLanguages(designerHost, syntaxLanguageCollection, reader, source, language);
 				}
@@ -258,21 +263,21 @@ internal partial class DynamicLanguageXmlLoader
 
 	private void ReadKeyPressTrigger(DynamicSyntaxLanguage language, XmlTextReader reader)
 	{
-		string text = this.ReadAttribute(language, reader, "key", null);
-		bool ignorePriority = false;
-		string attribute = reader.GetAttribute("ignorePriority");
+		string text = this.ReadAttribute(language, reader, "KeyPressTrigger", "Key");
+		bool allowInReadOnlyMode = false;
+		string attribute = reader.GetAttribute("AllowInReadOnlyMode");
 		if (attribute != null)
 		{
 			try
 			{
-				ignorePriority = bool.Parse(attribute);
+				allowInReadOnlyMode = bool.Parse(attribute);
 			}
 			catch
 			{
 			}
 		}
-		char c = this.ReadAttribute(language, reader, "keyCode", "keyCode")[0];
-		KeyPressTrigger keyPressTrigger = new KeyPressTrigger(text, ignorePriority, c);
+		char c = this.ReadAttribute(language, reader, "KeyPressTrigger", "Character")[0];
+		KeyPressTrigger keyPressTrigger = new KeyPressTrigger(text, allowInReadOnlyMode, c);
 		keyPressTrigger.XmlLoadInfo = new KeyPressTriggerXmlInfo();
 		language.Triggers.Add(keyPressTrigger);
 		if (reader.IsEmptyElement)
@@ -288,7 +293,7 @@ internal partial class DynamicLanguageXmlLoader
 			case XmlNodeType.Element:
 			{
 				string name = string.IsInterned(reader.Name);
-				if (name != "xPaintScope")
+				if (name != "ValidLexicalStates")
 				{
 					this.ReportError(language, reader, "<UNEXPECTED ELEMENT>");
 				}
@@ -308,7 +313,7 @@ internal partial class DynamicLanguageXmlLoader
 
 	private void ReadTriggerKeys(DynamicSyntaxLanguage language, XmlTextReader reader, KeyPressTrigger trigger)
 	{
-		string key = this.ReadAttribute(language, reader, "key", "<UNKNOWN SCOPE KEY>");
+		string key = this.ReadAttribute(language, reader, "LexicalState", "ID");
 		trigger.XmlLoadInfo.ValidLexicalStateKeys.Add(key);
 		if (reader.IsEmptyElement)
 		{
@@ -342,7 +347,7 @@ internal partial class DynamicLanguageXmlLoader
 			{
 				string name = reader.Name;
 				name = string.IsInterned(name);
-				if (name == "paintSequence")
+				if (name == "LexicalState")
 				{
 					this.ReadTriggerKeys(language, reader, trigger);
 				}
@@ -362,8 +367,8 @@ internal partial class DynamicLanguageXmlLoader
 
 	private void ReadLexicalMacro(DynamicSyntaxLanguage language, XmlTextReader reader)
 	{
-		string text = this.ReadAttribute(language, reader, "key", null);
-		string text2 = this.ReadAttribute(language, reader, "value", null);
+		string text = this.ReadAttribute(language, reader, "LexicalMacro", "Key");
+		string text2 = this.ReadAttribute(language, reader, "LexicalMacro", "Pattern");
 		LexicalMacro lexicalMacro = new LexicalMacro(text, text2);
 		language.LexicalMacros.Add(lexicalMacro);
 		if (reader.IsEmptyElement)
@@ -405,7 +410,7 @@ internal partial class DynamicLanguageXmlLoader
 			{
 				string text = reader.Name;
 				text = string.IsInterned(text);
-				if (text == "macro")
+				if (text == "LexicalMacro")
 				{
 					this.ReadLexicalMacro(language, reader);
 				}

@@ -19,14 +19,14 @@ internal partial class DynamicLanguageXmlLoader
 			{
 				if (reader.NodeType == XmlNodeType.Element)
 				{
-					if (reader.Name == "LanguageDefinition")
+					if (reader.Name == "LexicalState")
 					{
 						languages.AddLanguage(this.ReadLanguage(designerHost, reader, source, language));
 						language = null;
 					}
 					else
 					{
-						this.ReportInvalidElement(null, reader, "LanguageDefinition");
+						this.ReportInvalidElement(null, reader, "LexicalState");
 					}
 				}
 				reader.Read();
@@ -34,7 +34,7 @@ internal partial class DynamicLanguageXmlLoader
 		}
 		if (languages.Count == 0)
 		{
-			ReportMissingElement(null, reader, "Code");
+			ReportMissingElement(null, reader, "LexicalState");
 		}
 	}
 

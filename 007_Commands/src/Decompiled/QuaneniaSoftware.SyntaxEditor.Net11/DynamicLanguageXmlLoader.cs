@@ -8,8 +8,8 @@ internal partial class DynamicLanguageXmlLoader
 {
 	private void ReadLexicalState(DynamicSyntaxLanguage language, XmlTextReader reader)
 	{
-		string key = this.ReadAttribute(language, reader, Module.DecodeString("", 10), Module.DecodeString("", 10));
-		string idText = reader.GetAttribute(Module.DecodeString("", 10));
+		string key = this.ReadAttribute(language, reader, "LexicalState", "ID");
+		string idText = reader.GetAttribute("LexicalStateID");
 		int id = 0;
 		if (idText != null)
 		{
@@ -19,7 +19,7 @@ internal partial class DynamicLanguageXmlLoader
 			}
 			catch (Exception ex)
 			{
-				this.ReportError(language, reader, string.Format(Module.DecodeString("", 10), key, idText), ex);
+				this.ReportError(language, reader, string.Format("The lexical state ID '{1}' specified for lexical state '{0}' is not a valid integer.", key, idText), ex);
 			}
 		}
 		else if (language.LexicalStateIDType != null)
@@ -37,7 +37,7 @@ internal partial class DynamicLanguageXmlLoader
 				{
 					continue;
 				}
-				if (field.Name == key || (key.Length > 5 && key.EndsWith(Module.DecodeString("", 10)) && field.Name == key.Substring(0, key.Length - 5)))
+				if (field.Name == key || (key.Length > 5 && key.EndsWith("State") && field.Name == key.Substring(0, key.Length - 5)))
 				{
 					id = (int)field.GetValue(null);
 					found = true;
@@ -46,19 +46,19 @@ internal partial class DynamicLanguageXmlLoader
 			}
 			if (!found)
 			{
-				this.ReportError(language, reader, string.Format(Module.DecodeString("", 10), language.Key, language.LexicalStateIDType.FullName, key));
+				this.ReportError(language, reader, string.Format("Language '{0}': no lexical state ID matching lexical state '{2}' was found in '{1}'.", language.Key, language.LexicalStateIDType.FullName, key));
 			}
 		}
 		DynamicLexicalState lexicalState = new DynamicLexicalState(id, key);
 		lexicalState.XmlLoadInfo = new LexicalStateLoadInfo();
 		language.LexicalStates.Add(lexicalState);
-		string tokenKey = reader.GetAttribute(Module.DecodeString("", 10));
+		string tokenKey = reader.GetAttribute("DefaultTokenKey");
 		if (tokenKey == null)
 		{
-			tokenKey = Module.DecodeString("", 10);
+			tokenKey = "Default";
 		}
 		lexicalState.DefaultTokenKey = tokenKey;
-		string tokenIdText = reader.GetAttribute(Module.DecodeString("", 10));
+		string tokenIdText = reader.GetAttribute("DefaultTokenID");
 		if (tokenIdText != null)
 		{
 			try
@@ -67,7 +67,7 @@ internal partial class DynamicLanguageXmlLoader
 			}
 			catch (Exception ex2)
 			{
-				this.ReportError(language, reader, string.Format(Module.DecodeString("", 10), key, tokenIdText), ex2);
+				this.ReportError(language, reader, string.Format("The token ID '{1}' specified as the default token of lexical state '{0}' is not a valid integer.", key, tokenIdText), ex2);
 			}
 		}
 		else if (language.TokenIDType != null)
@@ -85,7 +85,7 @@ internal partial class DynamicLanguageXmlLoader
 				{
 					continue;
 				}
-				if (tokenField.Name == tokenKey || (tokenKey.Length > 5 && tokenKey.EndsWith(Module.DecodeString("", 10)) && tokenField.Name == tokenKey.Substring(0, tokenKey.Length - 5)))
+				if (tokenField.Name == tokenKey || (tokenKey.Length > 5 && tokenKey.EndsWith("Token") && tokenField.Name == tokenKey.Substring(0, tokenKey.Length - 5)))
 				{
 					lexicalState.DefaultTokenID = (int)tokenField.GetValue(null);
 					tokenFound = true;
@@ -94,32 +94,32 @@ internal partial class DynamicLanguageXmlLoader
 			}
 			if (!tokenFound)
 			{
-				this.ReportError(language, reader, string.Format(Module.DecodeString("", 10), language.Key, key, tokenKey, language.TokenIDType.FullName));
+				this.ReportError(language, reader, string.Format("Language '{0}': no token ID matching the default token key '{2}' of lexical state '{1}' was found in '{3}'.", language.Key, key, tokenKey, language.TokenIDType.FullName));
 			}
 		}
-		string styleAttribute = reader.GetAttribute(Module.DecodeString("", 10));
+		string styleAttribute = reader.GetAttribute("DefaultHighlightingStyle");
 		if (styleAttribute != null)
 		{
 			lexicalState.XmlLoadInfo.HighlightingStyleKey = styleAttribute;
 		}
-		string patternsAttribute = reader.GetAttribute(Module.DecodeString("", 10));
-		string patternAttribute = reader.GetAttribute(Module.DecodeString("", 10));
+		string patternsAttribute = reader.GetAttribute("LanguageDefinition");
+		string patternAttribute = reader.GetAttribute("Language");
 		if (patternsAttribute != null || patternAttribute != null)
 		{
 			if (patternsAttribute == null)
 			{
-				lexicalState.XmlLoadInfo.IncludeDefinition = Module.DecodeString("", 10) + patternAttribute + Module.DecodeString("", 10);
+				lexicalState.XmlLoadInfo.IncludeDefinition = "[" + patternAttribute + "]";
 			}
 			else
 			{
 				if (language.XmlLoadInfo.SecondValue == null && patternsAttribute.IndexOf(',') == 0)
 				{
-					this.ReportError(language, reader, Module.DecodeString("", 10));
+					this.ReportError(language, reader, "A language definition file can only be included by a definition that was loaded from a file.");
 				}
 				lexicalState.XmlLoadInfo.IncludeDefinition = patternsAttribute;
 			}
-			string colorAttribute = reader.GetAttribute(Module.DecodeString("", 10));
-			if (colorAttribute != null && colorAttribute.ToLower() != Module.DecodeString("", 10))
+			string colorAttribute = reader.GetAttribute("Language.BackColor");
+			if (colorAttribute != null && colorAttribute.ToLower() != "transparent")
 			{
 				lexicalState.XmlLoadInfo.BackColor = QuaneniaSoftware.Drawing.UIColor.FromWebColor(colorAttribute).ToColor();
 			}
@@ -136,21 +136,21 @@ internal partial class DynamicLanguageXmlLoader
 					continue;
 				}
 				string name = reader.Name;
-				if (name == Module.DecodeString("", 10))
+				if (name == "ChildLexicalStates")
 				{
 					this.ReadLexicalStateChildren(language, reader, lexicalState);
 				}
-				else if (name == Module.DecodeString("", 10))
+				else if (name == "LexicalPatternGroups")
 				{
 					this.ReadStatePatternGroups(language, reader, lexicalState);
 				}
-				else if (name == Module.DecodeString("", 10))
+				else if (name == "LexicalScopes")
 				{
 					this.ReadLexicalScopes(language, reader, lexicalState);
 				}
 				else
 				{
-					this.ReportUnexpectedElement(language, reader, Module.DecodeString("", 10));
+					this.ReportUnexpectedElement(language, reader, "LexicalState");
 				}
 				reader.Read();
 			}
@@ -161,19 +161,19 @@ internal partial class DynamicLanguageXmlLoader
 		}
 		if (lexicalState.LexicalScopes.Count != 1)
 		{
-			this.ReportError(language, reader, Module.DecodeString("", 10));
+			this.ReportError(language, reader, "A lexical state that includes a language definition must have exactly one lexical scope.");
 		}
 		if (((DynamicLexicalScope)lexicalState.LexicalScopes[0]).StartLexicalPatternGroup == null || ((DynamicLexicalScope)lexicalState.LexicalScopes[0]).EndLexicalPatternGroup == null)
 		{
-			this.ReportError(language, reader, Module.DecodeString("", 10));
+			this.ReportError(language, reader, "The lexical scope of a lexical state that includes a language definition must have a start and an end pattern group.");
 		}
 		if (((LogicalTreeNodeCollection)lexicalState.LexicalPatternGroups).Count > 0)
 		{
-			this.ReportError(language, reader, Module.DecodeString("", 10));
+			this.ReportError(language, reader, "A lexical state that includes a language definition may not have lexical pattern groups.");
 		}
 		if (((LogicalTreeNodeCollection)lexicalState.ChildLexicalStates).Count > 0)
 		{
-			this.ReportError(language, reader, Module.DecodeString("", 10));
+			this.ReportError(language, reader, "A lexical state that includes a language definition may not have child lexical states.");
 		}
 	}
 
@@ -193,13 +193,13 @@ internal partial class DynamicLanguageXmlLoader
 				continue;
 			}
 			string text;
-			if ((text = reader.Name) != null && text == Module.DecodeString("", 4))
+			if ((text = reader.Name) != null && text == "LexicalState")
 			{
 				this.ReadLexicalState(language, reader);
 			}
 			else
 			{
-				this.ReportUnexpectedElement(language, reader, Module.DecodeString("", 4));
+				this.ReportUnexpectedElement(language, reader, "LexicalStates");
 			}
 			reader.Read();
 		}
@@ -207,37 +207,37 @@ internal partial class DynamicLanguageXmlLoader
 
 	private void ReadLexicalScope(DynamicSyntaxLanguage language, XmlTextReader reader, DynamicLexicalScope scope)
 	{
-		string scopeAttribute = reader.GetAttribute(Module.DecodeString("", 2));
+		string scopeAttribute = reader.GetAttribute("LexicalState");
 		if (scopeAttribute != null)
 		{
 			scope.XmlLoadInfo.LexicalStateKey = scopeAttribute;
 		}
-		string patternsAttribute = reader.GetAttribute(Module.DecodeString("", 2));
-		string patternAttribute = reader.GetAttribute(Module.DecodeString("", 2));
+		string patternsAttribute = reader.GetAttribute("LanguageDefinition");
+		string patternAttribute = reader.GetAttribute("Language");
 		if (patternsAttribute != null || patternAttribute != null)
 		{
 			if (scope.XmlLoadInfo.LexicalStateKey == null)
 			{
-				scope.XmlLoadInfo.LexicalStateKey = Module.DecodeString("", 2);
+				scope.XmlLoadInfo.LexicalStateKey = "DefaultState";
 			}
-			else if (scope.XmlLoadInfo.LexicalStateKey != Module.DecodeString("", 2))
+			else if (scope.XmlLoadInfo.LexicalStateKey != "DefaultState")
 			{
-				this.ReportError(language, reader, Module.DecodeString("", 2));
+				this.ReportError(language, reader, "A child lexical scope that includes a language must enter its \"DefaultState\" lexical state.");
 			}
 			if (patternsAttribute == null)
 			{
-				scope.XmlLoadInfo.IncludeDefinition = Module.DecodeString("", 2) + patternAttribute + Module.DecodeString("", 2);
+				scope.XmlLoadInfo.IncludeDefinition = "[" + patternAttribute + "]";
 			}
 			else
 			{
 				if (language.XmlLoadInfo.SecondValue == null && patternsAttribute.IndexOf(',') == 0)
 				{
-					this.ReportError(language, reader, Module.DecodeString("", 2));
+					this.ReportError(language, reader, "A language definition file can only be included by a definition that was loaded from a file.");
 				}
 				scope.XmlLoadInfo.IncludeDefinition = patternsAttribute;
 			}
-			string colorAttribute = reader.GetAttribute(Module.DecodeString("", 2));
-			if (colorAttribute != null && colorAttribute.ToLower() != Module.DecodeString("", 2))
+			string colorAttribute = reader.GetAttribute("Language.BackColor");
+			if (colorAttribute != null && colorAttribute.ToLower() != "transparent")
 			{
 				scope.XmlLoadInfo.BackColor = QuaneniaSoftware.Drawing.UIColor.FromWebColor(colorAttribute).ToColor();
 			}
@@ -254,28 +254,28 @@ internal partial class DynamicLanguageXmlLoader
 					continue;
 				}
 				string name = reader.Name;
-				if (name == Module.DecodeString("", 2))
+				if (name == "LexicalPatternGroup")
 				{
 					scope.XmlLoadInfo.EndLexicalPatternGroup = this.ReadLexicalPatternGroup(language, reader);
 				}
-				else if (name == Module.DecodeString("", 2))
+				else if (name == "GroupPattern")
 				{
 					scope.XmlLoadInfo.EndLexicalPatternGroup = this.ReadPatternGroup(language, reader);
 				}
 				else
 				{
-					this.ReportUnexpectedElement(language, reader, Module.DecodeString("", 2));
+					this.ReportUnexpectedElement(language, reader, "ChildLexicalScope");
 				}
 				reader.Read();
 			}
 		}
 		if (scope.XmlLoadInfo.LexicalStateKey == null)
 		{
-			this.ReportError(language, reader, Module.DecodeString("", 2));
+			this.ReportError(language, reader, "A child lexical scope must name a lexical state or a language.");
 		}
 		if (scope.XmlLoadInfo.EndLexicalPatternGroup == null)
 		{
-			this.ReportError(language, reader, Module.DecodeString("", 2));
+			this.ReportError(language, reader, "A child lexical scope must have an end pattern group.");
 		}
 	}
 }

@@ -199,7 +199,7 @@ internal class RegexNode
 			if (lexicalMacros.Contains(Text)) return lexicalMacros[Text].RegexNode;
 
 			object nodeType = (Text != null) ? nodeTypeLookup[Text] : null;
-			if (nodeType == null) throw new ApplicationException("Unrecognized class name: " + Text);
+			if (nodeType == null) throw new InvalidRegexPatternException("Unrecognized class name: " + Text);
 
 			switch((int)nodeType)
 			{

@@ -164,7 +164,7 @@ namespace QuaneniaSoftware.SyntaxEditor {
 								if ((boolString != null) && (boolString.Trim().Length > 0))
 									style.BorderCornerStyle = (HighlightingStyleBorderCornerStyle)Enum.Parse(typeof(HighlightingStyleBorderCornerStyle), boolString, true);
 								string borderColor = styleElement.GetAttribute(KeyStrings.Attribute_BorderColor);
-								if (borderColor != null)									
+								if (borderColor.Length > 0)									
 									style.BorderColor = UIColor.FromWebColor(borderColor).ToColor();
 								
 								// Set bold
@@ -202,12 +202,12 @@ namespace QuaneniaSoftware.SyntaxEditor {
 								if ((boolString != null) && (boolString.Trim().Length > 0))
 									style.StrikeOutWeight = (HighlightingStyleLineWeight)Enum.Parse(typeof(HighlightingStyleLineWeight), boolString, true);
 								borderColor = styleElement.GetAttribute(KeyStrings.Attribute_StrikeOutColor);
-								if (borderColor != null)									
+								if (borderColor.Length > 0)									
 									style.StrikeOutColor = UIColor.FromWebColor(borderColor).ToColor();
 
 								// Set underline, mapping the older underline attribute values
 								boolString = styleElement.GetAttribute(KeyStrings.Attribute_UnderlineStyle);
-								if (boolString == null)
+								if (boolString.Length == 0)
 									boolString = styleElement.GetAttribute(KeyStrings.Attribute_Underline);
 								string underlineValue = boolString.ToLower();
 								if (underlineValue == KeyStrings.ValueTrue)
@@ -220,7 +220,7 @@ namespace QuaneniaSoftware.SyntaxEditor {
 								if ((boolString != null) && (boolString.Trim().Length > 0))
 									style.UnderlineWeight = (HighlightingStyleLineWeight)Enum.Parse(typeof(HighlightingStyleLineWeight), boolString, true);
 								borderColor = styleElement.GetAttribute(KeyStrings.Attribute_UnderlineColor);
-								if (borderColor != null)									
+								if (borderColor.Length > 0)									
 									style.UnderlineColor = UIColor.FromWebColor(borderColor).ToColor();
 							
 								// Check for existing style

@@ -88,12 +88,12 @@ namespace QuaneniaSoftware.SyntaxEditor
 		/// <param name="backColor">The web color text of the background color.</param>
 		internal HighlightingStyle(String key, string name, string foreColor, string backColor) : this(key, name, Color.Empty, Color.Empty, DefaultableBoolean.Default, DefaultableBoolean.Default, HighlightingStyleLineStyle.Default)
 		{
-			if (foreColor.ToLower() != Module.DecodeString("", 11))
+			if ((foreColor.Length > 0) && (foreColor.ToLower() != "none"))
 			{
 				UIColor uiColor = UIColor.FromWebColor(foreColor);
 				ForeColor = uiColor.ToColor();
 			}
-			if (backColor.ToLower() != Module.DecodeString("", 11))
+			if ((backColor.Length > 0) && (backColor.ToLower() != "none"))
 			{
 				UIColor uiColor = UIColor.FromWebColor(backColor);
 				BackColor = uiColor.ToColor();
@@ -115,14 +115,14 @@ namespace QuaneniaSoftware.SyntaxEditor
 			for (int i = 0; i < _key.Length; i++)
 			{
 				// Check whether a separator goes before an uppercase character
-				if (i > 0 && !_name.EndsWith(Module.DecodeString("", 7)) && Char.IsUpper(_key[i]))
+				if (i > 0 && !_name.EndsWith(" ") && Char.IsUpper(_key[i]))
 				{
 					if (i != _key.Length - 1 && Char.IsLower(_key[i + 1]))
 						// If the next letter is lowercase, add a separator
-						_name += Module.DecodeString("", 7);
+						_name += " ";
 					else if (!previousCharWasUpper)
 						// Add a separator
-						_name += Module.DecodeString("", 7);
+						_name += " ";
 				}
 
 				// Add the next character
@@ -131,7 +131,7 @@ namespace QuaneniaSoftware.SyntaxEditor
 			}
 			
 			// Strip the trailing separator
-			if (_name.EndsWith(Module.DecodeString("", 7)))
+			if (_name.EndsWith(" "))
 				_name = _name.Substring(0, _name.Length - 6);
 		}
 

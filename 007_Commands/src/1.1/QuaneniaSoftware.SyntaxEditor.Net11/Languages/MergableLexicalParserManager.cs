@@ -1,14 +1,19 @@
 using System;
+using System.Collections;
 
 namespace QuaneniaSoftware.SyntaxEditor {
 	/// <summary>
 	/// Supplies the tokens of a text to the semantic parser of a <see cref="MergableSyntaxLanguage"/>, lexing them one at a
-	/// time with the language's mergable lexical parser.
+	/// time with the language's mergable lexical parser; the lexical scopes of child lexical states are entered and left as
+	/// the document's lexical parse does.
 	/// </summary>
 	public class MergableLexicalParserManager {
 
 		private MergableSyntaxLanguage	language;
 		private ILexicalState			lexicalState;
+		private ArrayList				lexicalScopeStack = new ArrayList();
+		private ArrayList				lexicalStateStack = new ArrayList();
+		private IToken					parentToken;
 		private ITextBufferReader		textBufferReader;
 
 		/// <summary>
@@ -33,13 +38,55 @@ namespace QuaneniaSoftware.SyntaxEditor {
 
 			MergableSyntaxLanguage stateLanguage = (MergableSyntaxLanguage)this.lexicalState.Language;
 			ITokenLexicalParseData lexicalParseData = null;
-			MatchType matchType = stateLanguage.MergableLexicalParser.GetNextTokenLexicalParseData(this.textBufferReader, this.lexicalState, ref lexicalParseData);
+			LexicalParseFlags flags = LexicalParseFlags.None;
+			MatchType matchType = MatchType.NoMatch;
+
+			// Check for the start of a child lexical state
+			ILexicalState childLexicalState = null;
+			ILexicalScope childLexicalScope = null;
+			foreach (ILexicalState lexicalState in this.lexicalState.ChildLexicalStates) {
+				foreach (ILexicalScope lexicalScope in lexicalState.LexicalScopes) {
+					matchType = lexicalScope.IsScopeStart(this.textBufferReader, ref lexicalParseData);
+					if (matchType != MatchType.NoMatch) {
+						flags = LexicalParseFlags.ScopeStart;
+						childLexicalState = lexicalState;
+						childLexicalScope = lexicalScope;
+						break;
+					}
+				}
+				if (lexicalParseData != null)
+					break;
+			}
+
+			// Get the next token of the current lexical state, else check for the end of the current scope
+			if (lexicalParseData == null)
+				matchType = stateLanguage.MergableLexicalParser.GetNextTokenLexicalParseData(this.textBufferReader, this.lexicalState, ref lexicalParseData);
+			if ((lexicalParseData == null) && (this.lexicalScopeStack.Count > 0)) {
+				matchType = ((ILexicalScope)this.lexicalScopeStack[0]).IsScopeEnd(this.textBufferReader, ref lexicalParseData);
+				if (lexicalParseData != null)
+					flags = LexicalParseFlags.ScopeEnd;
+			}
 			if (lexicalParseData == null) {
 				this.textBufferReader.Offset = startOffset;
 				lexicalParseData = stateLanguage.MergableLexicalParser.GetLexicalStateDefaultTokenLexicalParseData(this.textBufferReader, this.lexicalState);
 			}
-			return stateLanguage.CreateToken(startOffset, this.textBufferReader.Offset - startOffset,
-				(matchType == MatchType.LooseMatch ? LexicalParseFlags.LooseMatch : LexicalParseFlags.None), null, lexicalParseData);
+			IToken token = stateLanguage.CreateToken(startOffset, this.textBufferReader.Offset - startOffset,
+				flags | (matchType == MatchType.LooseMatch ? LexicalParseFlags.LooseMatch : LexicalParseFlags.None), this.parentToken, lexicalParseData);
+
+			// Move into the child lexical state or back to the parent one
+			if (flags == LexicalParseFlags.ScopeStart) {
+				this.parentToken = token;
+				this.lexicalScopeStack.Insert(0, childLexicalScope);
+				this.lexicalState = (childLexicalState.LexicalStateTransitionLexicalState != null ? childLexicalState.LexicalStateTransitionLexicalState : childLexicalState);
+				this.lexicalStateStack.Insert(0, this.lexicalState);
+			}
+			else if (flags == LexicalParseFlags.ScopeEnd) {
+				this.parentToken = this.parentToken.ParentToken;
+				this.lexicalScopeStack.RemoveAt(0);
+				this.lexicalStateStack.RemoveAt(0);
+				this.lexicalState = (this.lexicalStateStack.Count > 0 ? (ILexicalState)this.lexicalStateStack[0] : this.language.DefaultLexicalState);
+			}
+			return token;
 		}
 
 		/// <summary>

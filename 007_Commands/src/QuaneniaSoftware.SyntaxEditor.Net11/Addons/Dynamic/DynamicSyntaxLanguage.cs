@@ -224,6 +224,9 @@ namespace QuaneniaSoftware.SyntaxEditor.Addons.Dynamic
 
 			// Clear out the Xml load info
 			lexicalPatternGroup.XmlLoadInfo = null;
+
+			// Compile the patterns, so that an invalid one is reported while loading
+			lexicalPatternGroup.ClearRepresentingRegexList();
 		}
 
 		/// <summary>

@@ -382,8 +382,13 @@ class PatternMatcher
 					break;
 				case 34:
 					// Any character
-					GetNextChar();
-					ReadinessAction(1);
+					if (ReadableIsInMatchableRange() > 0)
+					{
+						GetNextChar();
+						ReadinessAction(1);
+					}
+					else
+						failed = true;
 					break;
 				case 35:
 					failed = true;
@@ -430,7 +435,7 @@ class PatternMatcher
 					break;
 				case 40:
 					// Character within the set
-					if ((ReadableIsInMatchableRange() > 0) && ("WS".IndexOf(PeekCharacter().ToString().ToUpper()) != -1))
+					if ((ReadableIsInMatchableRange() > 0) && ("0123456789ABCDEF".IndexOf(PeekCharacter().ToString().ToUpper()) != -1))
 					{
 						GetNextChar();
 						ReadinessAction(1);
@@ -440,7 +445,7 @@ class PatternMatcher
 					break;
 				case 41:
 					// Character outside the set
-					if ((ReadableIsInMatchableRange() > 0) && ("WS".IndexOf(PeekCharacter().ToString().ToUpper()) == -1))
+					if ((ReadableIsInMatchableRange() > 0) && ("0123456789ABCDEF".IndexOf(PeekCharacter().ToString().ToUpper()) == -1))
 					{
 						GetNextChar();
 						ReadinessAction(1);

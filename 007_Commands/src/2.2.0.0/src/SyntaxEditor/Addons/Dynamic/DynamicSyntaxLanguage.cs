@@ -29,7 +29,7 @@ internal partial class DynamicLanguageXmlLoader {
                             lexicalState.LexicalPatternGroups.Add(group);
                             break;
                         default:
-                            HandleUnknownElement(language, xmlReader, "PatternGroups");
+                            HandleUnknownElement(language, xmlReader, "LexicalPatternGroups");
                             break;
                     }
                 }
@@ -40,8 +40,8 @@ internal partial class DynamicLanguageXmlLoader {
 
         private void ReadLanguageProperties(DynamicSyntaxLanguage language, XmlTextReader xmlReader) {
             // Read the attributes
-            string key = ReadAttribute(language, xmlReader, "CustomAttribute", "Key");
-            string value = ReadAttribute(language, xmlReader, "CustomAttribute", "Value");
+            string key = ReadAttribute(language, xmlReader, "LanguageProperty", "Key");
+            string value = ReadAttribute(language, xmlReader, "LanguageProperty", "Value");
             language.Properties.Add(new SyntaxLanguageProperty(key, value));
 
             // Load any sub nodes
@@ -54,7 +54,7 @@ internal partial class DynamicLanguageXmlLoader {
                         break;
 
                     if (xmlReader.NodeType == XmlNodeType.Element)
-                        HandleUnknownElement(language, xmlReader, "CustomAttribute");
+                        HandleUnknownElement(language, xmlReader, "LanguageProperty");
 
                     xmlReader.Read();
                 }
@@ -72,11 +72,11 @@ internal partial class DynamicLanguageXmlLoader {
 
                 if (xmlReader.NodeType == XmlNodeType.Element) {
                     switch (string.IsInterned(xmlReader.Name)) {
-                        case "CustomAttribute":
+                        case "LanguageProperty":
                             ReadLanguageProperties(language, xmlReader);
                             break;
                         default:
-                            HandleUnknownElement(language, xmlReader, "CustomAttributes");
+                            HandleUnknownElement(language, xmlReader, "LanguageProperties");
                             break;
                     }
                 }
@@ -86,7 +86,7 @@ internal partial class DynamicLanguageXmlLoader {
         }
 
         private void ReadPattern(DynamicSyntaxLanguage language, XmlTextReader xmlReader, LexicalPatternGroup lexicalPatternGroup) {
-            string text = ReadAttribute(language, xmlReader, "Pattern", "Expression");
+            string text = ReadAttribute(language, xmlReader, DynamicLanguageXmlConstants.PATTERN_ELEMENT, DynamicLanguageXmlConstants.ATTR_VALUE);
             LexicalPattern newInlinePattern = new LexicalPattern(text);
             lexicalPatternGroup.Add(newInlinePattern);
 
@@ -98,7 +98,7 @@ internal partial class DynamicLanguageXmlLoader {
                         break;
 
                     if (xmlReader.NodeType == XmlNodeType.Element)
-                        HandleUnknownElement(language, xmlReader, "Expression");
+                        HandleUnknownElement(language, xmlReader, DynamicLanguageXmlConstants.PATTERN_ELEMENT);
 
                     xmlReader.Read();
                 }
@@ -107,23 +107,24 @@ internal partial class DynamicLanguageXmlLoader {
 
         private LexicalPatternGroup ReadPatternGroup(DynamicSyntaxLanguage language, XmlTextReader xmlReader) {
             // Process attributes
-            string text = ReadAttribute(language, xmlReader, "GroupPattern", "Expression");
-            string tokenIDText = xmlReader.GetAttribute("TokenID");
+            string text = ReadAttribute(language, xmlReader, "LexicalPatternGroup", "TokenKey");
+            string tokenIDText = xmlReader.GetAttribute("Pattern");
             LexicalPatternGroup lexicalPatternGroup = new LexicalPatternGroup(LexicalPatternType.Regex, text, null, null, tokenIDText);
             lexicalPatternGroup.XmlLoadInfo = new LexicalPatternGroupXmlInfo();
-            lexicalPatternGroup.LookBehindPattern = xmlReader.GetAttribute("LookBehindExpression");
+            ReadLexicalPatternGroupReferences(xmlReader, lexicalPatternGroup);
+            lexicalPatternGroup.LookBehindPattern = xmlReader.GetAttribute("LookBehindPattern");
 
             string className = xmlReader.GetAttribute("ClassName");
             if (className != null) {
                 lexicalPatternGroup.XmlLoadInfo.ClassName = className;
             }
 
-            string isKeyText = xmlReader.GetAttribute("IsKey");
+            string isKeyText = xmlReader.GetAttribute("Key");
             if (isKeyText != null) {
                 lexicalPatternGroup.Key = isKeyText;
             }
 
-            string tokenIDValueText = xmlReader.GetAttribute("TokenIDValue");
+            string tokenIDValueText = xmlReader.GetAttribute("TokenID");
             if (tokenIDValueText != null) {
                 try {
                     lexicalPatternGroup.TokenID = int.Parse(tokenIDValueText.Trim());
@@ -197,7 +198,7 @@ internal partial class DynamicLanguageXmlLoader {
                 lexicalPatternGroup.XmlLoadInfo.Tag = tagText;
             }
 
-            string patternValue = xmlReader.GetAttribute("PatternValue");
+            string patternValue = xmlReader.GetAttribute("Pattern");
 
             // Process sub nodes
             if (!xmlReader.IsEmptyElement) {
@@ -209,11 +210,11 @@ internal partial class DynamicLanguageXmlLoader {
 
                     if (xmlReader.NodeType == XmlNodeType.Element) {
                         switch (string.IsInterned(xmlReader.Name)) {
-                            case "Pattern":
+                            case DynamicLanguageXmlConstants.PATTERN_ELEMENT:
                                 ReadPattern(language, xmlReader, lexicalPatternGroup);
                                 break;
                             default:
-                                HandleUnknownElement(language, xmlReader, "Pattern");
+                                HandleUnknownElement(language, xmlReader, "LexicalPatternGroup");
                                 break;
                         }
                     }
@@ -233,7 +234,7 @@ internal partial class DynamicLanguageXmlLoader {
             lexicalScope.XmlLoadInfo = new DynamicLexicalScopeXmlInfo();
             lexicalState.LexicalScopes.Add(lexicalScope);
 
-            string ancestorEndScopeCheckEnabledText = xmlReader.GetAttribute("AncestorEndScopeCheckEnabled");
+            string ancestorEndScopeCheckEnabledText = xmlReader.GetAttribute("BackwardScopeParentCheck");
             if (ancestorEndScopeCheckEnabledText != null) {
                 try {
                     lexicalScope.AncestorEndScopeCheckEnabled = bool.Parse(ancestorEndScopeCheckEnabledText);
@@ -242,6 +243,7 @@ internal partial class DynamicLanguageXmlLoader {
                 }
             }
 
+            lexicalScope.XmlLoadInfo.IsBracket = (xmlReader.GetAttribute("BracketSimple") == "True");
             string allowContentDivisionText = xmlReader.GetAttribute("AllowContentDivision");
             if (allowContentDivisionText != null) {
                 try {
@@ -289,7 +291,7 @@ internal partial class DynamicLanguageXmlLoader {
                                         break;
                                 }
                                 break;
-                            case "LexicalScope":
+                            case "ChildLexicalScope":
                                 ReadLexicalScope(language, xmlReader, lexicalScope);
                                 break;
                             default:

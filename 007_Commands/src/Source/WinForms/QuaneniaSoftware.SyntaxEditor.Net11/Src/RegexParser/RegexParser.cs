@@ -84,7 +84,7 @@ internal class RegexParser
 		for (int i = 0; i < str.Length; i++) {
 			
 			char c = str[i];
-			if (IsMetaCharacter(c))
+			if ((IsMetaCharacter(c)) || (Char.IsWhiteSpace(c)))
 				result.Append("\\" + c);
 			else
 				result.Append(c);
@@ -535,6 +535,11 @@ internal class RegexParser
 		if (IsEnd) return node;
 
 		c = PeekChar();
+
+		// A brace that is not followed by a repeat count starts a macro or is a literal
+		if ((c == '{') && ((PeekMore(2).Length < 2) || (!Char.IsDigit(PeekMore(2)[1]))))
+			return node;
+
 		switch (c) {
 
 			case '*':
@@ -883,24 +888,25 @@ internal class RegexParser
 					
 				case '\t':
 				case '\n':
+				case '\r':
 				case ' ':
 
-					result.Append("\\");
+					result.Append("\\" + c);
 					break;
 				
 				case '#':
 
-					result.Append("\\");
+					result.Append("\\d");
 					break;
 				
 				case '*':
 					
-					result.Append("\\");
+					result.Append(".*");
 					break;
 
 				case '?':
 					
-					result.Append("\\");
+					result.Append(".");
 					break;
 
 				case '[':

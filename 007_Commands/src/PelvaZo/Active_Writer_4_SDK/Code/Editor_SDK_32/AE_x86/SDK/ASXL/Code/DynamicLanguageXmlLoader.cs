@@ -28,41 +28,41 @@ internal partial class DynamicLanguageXmlLoader
         string underlineColor;
         string underlineStyle;
         string underlineWeight;
-        category = this.ReadAttribute(language, reader, "highlightingStyle", "category");
-        fontFamilyName = reader.GetAttribute("fontFamilyName");
-        string attribute = reader.GetAttribute("name");
+        category = this.ReadAttribute(language, reader, "HighlightingStyle", "Key");
+        fontFamilyName = reader.GetAttribute("FontFamilyName");
+        string attribute = reader.GetAttribute("ForeColor");
         if (attribute == null)
         {
             attribute = "";
         }
-        string attribute2 = reader.GetAttribute("lexicalStateKey");
+        string attribute2 = reader.GetAttribute("BackColor");
         if (attribute2 == null)
         {
             attribute2 = "";
         }
-        highlightingStyle = new HighlightingStyle(category, fontFamilyName, attribute, attribute2);
-        bold = reader.GetAttribute("bold");
+        highlightingStyle = new HighlightingStyle(category, reader.GetAttribute("Name"), attribute, attribute2);
+        bold = reader.GetAttribute("Bold");
         if (bold != null)
         {
             highlightingStyle.Bold = (QuaneniaSoftware.ComponentModel.DefaultableBoolean)Enum.Parse(typeof(QuaneniaSoftware.ComponentModel.DefaultableBoolean), bold, true);
         }
-        borderColor = reader.GetAttribute("borderColor");
+        borderColor = reader.GetAttribute("BorderColor");
         if (borderColor != null)
         {
             highlightingStyle.BorderColor = UIColor.FromWebColor(borderColor).ToColor();
         }
-        borderCornerStyle = reader.GetAttribute("borderCornerStyle");
+        borderCornerStyle = reader.GetAttribute("BorderCornerStyle");
         if (borderCornerStyle != null)
         {
             highlightingStyle.BorderCornerStyle = (HighlightingStyleBorderCornerStyle)Enum.Parse(typeof(HighlightingStyleBorderCornerStyle), borderCornerStyle, true);
         }
-        borderStyle = reader.GetAttribute("borderStyle");
+        borderStyle = reader.GetAttribute("BorderStyle");
         if (borderStyle != null)
         {
             highlightingStyle.BorderStyle = (HighlightingStyleLineStyle)Enum.Parse(typeof(HighlightingStyleLineStyle), borderStyle, true);
         }
-        highlightingStyle.CursorName = reader.GetAttribute("cursorName");
-        cursorModifierKeys = reader.GetAttribute("cursorModifierKeys");
+        highlightingStyle.CursorName = reader.GetAttribute("CursorName");
+        cursorModifierKeys = reader.GetAttribute("CursorModifierKeys");
         if (cursorModifierKeys != null)
         {
             try
@@ -73,41 +73,41 @@ internal partial class DynamicLanguageXmlLoader
             {
             }
         }
-        highlightingStyle.FontFamilyName = reader.GetAttribute("fontFamilyName");
-        fontSize = reader.GetAttribute("fontSize");
+        highlightingStyle.FontFamilyName = fontFamilyName;
+        fontSize = reader.GetAttribute("FontSize");
         if (fontSize != null)
         {
             highlightingStyle.FontSize = float.Parse(fontSize, CultureInfo.InvariantCulture);
         }
-        italic = reader.GetAttribute("italic");
+        italic = reader.GetAttribute("Italic");
         if (italic != null)
         {
             highlightingStyle.Italic = (QuaneniaSoftware.ComponentModel.DefaultableBoolean)Enum.Parse(typeof(QuaneniaSoftware.ComponentModel.DefaultableBoolean), italic, true);
         }
-        strikeOutColor = reader.GetAttribute("strikeOutColor");
+        strikeOutColor = reader.GetAttribute("StrikeOutColor");
         if (strikeOutColor != null)
         {
             highlightingStyle.StrikeOutColor = UIColor.FromWebColor(strikeOutColor).ToColor();
         }
-        strikeOutStyle = reader.GetAttribute("strikeOutStyle");
+        strikeOutStyle = reader.GetAttribute("StrikeOutStyle");
         if (strikeOutStyle != null)
         {
             highlightingStyle.StrikeOutStyle = (HighlightingStyleLineStyle)Enum.Parse(typeof(HighlightingStyleLineStyle), strikeOutStyle, true);
         }
-        strikeOutWeight = reader.GetAttribute("strikeOutWeight");
+        strikeOutWeight = reader.GetAttribute("StrikeOutWeight");
         if (strikeOutWeight != null)
         {
             highlightingStyle.StrikeOutWeight = (HighlightingStyleLineWeight)Enum.Parse(typeof(HighlightingStyleLineWeight), strikeOutWeight, true);
         }
-        underlineColor = reader.GetAttribute("underlineColor");
+        underlineColor = reader.GetAttribute("UnderlineColor");
         if (underlineColor != null)
         {
             highlightingStyle.UnderlineColor = UIColor.FromWebColor(underlineColor).ToColor();
         }
-        underlineStyle = reader.GetAttribute("underlineStyle");
+        underlineStyle = reader.GetAttribute("UnderlineStyle");
         if (underlineStyle == null)
         {
-            underlineStyle = reader.GetAttribute("underline");
+            underlineStyle = reader.GetAttribute("Underline");
         }
         if (underlineStyle != null)
         {
@@ -122,7 +122,7 @@ internal partial class DynamicLanguageXmlLoader
             }
             highlightingStyle.UnderlineStyle = (HighlightingStyleLineStyle)Enum.Parse(typeof(HighlightingStyleLineStyle), underlineStyle, true);
         }
-        underlineWeight = reader.GetAttribute("underlineWeight");
+        underlineWeight = reader.GetAttribute("UnderlineWeight");
         if (underlineWeight != null)
         {
             highlightingStyle.UnderlineWeight = (HighlightingStyleLineWeight)Enum.Parse(typeof(HighlightingStyleLineWeight), underlineWeight, true);
@@ -141,7 +141,7 @@ internal partial class DynamicLanguageXmlLoader
                 reader.Read();
                 continue;
             }
-            this.ReportUnexpectedElement(language, reader, "highlightingStyle");
+            this.ReportUnexpectedElement(language, reader, "HighlightingStyle");
             reader.Read();
         }
     }
@@ -160,13 +160,13 @@ internal partial class DynamicLanguageXmlLoader
                     reader.Read();
                     continue;
                 }
-                if (reader.Name == "highlightingStyle")
+                if (reader.Name == "HighlightingStyle")
                 {
                     ReadHighlightingStyle(language, reader);
                 }
                 else
                 {
-                    this.ReportUnexpectedElement(language, reader, "highlightingStyles");
+                    this.ReportUnexpectedElement(language, reader, "HighlightingStyles");
                 }
                 reader.Read();
             }
@@ -186,14 +186,14 @@ internal partial class DynamicLanguageXmlLoader
         string attribute2;
         string attribute3;
         int depth;
-        category = ReadAttribute(null, reader, "language", "category");
-        descriptor = ReadAttribute(null, reader, "language", "descriptor");
-        if (descriptor != "")
+        category = ReadAttribute(null, reader, "LexicalState", "ID");
+        descriptor = ReadAttribute(null, reader, "LexicalState", "Type");
+        if (descriptor != "Language")
         {
-            ReportError(null, reader, "Error loading \"language\" - \"descriptor\" attribute \"" + descriptor + "\" not found or has no value.");
+            ReportError(null, reader, "Error loading \"LexicalState\" - \"Type\" attribute \"" + descriptor + "\" is not \"Language\".");
         }
         flag = true;
-        attribute = ReadAttribute(null, reader, "language", "usesExternalDefinition");
+        attribute = ReadAttribute(null, reader, "LexicalState", "Secure");
         if (attribute != null)
         {
             try
@@ -204,7 +204,7 @@ internal partial class DynamicLanguageXmlLoader
             {
             }
         }
-        typeName = reader.GetAttribute("name");
+        typeName = reader.GetAttribute("LanguageType");
         dynamicSyntaxLanguage = existingLanguage;
         if (dynamicSyntaxLanguage == null)
         {
@@ -247,6 +247,7 @@ internal partial class DynamicLanguageXmlLoader
                 }
             }
         }
+        dynamicSyntaxLanguage.IsUpdating = true;
         dynamicSyntaxLanguage.SetKey(category);
         dynamicSyntaxLanguage.SetSecure(flag && designerHost == null);
         dynamicSyntaxLanguage.XmlLoadInfo = new StringPair();
@@ -254,14 +255,14 @@ internal partial class DynamicLanguageXmlLoader
         if (path != null)
         {
             dynamicSyntaxLanguage.XmlLoadInfo.FirstValue = Path.GetFileName(path);
-            path = Path.GetDirectoryName(path);
-            if (!path.EndsWith("\\"))
+            path = Path.GetDirectoryName(Path.GetFullPath(path));
+            if (!path.EndsWith(Path.DirectorySeparatorChar.ToString()))
             {
-                path += "\\";
+                path += Path.DirectorySeparatorChar;
             }
         }
         dynamicSyntaxLanguage.XmlLoadInfo.SecondValue = path;
-        attribute2 = reader.GetAttribute("wordContainsAdditionalCharacters");
+        attribute2 = reader.GetAttribute("WordChars");
         if (attribute2 != null)
         {
             wordBreakFinder.WordContainsAdditionalCharacters = new CharClass();
@@ -270,7 +271,7 @@ internal partial class DynamicLanguageXmlLoader
                 wordBreakFinder.WordContainsAdditionalCharacters.Add(c);
             }
         }
-        attribute2 = reader.GetAttribute("wordStandaloneCharacters");
+        attribute2 = reader.GetAttribute("WordStandaloneChars");
         if (attribute2 != null)
         {
             wordBreakFinder.WordStandaloneCharacters = new CharClass();
@@ -279,7 +280,7 @@ internal partial class DynamicLanguageXmlLoader
                 wordBreakFinder.WordStandaloneCharacters.Add(c);
             }
         }
-        attribute3 = reader.GetAttribute("lexicalStateIDType");
+        attribute3 = reader.GetAttribute("LexicalStateIDType");
         if (attribute3 != null)
         {
             dynamicSyntaxLanguage.LexicalStateIDType = ResolveType(attribute3);
@@ -288,7 +289,7 @@ internal partial class DynamicLanguageXmlLoader
                 ReportError(dynamicSyntaxLanguage, reader, string.Format("Error loading \"language\" - Unable to resolve type \"{0}\" for LexicalStateIDType.", attribute3));
             }
         }
-        attribute3 = reader.GetAttribute("tokenIDType");
+        attribute3 = reader.GetAttribute("TokenID");
         if (attribute3 != null)
         {
             dynamicSyntaxLanguage.TokenIDType = ResolveType(attribute3);
@@ -310,36 +311,36 @@ internal partial class DynamicLanguageXmlLoader
                 }
                 switch (reader.Name)
                 {
-                    case "schema":
+                    case "ExampleText":
                         LoadExampleText(dynamicSyntaxLanguage, reader);
                         break;
-                    case "macros":
+                    case "LexicalMacros":
                         ReadLexicalMacros(dynamicSyntaxLanguage, reader);
                         break;
-                    case "paremtheticalPairs":
+                    case "LanguageProperties":
                         ReadLanguageElements(dynamicSyntaxLanguage, reader);
                         break;
-                    case "states":
+                    case "LexicalStates":
                         ReadLexicalStates(dynamicSyntaxLanguage, reader);
                         break;
-                    case "highlightingStyles":
+                    case "HighlightingStyles":
                         ReadHighlightingStyles(dynamicSyntaxLanguage, reader);
                         break;
-                    case "tokens":
+                    case "Triggers":
                         this.ReadLanguageElement(dynamicSyntaxLanguage, reader);
                         break;
                     default:
-                        this.ReportUnexpectedElement(dynamicSyntaxLanguage, reader, "language");
+                        this.ReportUnexpectedElement(dynamicSyntaxLanguage, reader, "LexicalState");
                         break;
                 }
                 reader.Read();
             }
         }
-        if (!dynamicSyntaxLanguage.LexicalStates.Contains("Normal"))
+        if (!dynamicSyntaxLanguage.LexicalStates.Contains("DefaultState"))
         {
-            ReportError(dynamicSyntaxLanguage, reader, "Normal");
+            ReportMissingElement(dynamicSyntaxLanguage, reader, "LexicalState ID=\"DefaultState\"");
         }
-        dynamicSyntaxLanguage.DefaultLexicalState = dynamicSyntaxLanguage.LexicalStates["Normal"];
+        dynamicSyntaxLanguage.DefaultLexicalState = dynamicSyntaxLanguage.LexicalStates["DefaultState"];
         return dynamicSyntaxLanguage;
     }
 }
