@@ -17,7 +17,7 @@ internal class PlainTextToken : MergableToken
 		return base.ToString("Base");
 	}
 	
-	public bool IsOperator
+	public override bool IsDocumentEnd
 	{
 		get
 		{
@@ -25,7 +25,7 @@ internal class PlainTextToken : MergableToken
 		}
 	}
 
-	public bool IsWhitespace2
+	public override bool IsInvalid
 	{
 		get
 		{
@@ -33,7 +33,7 @@ internal class PlainTextToken : MergableToken
 		}
 	}
 
-	public bool IsTerminator
+	public override bool IsWhitespace
 	{
 		get
 		{
@@ -50,7 +50,7 @@ internal class PlainTextToken : MergableToken
 		}
 	}
 
-	public string TokenKey
+	public override string Key
 	{
 		get
 		{

@@ -214,7 +214,7 @@ namespace QuaneniaSoftware.SyntaxEditor {
 				this.document.Modified = false;
 			}
 			else if (args.Modification.HasFlag(DocumentModificationFlags.Redo)) {
-				this.document.Modified = ((this.modifiedFlagStatus != ModificationState.AtSavePoint) || (!this.undoStack.IsAtSavePoint));
+				// Redo sets the flag once the item is back on the undo stack
 			}
 			else if (args.Modification.HasFlag(DocumentModificationFlags.Undo)) {
 				if ((this.modifiedFlagStatus == ModificationState.Clean) && (this.undoStack.Count == 0))
@@ -420,6 +420,7 @@ namespace QuaneniaSoftware.SyntaxEditor {
 				this.modifiedFlagStatus = ModificationState.AtSavePoint;
 				this.undoStack.IsAtSavePoint = true;
 			}
+			this.document.Modified = ((this.modifiedFlagStatus != ModificationState.AtSavePoint) || (!this.undoStack.IsAtSavePoint));
 
 			// Fire change event
 			document.OnUndoRedoStateChanged(new UndoRedoStateChangedEventArgs(document, nextStackItem, UndoRedoStateChangeType.Redo, shouldChangeEnabledStates));

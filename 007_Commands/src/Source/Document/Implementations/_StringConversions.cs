@@ -106,7 +106,7 @@ internal class IndentationHelper {
 				'\n'
 			});
 		}
-		return text.Replace(Module.DecodeString("v.G {0/0}&", 7), string.Empty).Split(new char[]{
+		return text.Replace("\r", string.Empty).Split(new char[]{
 			'\n'
 		});
 	}

@@ -34,8 +34,8 @@ namespace QuaneniaSoftware.SyntaxEditor {
 		// Define regular expressions for matching various text settings
 		private const string regExpCharacters = @"\S";
 		private const string regExpLetters = @"\p{L}";
-		private const string regExpLines = @"\r\d|\n\d|\r|\n";
-		private const string regExpNonWhitespaceLines = @"\S";
+		private const string regExpLines = @"\r\n|\n\r|\r|\n";
+		private const string regExpNonWhitespaceLines = @"^.*\S";
 		private const string regExpSentences = @"[^\s][\.!?]+\s+";
 		private const string regExpVowels = @"[aeiouy]";
 		private const string regExpWords = @"[A-Za-z]([A-Za-z]|\'(?=[A-Za-z]))*";
@@ -176,14 +176,14 @@ namespace QuaneniaSoftware.SyntaxEditor {
 		public virtual void CalculateStatistics(string text) {
 			// --- Count characters and whitespace characters ---
 			this.characters = text.Length;
-			this.whitespaceCharacters = Regex.Matches(text, regExpCharacters, RegexOptions.IgnoreCase).Count;
+			this.whitespaceCharacters = this.characters - Regex.Matches(text, regExpCharacters, RegexOptions.IgnoreCase).Count;
 
 			// --- Count letters ---
 			this.letters = Regex.Matches(text, regExpLetters, RegexOptions.IgnoreCase).Count;
 
 			// --- Count lines and whitespace lines ---
 			this.lines = Regex.Matches(text, regExpLines, RegexOptions.IgnoreCase).Count + 1;
-			this.whitespaceLines = Regex.Matches(text, regExpNonWhitespaceLines, RegexOptions.Multiline).Count;
+			this.whitespaceLines = this.lines - Regex.Matches(text, regExpNonWhitespaceLines, RegexOptions.Multiline).Count;
 
 			// --- Count the sentences ---
 			this.sentences = Regex.Matches(text, regExpSentences, RegexOptions.IgnoreCase).Count;
