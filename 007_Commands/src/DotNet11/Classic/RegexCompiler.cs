@@ -10,7 +10,7 @@ internal class RegexCompiler
 {
 	private ArrayList  _arrayList	 = new ArrayList();
 	private Stack	   _stack		= new Stack();
-	private int			_captureCount;
+	private int			_captureCount = 1;		// group 0 is the whole match
 	private int			_nodeIndex;
 	private IDictionary   _stringTable = new HybridDictionary();
 	private ArrayList	 _strings	= new ArrayList();
@@ -52,7 +52,7 @@ internal class RegexCompiler
 		if (_stack.Count > 0)		_stack.Clear();
 		if (_stringTable.Count > 0)	_stringTable.Clear();
 		if (_strings.Count > 0)		_strings.Clear();
-		_captureCount = 0;
+		_captureCount = 1;
 		
 		return result;
 	}

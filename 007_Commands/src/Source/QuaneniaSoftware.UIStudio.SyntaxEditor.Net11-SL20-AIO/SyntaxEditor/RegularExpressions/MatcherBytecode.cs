@@ -962,8 +962,14 @@ class PatternMatcher
 		while (count < _groupStorage.Length) 
 			_groupStorage[count++] = -1;
 		
-		// Now call the overloaded function
+		// Now call the overloaded function; group 0 is the whole match
+		int startOffset = reader.Offset;
 		MatchType matchType = Match(reader, true);
+		if (matchType != MatchType.NoMatch)
+		{
+			_groupStorage[0] = startOffset;
+			_groupStorage[1] = reader.Offset;
+		}
 		groups = _groupStorage;
 
 		return matchType;

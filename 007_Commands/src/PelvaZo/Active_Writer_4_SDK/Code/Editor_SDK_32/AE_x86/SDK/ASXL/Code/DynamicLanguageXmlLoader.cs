@@ -114,10 +114,10 @@ internal partial class DynamicLanguageXmlLoader
             switch (underlineStyle.ToLower())
             {
                 case "simple":
-                    underlineStyle = "SimpleSolid";
+                    underlineStyle = "Solid";
                     break;
                 case "dotted":
-                    underlineStyle = "SimpleDotted";
+                    underlineStyle = "Dot";
                     break;
             }
             highlightingStyle.UnderlineStyle = (HighlightingStyleLineStyle)Enum.Parse(typeof(HighlightingStyleLineStyle), underlineStyle, true);

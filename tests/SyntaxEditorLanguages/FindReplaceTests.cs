@@ -1,0 +1,33 @@
+using QuaneniaSoftware.SyntaxEditor;
+using Xunit;
+
+namespace Tests.SyntaxEditorLanguages
+{
+	public class FindReplaceTests
+	{
+		[Fact]
+		public void ReplaceAllMatchesWildcardsPlainTextWithBlanksAndRegularExpressions()
+		{
+			Document document = new Document();
+			document.Text = "cat cot cut ab a b 0x1F";
+			FindReplaceOptions options = new FindReplaceOptions();
+
+			options.SearchType = FindReplaceSearchType.Wildcard;
+			options.FindText = "c?t";
+			options.ReplaceText = "dog";
+			Assert.Equal(3, document.FindReplace.ReplaceAll(options).Count);
+
+			options.SearchType = FindReplaceSearchType.Normal;
+			options.FindText = "a b";
+			options.ReplaceText = "[a b]";
+			Assert.Equal(1, document.FindReplace.ReplaceAll(options).Count);
+
+			options.SearchType = FindReplaceSearchType.RegularExpression;
+			options.FindText = "0x([0-9A-F]+)";
+			options.ReplaceText = "$1h";
+			document.FindReplace.ReplaceAll(options);
+
+			Assert.Equal("dog dog dog ab [a b] 1Fh", document.GetText(LineTerminator.Newline));
+		}
+	}
+}
