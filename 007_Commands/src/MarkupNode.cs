@@ -28,7 +28,6 @@ namespace QuaneniaSoftware.SyntaxEditor
         internal string text;
         internal string name;
         internal string value;
-        internal string elseText;
         internal int position;
         internal ArrayList children = new ArrayList();
 

@@ -11,11 +11,12 @@ namespace QuaneniaSoftware.SyntaxEditor.ParserGenerator
 		private void AppendParserClass(StringBuilder sb, ParserGrammar generateData, DefinitionList parserInfo, LanguageDefinition method)
 		{
 			// Declare
-			string text = string.Empty;
+			bool isVB = (generateData.OutputLanguage == RecursiveDescentSemanticParserGeneratorOutputLanguage.VB);
+			string semanticNodeParent = (method.Copyright != null ? method.Copyright : "AstNode");
 
-			sb.Append(ApplyLanguageReplacements(generateData, "" + (method.Category != null ? LowerFirst(method.Category) : "") + ""));
+			sb.Append(ApplyLanguageReplacements(generateData, "\t/// <summary>" + Environment.NewLine + "\t/// Represents " + (method.Category != null ? LowerFirst(method.Category) : "a <c>" + method.Name + "</c> node") + "." + Environment.NewLine + "\t/// </summary>" + Environment.NewLine));
 
-			if (generateData.OutputLanguage == RecursiveDescentSemanticParserGeneratorOutputLanguage.VB)
+			if (isVB)
 			{
 				StringBuilder argumentTemp = new StringBuilder();
 				if (method.Version != null)
@@ -23,19 +24,16 @@ namespace QuaneniaSoftware.SyntaxEditor.ParserGenerator
 					string[] args = method.Version.Split(new char[]{','});
 					foreach (string argument in args)
 					{
-						// Add a new line and indent
+						// Add the argument on a line of its own
+						argumentTemp.Append("\t\tImplements " + argument.Trim());
 						argumentTemp.Append(Environment.NewLine);
-						argumentTemp.Append("");
-
-						// Add the argument
-						argumentTemp.Append(argument);
 					}
 				}
-				sb.Append("" + (method.IsEnabled ? "" : string.Empty) + text + "" + method.Name + Environment.NewLine + "" + parserInfo.DefaultName + "" + (method.Copyright != null ? method.Copyright : "") + argumentTemp.ToString() + "");
+				sb.Append("\tPublic " + (method.IsEnabled ? "MustInherit " : string.Empty) + "Class " + method.Name + Environment.NewLine + "\t\tInherits " + semanticNodeParent + Environment.NewLine + argumentTemp.ToString() + Environment.NewLine);
 			}
 			else
 			{
-				sb.Append("" + (method.IsEnabled ? "" : string.Empty) + text + "" + method.Name + "" + parserInfo.DefaultName + "" + (method.Copyright != null ? method.Copyright : "") + (method.Version != null ? "" + method.Version : string.Empty) + "");
+				sb.Append("\tpublic " + (method.IsEnabled ? "abstract " : string.Empty) + "class " + method.Name + " : " + semanticNodeParent + (method.Version != null ? ", " + method.Version : string.Empty) + " {" + Environment.NewLine + Environment.NewLine);
 			}
 
 			// Declare
@@ -47,10 +45,10 @@ namespace QuaneniaSoftware.SyntaxEditor.ParserGenerator
 				{
 					// Next local variable
 					localCounter++;
-					if (generateData.OutputLanguage == RecursiveDescentSemanticParserGeneratorOutputLanguage.VB)
-						sb.Append("" + LowerFirst(producer.Text) + "" + producer.Note + Environment.NewLine);
+					if (isVB)
+						sb.Append("\t\tPrivate " + LowerFirst(producer.Text) + "Value As " + producer.Note + Environment.NewLine);
 					else
-						sb.Append("" + producer.Note + "" + LowerFirst(producer.Text) + "" + Environment.NewLine);
+						sb.Append("\t\tprivate " + producer.Note + " " + LowerFirst(producer.Text) + ";" + Environment.NewLine);
 				}
 
 			// Is there a preamble?
@@ -65,9 +63,8 @@ namespace QuaneniaSoftware.SyntaxEditor.ParserGenerator
 			if (localCounter > 0 || method.FileExtension != null)
 				sb.Append(Environment.NewLine);
 
-			// Create the nodes
+			// Create the context IDs of the child nodes
 			int semanticNodeLocalCounter = 0;
-			string semanticNodeParent = (method.Copyright != null ? method.Copyright : "");
 			foreach (LanguageDefinition.DefinitionItem producer in method.Items)
 				switch (producer.Kind)
 				{
@@ -78,26 +75,21 @@ namespace QuaneniaSoftware.SyntaxEditor.ParserGenerator
 						if ((producer.Kind == LanguageDefinition.DefinitionKind.Tertiary) && (semanticNodeName.EndsWith("*")))
 							semanticNodeName = semanticNodeName.Substring(0, semanticNodeName.Length - 1);
 
-						sb.Append(ApplyLanguageReplacements(generateData, "" + LowerFirst(producer.Label) + ""));
-						if (generateData.OutputLanguage == RecursiveDescentSemanticParserGeneratorOutputLanguage.VB)
-							sb.Append("" + semanticNodeName + "= New " + parserInfo.DefaultName + "" + semanticNodeParent + "" + semanticNodeParent + "" + (semanticNodeLocalCounter > 0 ? "" + semanticNodeLocalCounter : string.Empty) + "");
+						sb.Append(ApplyLanguageReplacements(generateData, "\t\t/// <summary>" + Environment.NewLine + "\t\t/// The context ID of the " + (producer.Label != null ? LowerFirst(producer.Label) : "<c>" + semanticNodeName + "</c> child nodes") + "." + Environment.NewLine + "\t\t/// </summary>" + Environment.NewLine));
+						if (isVB)
+							sb.Append("\t\tPublic Const " + semanticNodeName + "ContextID As Integer = " + semanticNodeParent + ".ContextIDBase" + (semanticNodeLocalCounter > 0 ? " + " + semanticNodeLocalCounter : string.Empty) + Environment.NewLine + Environment.NewLine);
 						else
-							sb.Append("" + semanticNodeName + "" + parserInfo.DefaultName + " = new " + semanticNodeParent + "" + semanticNodeParent + "" + (semanticNodeLocalCounter > 0 ? "" + semanticNodeLocalCounter : string.Empty) + "");
+							sb.Append("\t\tpublic const int " + semanticNodeName + "ContextID = " + semanticNodeParent + ".ContextIDBase" + (semanticNodeLocalCounter > 0 ? " + " + semanticNodeLocalCounter : string.Empty) + ";" + Environment.NewLine + Environment.NewLine);
 						semanticNodeLocalCounter++;
 						break;
 					}
 				}
 
-			sb.Append(ApplyLanguageReplacements(generateData, ""));
-			if(generateData.OutputLanguage == RecursiveDescentSemanticParserGeneratorOutputLanguage.VB)
-				sb.Append("" + method.Name + "" + parserInfo.DefaultName + "" + semanticNodeParent + "" + semanticNodeParent + "" + (semanticNodeLocalCounter > 0 ? "" + semanticNodeLocalCounter : string.Empty) + "");
+			sb.Append(ApplyLanguageReplacements(generateData, "\t\t/// <summary>" + Environment.NewLine + "\t\t/// The first context ID that the nodes deriving from <c>" + method.Name + "</c> may use." + Environment.NewLine + "\t\t/// </summary>" + Environment.NewLine));
+			if(isVB)
+				sb.Append("\t\tProtected Shadows Const ContextIDBase As Integer = " + semanticNodeParent + ".ContextIDBase" + (semanticNodeLocalCounter > 0 ? " + " + semanticNodeLocalCounter : string.Empty) + Environment.NewLine + Environment.NewLine);
 			else
-				sb.Append("" + method.Name + "" + parserInfo.DefaultName + "" + semanticNodeParent + "" + semanticNodeParent + "" + (semanticNodeLocalCounter > 0 ? "" + semanticNodeLocalCounter : string.Empty) + "");
-
-			if (generateData.OutputLanguage == RecursiveDescentSemanticParserGeneratorOutputLanguage.VB)
-				sb.Append("");
-			else
-				sb.Append("");
+				sb.Append("\t\tprotected new const int ContextIDBase = " + semanticNodeParent + ".ContextIDBase" + (semanticNodeLocalCounter > 0 ? " + " + semanticNodeLocalCounter : string.Empty) + ";" + Environment.NewLine + Environment.NewLine);
 
 			// Add an optional postamble
 			if (method.DisplayName != null)
@@ -107,48 +99,52 @@ namespace QuaneniaSoftware.SyntaxEditor.ParserGenerator
 				sb.Append(Environment.NewLine);
 			}
 
-			sb.Append(ApplyLanguageReplacements(generateData, "" + method.Name + ""));
+			sb.Append(ApplyLanguageReplacements(generateData, "\t\t/// <summary>" + Environment.NewLine + "\t\t/// Initializes a new instance of the <c>" + method.Name + "</c> class." + Environment.NewLine + "\t\t/// </summary>" + Environment.NewLine));
 
 			// Name the constructor according to the type of language
-			if (generateData.OutputLanguage == RecursiveDescentSemanticParserGeneratorOutputLanguage.VB)
-				sb.Append("New");
+			if (isVB)
+				sb.Append("\t\tPublic Sub New()" + Environment.NewLine + "\t\tEnd Sub" + Environment.NewLine + Environment.NewLine);
 			else
-				sb.Append("" + method.Name + "");
+				sb.Append("\t\tpublic " + method.Name + "() {" + Environment.NewLine + "\t\t}" + Environment.NewLine + Environment.NewLine);
 
-			sb.Append(ApplyLanguageReplacements(generateData, "" + method.Name + ""));
+			sb.Append(ApplyLanguageReplacements(generateData, "\t\t/// <summary>" + Environment.NewLine + "\t\t/// Initializes a new instance of the <c>" + method.Name + "</c> class with its text range." + Environment.NewLine + "\t\t/// </summary>" + Environment.NewLine + "\t\t/// <param name=\"textRange\">The text range of the node.</param>" + Environment.NewLine));
 
-			if (generateData.OutputLanguage == RecursiveDescentSemanticParserGeneratorOutputLanguage.VB)
-				sb.Append("");
+			if (isVB)
+				sb.Append("\t\tPublic Sub New(ByVal textRange As QuaneniaSoftware.SyntaxEditor.TextRange)" + Environment.NewLine + "\t\t\tMyBase.New(textRange)" + Environment.NewLine + "\t\tEnd Sub" + Environment.NewLine + Environment.NewLine);
 			else
-				sb.Append("" + method.Name + "");
+				sb.Append("\t\tpublic " + method.Name + "(QuaneniaSoftware.SyntaxEditor.TextRange textRange) : base(textRange) {" + Environment.NewLine + "\t\t}" + Environment.NewLine + Environment.NewLine);
 
-			// Is this parser method to be overridable by default?
+			// Does the node accept visitors?
 			if ((!method.IsEnabled) && (parserInfo.IsDirty))
 			{
-				sb.Append(ApplyLanguageReplacements(generateData, ""));
-				if (generateData.OutputLanguage == RecursiveDescentSemanticParserGeneratorOutputLanguage.VB)
-					sb.Append("Overridable");
+				sb.Append(ApplyLanguageReplacements(generateData, "\t\t/// <summary>" + Environment.NewLine + "\t\t/// Accepts a visitor, which is told of the node before and after its child nodes." + Environment.NewLine + "\t\t/// </summary>" + Environment.NewLine + "\t\t/// <param name=\"visitor\">The visitor.</param>" + Environment.NewLine));
+				if (isVB)
+					sb.Append("\t\tPublic Overrides Sub Accept(ByVal visitor As AstVisitor)" + Environment.NewLine + "\t\t\tIf visitor.OnVisiting(Me) Then" + Environment.NewLine);
 				else
-					sb.Append("virtual");
-			}
+					sb.Append("\t\tpublic override void Accept(AstVisitor visitor) {" + Environment.NewLine + "\t\t\tif (visitor.OnVisiting(this)) {" + Environment.NewLine);
 
-			// Should we add a parser method modifier override?
-			if (method.Author != null)
-			{
-				sb.Append(ApplyLanguageReplacements(generateData, ""));
-				if (generateData.OutputLanguage == RecursiveDescentSemanticParserGeneratorOutputLanguage.VB)
-					sb.Append("Overrides" + method.Author + "");
+				// The source that visits the child nodes may be given for the node
+				if (method.Author != null)
+				{
+					int indentSpaceCounter = 4;
+					sb.Append(FormatIndentedText(generateData, ref indentSpaceCounter, ExpandTokens(generateData, method.Author)));
+				}
 				else
-					sb.Append("override" + method.Author + "");
+					sb.Append(isVB ? "\t\t\t\tMe.AcceptChildren(visitor)" + Environment.NewLine : "\t\t\t\tthis.AcceptChildren(visitor);" + Environment.NewLine);
+
+				if (isVB)
+					sb.Append("\t\t\tEnd If" + Environment.NewLine + "\t\t\tvisitor.OnVisited(Me)" + Environment.NewLine + "\t\tEnd Sub" + Environment.NewLine + Environment.NewLine);
+				else
+					sb.Append("\t\t\t}" + Environment.NewLine + "\t\t\tvisitor.OnVisited(this);" + Environment.NewLine + "\t\t}" + Environment.NewLine + Environment.NewLine);
 			}
 
 			if ((!method.IsEnabled) && (parserInfo.Tag != null))
 			{
-				sb.Append(ApplyLanguageReplacements(generateData, "" + parserInfo.Tag + "" + parserInfo.Tag + ""));
-				if (generateData.OutputLanguage == RecursiveDescentSemanticParserGeneratorOutputLanguage.VB)
-					sb.Append("" + parserInfo.Tag + "" + parserInfo.Tag + "" + method.Name + "");
+				sb.Append(ApplyLanguageReplacements(generateData, "\t\t/// <summary>" + Environment.NewLine + "\t\t/// Gets the <c>" + parserInfo.Tag + "</c> of the node." + Environment.NewLine + "\t\t/// </summary>" + Environment.NewLine + "\t\t/// <value>The <c>" + parserInfo.Tag + "</c> of the node.</value>" + Environment.NewLine));
+				if (isVB)
+					sb.Append("\t\tPublic Overrides ReadOnly Property NodeType() As " + parserInfo.Tag + Environment.NewLine + "\t\t\tGet" + Environment.NewLine + "\t\t\t\tReturn " + parserInfo.Tag + "." + method.Name + Environment.NewLine + "\t\t\tEnd Get" + Environment.NewLine + "\t\tEnd Property" + Environment.NewLine + Environment.NewLine);
 				else
-					sb.Append("" + parserInfo.Tag + "" + parserInfo.Tag + "" + method.Name + "");
+					sb.Append("\t\tpublic override " + parserInfo.Tag + " NodeType {" + Environment.NewLine + "\t\t\tget {" + Environment.NewLine + "\t\t\t\treturn " + parserInfo.Tag + "." + method.Name + ";" + Environment.NewLine + "\t\t\t}" + Environment.NewLine + "\t\t}" + Environment.NewLine + Environment.NewLine);
 			}
 
 			// Index through method producers
@@ -158,36 +154,40 @@ namespace QuaneniaSoftware.SyntaxEditor.ParserGenerator
 					case LanguageDefinition.DefinitionKind.Secondary :
 					{
 						if (producer.Label != null)
-							sb.Append(ApplyLanguageReplacements(generateData, "" + LowerFirst(producer.Label) + "" + producer.Label + ""));
-						if (generateData.OutputLanguage == RecursiveDescentSemanticParserGeneratorOutputLanguage.VB)
-							sb.Append("" + producer.Text + "" + producer.Note + "" + method.Name + "" + producer.Text + "" + producer.Note + "" + producer.Note + "" + method.Name + "" + producer.Text + "");
+							sb.Append(ApplyLanguageReplacements(generateData, "\t\t/// <summary>" + Environment.NewLine + "\t\t/// Gets or sets the " + LowerFirst(producer.Label) + "." + Environment.NewLine + "\t\t/// </summary>" + Environment.NewLine));
+						if (isVB)
+							sb.Append("\t\tPublic Property " + producer.Text + "() As " + producer.Note + Environment.NewLine + "\t\t\tGet" + Environment.NewLine + "\t\t\t\tReturn TryCast(Me.GetChildNode(" + method.Name + "." + producer.Text + "ContextID), " + producer.Note + ")" + Environment.NewLine + "\t\t\tEnd Get" + Environment.NewLine +
+								"\t\t\tSet(ByVal value As " + producer.Note + ")" + Environment.NewLine + "\t\t\t\tMe.ChildNodes.Replace(value, " + method.Name + "." + producer.Text + "ContextID)" + Environment.NewLine + "\t\t\tEnd Set" + Environment.NewLine + "\t\tEnd Property" + Environment.NewLine + Environment.NewLine);
 						else
-							sb.Append("" + producer.Note + "" + producer.Text + "" + method.Name + "" + producer.Text + "" + producer.Note + "" + method.Name + "" + producer.Text + "");
+							sb.Append("\t\tpublic " + producer.Note + " " + producer.Text + " {" + Environment.NewLine + "\t\t\tget {" + Environment.NewLine + "\t\t\t\treturn this.GetChildNode(" + method.Name + "." + producer.Text + "ContextID) as " + producer.Note + ";" + Environment.NewLine + "\t\t\t}" + Environment.NewLine +
+								"\t\t\tset {" + Environment.NewLine + "\t\t\t\tthis.ChildNodes.Replace(value, " + method.Name + "." + producer.Text + "ContextID);" + Environment.NewLine + "\t\t\t}" + Environment.NewLine + "\t\t}" + Environment.NewLine + Environment.NewLine);
 						break;
 					}
 					case LanguageDefinition.DefinitionKind.Tertiary :
 					{
 						if (producer.Label != null)
-							sb.Append(ApplyLanguageReplacements(generateData, "" + LowerFirst(producer.Label) + ""));
+							sb.Append(ApplyLanguageReplacements(generateData, "\t\t/// <summary>" + Environment.NewLine + "\t\t/// Gets the " + LowerFirst(producer.Label) + "." + Environment.NewLine + "\t\t/// </summary>" + Environment.NewLine));
 
 						// Check for saving terminals in local variable references
 						string semanticNodeName = producer.Text;
 						if (semanticNodeName.EndsWith("*"))
 							semanticNodeName = semanticNodeName.Substring(0, semanticNodeName.Length - 1);
-						if (generateData.OutputLanguage == RecursiveDescentSemanticParserGeneratorOutputLanguage.VB)
-							sb.Append("" + producer.Text + "" + method.Name + "" + semanticNodeName + "");
+						if (isVB)
+							sb.Append("\t\tPublic ReadOnly Property " + semanticNodeName + "() As QuaneniaSoftware.SyntaxEditor.IAstNodeList" + Environment.NewLine + "\t\t\tGet" + Environment.NewLine + "\t\t\t\tReturn New QuaneniaSoftware.SyntaxEditor.AstNodeListWrapper(Me, " + method.Name + "." + semanticNodeName + "ContextID)" + Environment.NewLine + "\t\t\tEnd Get" + Environment.NewLine + "\t\tEnd Property" + Environment.NewLine + Environment.NewLine);
 						else
-							sb.Append("" + producer.Text + "" + method.Name + "" + semanticNodeName + "");
+							sb.Append("\t\tpublic QuaneniaSoftware.SyntaxEditor.IAstNodeList " + semanticNodeName + " {" + Environment.NewLine + "\t\t\tget {" + Environment.NewLine + "\t\t\t\treturn new QuaneniaSoftware.SyntaxEditor.AstNodeListWrapper(this, " + method.Name + "." + semanticNodeName + "ContextID);" + Environment.NewLine + "\t\t\t}" + Environment.NewLine + "\t\t}" + Environment.NewLine + Environment.NewLine);
 						break;
 					}
 					case LanguageDefinition.DefinitionKind.Primary :
 					{
 						if (producer.Label != null)
-							sb.Append(ApplyLanguageReplacements(generateData, "" + LowerFirst(producer.Label) + "" + producer.Label + ""));
-						if (generateData.OutputLanguage == RecursiveDescentSemanticParserGeneratorOutputLanguage.VB)
-							sb.Append("" + producer.Text + "" + producer.Note + "" + LowerFirst(producer.Text) + "" + LowerFirst(producer.Text) + "");
+							sb.Append(ApplyLanguageReplacements(generateData, "\t\t/// <summary>" + Environment.NewLine + "\t\t/// Gets or sets the " + LowerFirst(producer.Label) + "." + Environment.NewLine + "\t\t/// </summary>" + Environment.NewLine));
+						if (isVB)
+							sb.Append("\t\tPublic Property " + producer.Text + "() As " + producer.Note + Environment.NewLine + "\t\t\tGet" + Environment.NewLine + "\t\t\t\tReturn " + LowerFirst(producer.Text) + "Value" + Environment.NewLine + "\t\t\tEnd Get" + Environment.NewLine +
+								"\t\t\tSet(ByVal value As " + producer.Note + ")" + Environment.NewLine + "\t\t\t\t" + LowerFirst(producer.Text) + "Value = value" + Environment.NewLine + "\t\t\tEnd Set" + Environment.NewLine + "\t\tEnd Property" + Environment.NewLine + Environment.NewLine);
 						else
-							sb.Append("" + producer.Note + "" + producer.Text + "" + LowerFirst(producer.Text) + "" + LowerFirst(producer.Text) + "");
+							sb.Append("\t\tpublic " + producer.Note + " " + producer.Text + " {" + Environment.NewLine + "\t\t\tget {" + Environment.NewLine + "\t\t\t\treturn this." + LowerFirst(producer.Text) + ";" + Environment.NewLine + "\t\t\t}" + Environment.NewLine +
+								"\t\t\tset {" + Environment.NewLine + "\t\t\t\tthis." + LowerFirst(producer.Text) + " = value;" + Environment.NewLine + "\t\t\t}" + Environment.NewLine + "\t\t}" + Environment.NewLine + Environment.NewLine);
 						break;
 					}
 				}
@@ -200,10 +200,10 @@ namespace QuaneniaSoftware.SyntaxEditor.ParserGenerator
 				sb.Append(Environment.NewLine);
 			}
 
-			if (generateData.OutputLanguage == RecursiveDescentSemanticParserGeneratorOutputLanguage.VB)
-				sb.Append("");
+			if (isVB)
+				sb.Append("\tEnd Class" + Environment.NewLine);
 			else
-				sb.Append("");
+				sb.Append("\t}" + Environment.NewLine);
 		}
 	}
 }

@@ -10,9 +10,8 @@ namespace QuaneniaSoftware.SyntaxEditor.ParserGenerator
     {
         private string ApplyLanguageReplacements(ParserGrammar grammar, string text)
         {
-            int stringKey = 7;
             if (grammar.OutputLanguage == RecursiveDescentSemanticParserGeneratorOutputLanguage.VB)
-                return text.Replace(Module.DecodeString("", stringKey), Module.DecodeString("", stringKey));
+                return text.Replace("///", "'''");
             else
                 return text;
         }

@@ -15,7 +15,7 @@ internal class GrammarNode
 
     static GrammarNode()
     {
-        GrammarNode.RootNode = new GrammarNode(1, Module.DecodeString("", 13));
+        GrammarNode.RootNode = new GrammarNode(1, "<empty>");
     }
 
     internal GrammarNode(int kind, string name)

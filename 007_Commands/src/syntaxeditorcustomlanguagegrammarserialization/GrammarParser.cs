@@ -13,7 +13,6 @@ internal class GrammarParser
     private string GetContext()
     {
         int start = Math.Max(0, this.position - 5);
-        int messageId = 10;
         string result;
         if (this.IsAtEnd())
         {
@@ -23,7 +22,7 @@ internal class GrammarParser
             }
             else
             {
-                result = Module.DecodeString("", messageId);
+                result = "<end of rule>";
             }
         }
         else if (start + 30 >= this.source.Length)
@@ -46,7 +45,7 @@ internal class GrammarParser
     {
         this.ruleName = name;
         this.grammar = parserGrammar;
-        this.source = text.Replace(Module.DecodeString("", 7), string.Empty);
+        this.source = text.Replace("\r", string.Empty);
         MarkupNode expression = this.ParseExpression(0, false, '\0');
         return expression.Flatten();
     }
@@ -114,7 +113,7 @@ internal class GrammarParser
                 }
                 case '[':
                 {
-                    MarkupNode option = new MarkupNode(start, 7);
+                    MarkupNode option = new MarkupNode(start, 6);
                     option.children.Add(this.ParseExpression(this.position, false, ']'));
                     if (option.children.Count > 0)
                     {
@@ -139,7 +138,7 @@ internal class GrammarParser
                 }
                 case '{':
                 {
-                    MarkupNode repeat = new MarkupNode(start, 6);
+                    MarkupNode repeat = new MarkupNode(start, 7);
                     repeat.children.Add(this.ParseExpression(this.position, false, '}'));
                     if (repeat.children.Count > 0)
                     {
@@ -166,7 +165,7 @@ internal class GrammarParser
                 {
                     if (node.children.Count == 0)
                     {
-                        throw new InvalidGrammarException(this.ruleName, this.position, string.Format(Module.DecodeString("", 14), this.ruleName, this.GetContext()));
+                        throw new InvalidGrammarException(this.ruleName, this.position, string.Format("The rule '{0}' has an alternative without a preceding element near '{1}'.", this.ruleName, this.GetContext()));
                     }
                     MarkupNode last = (MarkupNode)node.children[node.children.Count - 1];
                     if (last.kind == 5)
@@ -192,12 +191,12 @@ internal class GrammarParser
                     }
                     if (ch != terminator)
                     {
-                        throw new InvalidGrammarException(this.ruleName, this.position, string.Format(Module.DecodeString("", 14), ch, this.ruleName, this.GetContext()));
+                        throw new InvalidGrammarException(this.ruleName, this.position, string.Format("Unexpected '{0}' in the rule '{1}' near '{2}'.", ch, this.ruleName, this.GetContext()));
                     }
                     finished = true;
                     break;
                 default:
-                    throw new InvalidGrammarException(this.ruleName, this.position, string.Format(Module.DecodeString("", 14), ch, this.ruleName, this.GetContext()));
+                    throw new InvalidGrammarException(this.ruleName, this.position, string.Format("Unexpected '{0}' in the rule '{1}' near '{2}'.", ch, this.ruleName, this.GetContext()));
             }
             if (finished)
             {
@@ -206,7 +205,7 @@ internal class GrammarParser
         }
         if (node.children.Count == 0)
         {
-            throw new InvalidGrammarException(this.ruleName, this.position, string.Format(Module.DecodeString("", 14), this.ruleName, this.GetContext()));
+            throw new InvalidGrammarException(this.ruleName, this.position, string.Format("The rule '{0}' has an empty expression near '{1}'.", this.ruleName, this.GetContext()));
         }
         if (node.kind == 4 && node.children.Count == 1)
         {
@@ -222,7 +221,6 @@ internal class GrammarParser
         string markupName = null;
         string markupValue = null;
         int start = this.position;
-        int messageId = 2;
         while (!this.IsAtEnd())
         {
             char ch = this.Read();
@@ -230,11 +228,11 @@ internal class GrammarParser
             {
                 if (name.Length == 0)
                 {
-                    throw new InvalidGrammarException(this.ruleName, this.position, string.Format(Module.DecodeString("", messageId), this.ruleName, this.GetContext()));
+                    throw new InvalidGrammarException(this.ruleName, this.position, string.Format("The rule '{0}' has a reference without a name near '{1}'.", this.ruleName, this.GetContext()));
                 }
                 if (!this.grammar.PendingValues.ContainsName(name))
                 {
-                    throw new InvalidGrammarException(this.ruleName, this.position, string.Format(Module.DecodeString("", messageId), name, this.ruleName));
+                    throw new InvalidGrammarException(this.ruleName, this.position, string.Format("The rule '{1}' references the unknown rule \"{0}\".", name, this.ruleName));
                 }
                 MarkupNode node = new MarkupNode(start, 3, this.grammar.PendingValues.FindByName(name));
                 node.text = markupText;
@@ -259,30 +257,29 @@ internal class GrammarParser
                 }
                 else
                 {
-                    throw new InvalidGrammarException(this.ruleName, this.position, string.Format(Module.DecodeString("", messageId), this.ruleName, this.GetContext()));
+                    throw new InvalidGrammarException(this.ruleName, this.position, string.Format("The rule '{0}' has an invalid markup in a reference near '{1}'.", this.ruleName, this.GetContext()));
                 }
             }
             else if (!char.IsWhiteSpace(ch))
             {
                 if (name.Length == 0 && char.IsDigit(ch))
                 {
-                    throw new InvalidGrammarException(this.ruleName, this.position, string.Format(Module.DecodeString("", messageId), ch, this.ruleName, this.GetContext()));
+                    throw new InvalidGrammarException(this.ruleName, this.position, string.Format("Invalid character '{0}' in a reference of the rule '{1}' near '{2}'.", ch, this.ruleName, this.GetContext()));
                 }
                 if (!char.IsLetterOrDigit(ch) && ch != '_')
                 {
-                    throw new InvalidGrammarException(this.ruleName, this.position, string.Format(Module.DecodeString("", messageId), ch, this.ruleName, this.GetContext()));
+                    throw new InvalidGrammarException(this.ruleName, this.position, string.Format("Invalid character '{0}' in a reference of the rule '{1}' near '{2}'.", ch, this.ruleName, this.GetContext()));
                 }
                 name += ch;
             }
         }
-        throw new InvalidGrammarException(this.ruleName, this.position, string.Format(Module.DecodeString("", messageId), this.ruleName, this.GetContext()));
+        throw new InvalidGrammarException(this.ruleName, this.position, string.Format("The rule '{0}' has an unterminated reference near '{1}'.", this.ruleName, this.GetContext()));
     }
 
     private MarkupNode ParseMarkup(bool inOption)
     {
         StringBuilder builder = new StringBuilder();
         int start = this.position;
-        int messageId = 18;
         char opening = this.Read();
         int kind;
         if (opening == '!')
@@ -309,7 +306,7 @@ internal class GrammarParser
         {
             if (this.IsAtEnd() || this.Read() != '-' || this.IsAtEnd() || this.Read() != '-')
             {
-                throw new InvalidGrammarException(this.ruleName, this.position, string.Format(Module.DecodeString("", messageId), this.ruleName, this.GetContext()));
+                throw new InvalidGrammarException(this.ruleName, this.position, string.Format("The rule '{0}' has an invalid comment near '{1}'.", this.ruleName, this.GetContext()));
             }
             int dashCount = 0;
             bool closed = false;
@@ -317,7 +314,7 @@ internal class GrammarParser
             {
                 if (this.IsAtEnd())
                 {
-                    throw new InvalidGrammarException(this.ruleName, this.position, string.Format(Module.DecodeString("", messageId), this.ruleName, this.GetContext()));
+                    throw new InvalidGrammarException(this.ruleName, this.position, string.Format("The rule '{0}' has an unterminated markup near '{1}'.", this.ruleName, this.GetContext()));
                 }
                 char ch = this.Read();
                 if (ch == '-')
@@ -342,7 +339,7 @@ internal class GrammarParser
             {
                 if (this.IsAtEnd())
                 {
-                    throw new InvalidGrammarException(this.ruleName, this.position, string.Format(Module.DecodeString("", messageId), this.ruleName, this.GetContext()));
+                    throw new InvalidGrammarException(this.ruleName, this.position, string.Format("The rule '{0}' has an unterminated markup near '{1}'.", this.ruleName, this.GetContext()));
                 }
                 char ch = this.Read();
                 if (ch == opening && !this.IsAtEnd() && this.Peek() == '>')
@@ -362,7 +359,6 @@ internal class GrammarParser
         string markupName = null;
         string markupValue = null;
         int start = this.position;
-        int messageId = 2;
         while (!this.IsAtEnd())
         {
             char ch = this.Read();
@@ -370,7 +366,7 @@ internal class GrammarParser
             {
                 if (name.Length == 0)
                 {
-                    throw new InvalidGrammarException(this.ruleName, this.position, string.Format(Module.DecodeString("", messageId), this.ruleName, this.GetContext()));
+                    throw new InvalidGrammarException(this.ruleName, this.position, string.Format("The rule '{0}' has a reference without a name near '{1}'.", this.ruleName, this.GetContext()));
                 }
                 this.grammar.GetSymbolIndex(name);
                 if (!this.grammar.FollowSets.ContainsName(name))
@@ -395,22 +391,22 @@ internal class GrammarParser
                 }
                 else
                 {
-                    throw new InvalidGrammarException(this.ruleName, this.position, string.Format(Module.DecodeString("", messageId), this.ruleName, this.GetContext()));
+                    throw new InvalidGrammarException(this.ruleName, this.position, string.Format("The rule '{0}' has an invalid markup in a reference near '{1}'.", this.ruleName, this.GetContext()));
                 }
             }
             else if (!char.IsWhiteSpace(ch))
             {
                 if (name.Length == 0 && char.IsDigit(ch))
                 {
-                    throw new InvalidGrammarException(this.ruleName, this.position, string.Format(Module.DecodeString("", messageId), ch, this.ruleName, this.GetContext()));
+                    throw new InvalidGrammarException(this.ruleName, this.position, string.Format("Invalid character '{0}' in a reference of the rule '{1}' near '{2}'.", ch, this.ruleName, this.GetContext()));
                 }
                 if (!char.IsLetterOrDigit(ch) && ch != '_')
                 {
-                    throw new InvalidGrammarException(this.ruleName, this.position, string.Format(Module.DecodeString("", messageId), ch, this.ruleName, this.GetContext()));
+                    throw new InvalidGrammarException(this.ruleName, this.position, string.Format("Invalid character '{0}' in a reference of the rule '{1}' near '{2}'.", ch, this.ruleName, this.GetContext()));
                 }
                 name += ch;
             }
         }
-        throw new InvalidGrammarException(this.ruleName, this.position, string.Format(Module.DecodeString("", messageId), this.ruleName, this.GetContext()));
+        throw new InvalidGrammarException(this.ruleName, this.position, string.Format("The rule '{0}' has an unterminated reference near '{1}'.", this.ruleName, this.GetContext()));
     }
 }

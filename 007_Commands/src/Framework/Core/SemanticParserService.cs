@@ -399,10 +399,10 @@ namespace QuaneniaSoftware.SyntaxEditor {
 
 				if (request != null) ProcessRequest(request);
 
-				lock(pendingRequests) hasPendingRequests = (pendingRequests.Count > 0);
-				if (!hasPendingRequests) {
+				lock(syncObject) {
+					lock(pendingRequests) hasPendingRequests = (pendingRequests.Count > 0);
 					// No request to process...
-					lock(syncObject) Monitor.Wait(syncObject);
+					if (!hasPendingRequests) Monitor.Wait(syncObject);
 				}
 			}
 		}

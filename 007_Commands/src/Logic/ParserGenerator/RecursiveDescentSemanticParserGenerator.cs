@@ -110,7 +110,7 @@ namespace QuaneniaSoftware.SyntaxEditor.ParserGenerator {
 									break;
 							}
 							if (memberElement.Attributes["Scope"] != null) member.Note = ((XmlAttribute)memberElement.Attributes["Scope"]).Value;
-							if (memberElement.Attributes[""] != null) member.Label = ((XmlAttribute)memberElement.Attributes[""]).Value;
+							if (memberElement.Attributes["Description"] != null) member.Label = ((XmlAttribute)memberElement.Attributes["Description"]).Value;
 							astNodeType.Items.Add(member);
 						}
 						XmlNodeList callNodes = nodeElement.SelectNodes("Code[@Call]");
@@ -186,7 +186,7 @@ namespace QuaneniaSoftware.SyntaxEditor.ParserGenerator {
 				// Get the inner text of Each Attribute
 				XmlNodeList attributeNodes = grammarItemElement.SelectNodes("Attribute");
 				foreach (XmlElement attributeElement in attributeNodes) {
-					switch (attributeElement.Name) {
+					switch (attributeElement.GetAttribute("Type")) {
 						case "BooleanAttribute":
 							grammarItem.Children.Add(new MarkupNode(-1, 22));
 							break;
@@ -236,221 +236,181 @@ namespace QuaneniaSoftware.SyntaxEditor.ParserGenerator {
 				}
 			}
 			
-			if (astNodeTypeSet.DefaultName != null) if (!output.ImportedNamespaces.Contains(astNodeTypeSet.DefaultName)) output.ImportedNamespaces.Add(astNodeTypeSet.DefaultName);
+			if ((astElement != null) && (astNodeTypeSet.IsSorted)) if (!output.ImportedNamespaces.Contains(astNodeTypeSet.DefaultName)) output.ImportedNamespaces.Add(astNodeTypeSet.DefaultName);
 			
 			output.SemanticParserNamespace = semanticNamespace;
 
 			StringBuilder sb = new StringBuilder();
-			sb.Append(ApplyLanguageReplacements(grammar, "QuaneniaSoftware.SyntaxEditor" + Environment.NewLine));
-			sb.Append(ApplyLanguageReplacements(grammar, "" + grammarName + " Syntax Language Token IDs Class." + Environment.NewLine));
-			sb.Append(ApplyLanguageReplacements(grammar, "Token IDs Class" + Environment.NewLine));
-			if (useVB) sb.Append("" + grammar.GrammarName + Environment.NewLine);
-			else			sb.Append("" + grammar.GrammarName + "" + Environment.NewLine);
+			sb.Append(ApplyLanguageReplacements(grammar, "\t/// <summary>" + Environment.NewLine));
+			sb.Append(ApplyLanguageReplacements(grammar, "\t/// " + grammarName + " Syntax Language Token IDs Class." + Environment.NewLine));
+			sb.Append(ApplyLanguageReplacements(grammar, "\t/// </summary>" + Environment.NewLine));
+			if (useVB) sb.Append("\tPublic Class " + grammar.GrammarName + Environment.NewLine);
+			else			sb.Append("\tpublic class " + grammar.GrammarName + " {" + Environment.NewLine);
 			sb.Append(Environment.NewLine);
-			sb.Append(ApplyLanguageReplacements(grammar, "" + Environment.NewLine));
-			sb.Append(ApplyLanguageReplacements(grammar, "" + Environment.NewLine));
-			sb.Append(ApplyLanguageReplacements(grammar, "" + Environment.NewLine));
-			sb.Append(ApplyLanguageReplacements(grammar, "" + Environment.NewLine));
-			if (useVB) {
-				sb.Append("" + Environment.NewLine);
-				sb.Append("" + grammar.GrammarName + "" + Environment.NewLine);
-				sb.Append("" + Environment.NewLine);
-				sb.Append("" + Environment.NewLine);
-				sb.Append("" + Environment.NewLine);
-				sb.Append("" + Environment.NewLine);
-				sb.Append("" + Environment.NewLine);
-				sb.Append("" + Environment.NewLine);
-				sb.Append("" + Environment.NewLine);
-				sb.Append("" + Environment.NewLine);
-			} else {
-				sb.Append("" + Environment.NewLine);
-				sb.Append("" + grammar.GrammarName + "" + Environment.NewLine);
-				sb.Append("" + Environment.NewLine);
-				sb.Append("" + Environment.NewLine);
-				sb.Append("" + Environment.NewLine);
-				sb.Append("" + Environment.NewLine);
-				sb.Append("" + Environment.NewLine);
-				sb.Append("" + Environment.NewLine);
-			}
+			sb.Append(ApplyLanguageReplacements(grammar, "\t\t/// <summary>" + Environment.NewLine));
+			sb.Append(ApplyLanguageReplacements(grammar, "\t\t/// Returns the name of the constant that holds the specified ID." + Environment.NewLine));
+			sb.Append(ApplyLanguageReplacements(grammar, "\t\t/// </summary>" + Environment.NewLine));
+			sb.Append(ApplyLanguageReplacements(grammar, "\t\t/// <param name=\"id\">The ID.</param>" + Environment.NewLine));
+			AppendGetKeyMethod(sb, grammar.GrammarName, useVB);
 			sb.Append(Environment.NewLine);
 
 			for (int i = 0; i < grammar.Symbols.Count; i++) {
-				sb.Append(ApplyLanguageReplacements(grammar, "" + Environment.NewLine));
-				sb.Append(ApplyLanguageReplacements(grammar, "" + grammar.Symbols[i] + "" + Environment.NewLine));
-				sb.Append(ApplyLanguageReplacements(grammar, "" + Environment.NewLine));
+				sb.Append(ApplyLanguageReplacements(grammar, "\t\t/// <summary>" + Environment.NewLine));
+				sb.Append(ApplyLanguageReplacements(grammar, "\t\t/// Token ID for <c>" + grammar.Symbols[i] + "</c>." + Environment.NewLine));
+				sb.Append(ApplyLanguageReplacements(grammar, "\t\t/// </summary>" + Environment.NewLine));
 				if (useVB) {
-					sb.Append("" + grammar.Symbols[i] + "" + i + Environment.NewLine);
+					sb.Append("\t\tPublic Const " + grammar.Symbols[i] + " As Integer = " + i + Environment.NewLine);
 				} else {
-					sb.Append("" + grammar.Symbols[i] + "" + i + "" + Environment.NewLine);
+					sb.Append("\t\tpublic const int " + grammar.Symbols[i] + " = " + i + ";" + Environment.NewLine);
 				}
 				sb.Append(Environment.NewLine);
 			}
 
-			if (useVB) sb.Append("" + Environment.NewLine); else	sb.Append("" + Environment.NewLine);
+			if (useVB) sb.Append("\tEnd Class" + Environment.NewLine); else	sb.Append("\t}" + Environment.NewLine);
 			output.TokenIDClassCode = sb.ToString();
 
 			// Lexical States
 			sb = new StringBuilder();
-			sb.Append(ApplyLanguageReplacements(grammar, "QuaneniaSoftware.SyntaxEditor" + Environment.NewLine));
-			sb.Append(ApplyLanguageReplacements(grammar, "" + grammarName + " Syntax Language Channel/Lexical State IDs Class." + Environment.NewLine));
-			sb.Append(ApplyLanguageReplacements(grammar, "Channel/Lexical State IDs Class" + Environment.NewLine));
-			if (useVB) sb.Append("" + grammar.OutputNamespace + Environment.NewLine);
-			else			sb.Append("" + grammar.OutputNamespace + "" + Environment.NewLine);
+			sb.Append(ApplyLanguageReplacements(grammar, "\t/// <summary>" + Environment.NewLine));
+			sb.Append(ApplyLanguageReplacements(grammar, "\t/// " + grammarName + " Syntax Language Channel/Lexical State IDs Class." + Environment.NewLine));
+			sb.Append(ApplyLanguageReplacements(grammar, "\t/// </summary>" + Environment.NewLine));
+			if (useVB) sb.Append("\tPublic Class " + grammar.OutputNamespace + Environment.NewLine);
+			else			sb.Append("\tpublic class " + grammar.OutputNamespace + " {" + Environment.NewLine);
 			sb.Append(Environment.NewLine);
-			sb.Append(ApplyLanguageReplacements(grammar, "" + Environment.NewLine));
-			sb.Append(ApplyLanguageReplacements(grammar, "" + Environment.NewLine));
-			sb.Append(ApplyLanguageReplacements(grammar, "" + Environment.NewLine));
-			sb.Append(ApplyLanguageReplacements(grammar, "" + Environment.NewLine));
-			if (useVB) {
-				sb.Append("" + Environment.NewLine);
-				sb.Append("" + grammar.OutputNamespace + "" + Environment.NewLine);
-				sb.Append("" + Environment.NewLine);
-				sb.Append("" + Environment.NewLine);
-				sb.Append("" + Environment.NewLine);
-				sb.Append("" + Environment.NewLine);
-				sb.Append("" + Environment.NewLine);
-				sb.Append("" + Environment.NewLine);
-				sb.Append("" + Environment.NewLine);
-				sb.Append("" + Environment.NewLine);
-			} else {
-				sb.Append("" + Environment.NewLine);
-				sb.Append("" + grammar.OutputNamespace + "" + Environment.NewLine);
-				sb.Append("" + Environment.NewLine);
-				sb.Append("" + Environment.NewLine);
-				sb.Append("" + Environment.NewLine);
-				sb.Append("" + Environment.NewLine);
-				sb.Append("" + Environment.NewLine);
-				sb.Append("" + Environment.NewLine);
-			}
+			sb.Append(ApplyLanguageReplacements(grammar, "\t\t/// <summary>" + Environment.NewLine));
+			sb.Append(ApplyLanguageReplacements(grammar, "\t\t/// Returns the name of the constant that holds the specified ID." + Environment.NewLine));
+			sb.Append(ApplyLanguageReplacements(grammar, "\t\t/// </summary>" + Environment.NewLine));
+			sb.Append(ApplyLanguageReplacements(grammar, "\t\t/// <param name=\"id\">The ID.</param>" + Environment.NewLine));
+			AppendGetKeyMethod(sb, grammar.OutputNamespace, useVB);
 			sb.Append(Environment.NewLine);
 			for (int i = 0; i < grammar.NonTerminals.Count; i++) {
-				sb.Append(ApplyLanguageReplacements(grammar, "" + Environment.NewLine));
-				sb.Append(ApplyLanguageReplacements(grammar, "" + grammar.NonTerminals[i] + "" + Environment.NewLine));
-				sb.Append(ApplyLanguageReplacements(grammar, "" + Environment.NewLine));
+				sb.Append(ApplyLanguageReplacements(grammar, "\t\t/// <summary>" + Environment.NewLine));
+				sb.Append(ApplyLanguageReplacements(grammar, "\t\t/// Lexical state ID for <c>" + grammar.NonTerminals[i] + "</c>." + Environment.NewLine));
+				sb.Append(ApplyLanguageReplacements(grammar, "\t\t/// </summary>" + Environment.NewLine));
 				if (useVB) {
-					sb.Append("" + grammar.NonTerminals[i] + "" + i + Environment.NewLine);
+					sb.Append("\t\tPublic Const " + grammar.NonTerminals[i] + " As Integer = " + i + Environment.NewLine);
 				} else {
-					sb.Append("" + grammar.NonTerminals[i] + "" + i + "" + Environment.NewLine);
+					sb.Append("\t\tpublic const int " + grammar.NonTerminals[i] + " = " + i + ";" + Environment.NewLine);
 				}
 				sb.Append(Environment.NewLine);
 			}
 
-			if (useVB) sb.Append("" + Environment.NewLine); else	sb.Append("" + Environment.NewLine);
+			if (useVB) sb.Append("\tEnd Class" + Environment.NewLine); else	sb.Append("\t}" + Environment.NewLine);
 			output.LexicalStateIDClassCode = sb.ToString();
 
 			sb = new StringBuilder();
-			sb.Append(ApplyLanguageReplacements(grammar, "QuaneniaSoftware.SyntaxEditor" + Environment.NewLine));
-			sb.Append(ApplyLanguageReplacements(grammar, "" + grammarName + " Semantic Parser." + Environment.NewLine));
-			sb.Append(ApplyLanguageReplacements(grammar, "Semantic Parser" + Environment.NewLine));
+			sb.Append(ApplyLanguageReplacements(grammar, "\t/// <summary>" + Environment.NewLine));
+			sb.Append(ApplyLanguageReplacements(grammar, "\t/// " + grammarName + " Semantic Parser." + Environment.NewLine));
+			sb.Append(ApplyLanguageReplacements(grammar, "\t/// </summary>" + Environment.NewLine));
 			if (useVB) {
-				sb.Append("" + semanticClassName + Environment.NewLine + "" + Environment.NewLine + Environment.NewLine);
+				sb.Append("\tPublic Class " + semanticClassName + Environment.NewLine + "\t\tInherits QuaneniaSoftware.SyntaxEditor.ParserGenerator.RecursiveDescentSemanticParser" + Environment.NewLine + Environment.NewLine);
 			} else {
-				sb.Append("" + semanticClassName + "" + Environment.NewLine + Environment.NewLine);
+				sb.Append("\tpublic class " + semanticClassName + " : QuaneniaSoftware.SyntaxEditor.ParserGenerator.RecursiveDescentSemanticParser {" + Environment.NewLine + Environment.NewLine);
 			}
-			if (astGrammarElement != null) sb.Append("" + ExpandTokens(grammar, astGrammarElement.InnerText.Trim()) + Environment.NewLine + Environment.NewLine);
-			sb.Append(ApplyLanguageReplacements(grammar, "" + Environment.NewLine));
-			sb.Append(ApplyLanguageReplacements(grammar, "lexicalState" + Environment.NewLine));
-			sb.Append(ApplyLanguageReplacements(grammar, "" + Environment.NewLine));
+			if (astGrammarElement != null) sb.Append("\t\t" + ExpandTokens(grammar, astGrammarElement.InnerText.Trim()) + Environment.NewLine + Environment.NewLine);
+			sb.Append(ApplyLanguageReplacements(grammar, "\t\t/// <summary>" + Environment.NewLine));
+			sb.Append(ApplyLanguageReplacements(grammar, "\t\t/// Parses the text with the start rule, from the lexical parser's current token and lexicalState." + Environment.NewLine));
+			sb.Append(ApplyLanguageReplacements(grammar, "\t\t/// </summary>" + Environment.NewLine));
 			if (useVB) {
-				sb.Append("" + Environment.NewLine);
-				sb.Append("" + startRule + "" + Environment.NewLine);
-				sb.Append("" + Environment.NewLine + Environment.NewLine);
+				sb.Append("\t\tPublic Sub Parse()" + Environment.NewLine);
+				sb.Append("\t\t\tMe.Match" + startRule + "()" + Environment.NewLine);
+				sb.Append("\t\tEnd Sub" + Environment.NewLine + Environment.NewLine);
 			} else			{
-				sb.Append("" + Environment.NewLine);
-				sb.Append("" + startRule + "" + Environment.NewLine);
-				sb.Append("" + Environment.NewLine + Environment.NewLine);
+				sb.Append("\t\tpublic void Parse() {" + Environment.NewLine);
+				sb.Append("\t\t\tthis.Match" + startRule + "();" + Environment.NewLine);
+				sb.Append("\t\t}" + Environment.NewLine + Environment.NewLine);
 			}
 			foreach(GrammarNode grammarItem in grammar.PendingValues) {
-				sb.Append(ApplyLanguageReplacements(grammar, "" + Environment.NewLine));
-				sb.Append(ApplyLanguageReplacements(grammar, "" + grammarItem.Name + "" + Environment.NewLine));
-				sb.Append(ApplyLanguageReplacements(grammar, "" + Environment.NewLine));
-				sb.Append(ApplyLanguageReplacements(grammar, "" + grammarItem.Name + "" + Environment.NewLine));
+				sb.Append(ApplyLanguageReplacements(grammar, "\t\t/// <summary>" + Environment.NewLine));
+				sb.Append(ApplyLanguageReplacements(grammar, "\t\t/// Matches a <c>" + grammarItem.Name + "</c> non-terminal." + Environment.NewLine));
+				sb.Append(ApplyLanguageReplacements(grammar, "\t\t/// </summary>" + Environment.NewLine));
+				sb.Append(ApplyLanguageReplacements(grammar, "\t\t/// <returns><c>true</c> if the <c>" + grammarItem.Name + "</c> was matched successfully; otherwise, <c>false</c>.</returns>" + Environment.NewLine));
 
 				// Get minimum first set
 				NodeCollection localGrammarItemSet = SelectProductions(grammar, grammarItem.Flags);
 
 				if (localGrammarItemSet.Count + grammarItem.Children.Count > 0) {
-					sb.Append(ApplyLanguageReplacements(grammar, "" + Environment.NewLine));
+					sb.Append(ApplyLanguageReplacements(grammar, "\t\t/// <remarks>" + Environment.NewLine));
 
 					// Output grammar item code
 					if (localGrammarItemSet.Count > 0) {
-						sb.Append(ApplyLanguageReplacements(grammar, ""));
+						sb.Append(ApplyLanguageReplacements(grammar, "\t\t/// The non-terminal can start with: "));
 						for (int i = 0; i < localGrammarItemSet.Count; i++) {
-							if (i > 0) sb.Append("");
-							sb.Append("" + ((GrammarNode)localGrammarItemSet[i]).Name + "");
+							if (i > 0) sb.Append(", ");
+							sb.Append("<c>" + ((GrammarNode)localGrammarItemSet[i]).Name + "</c>");
 						}
-						sb.Append("" + Environment.NewLine);
+						sb.Append("." + Environment.NewLine);
 					}
 				
 					// Output token code
 					foreach (MarkupNode t in grammarItem.Children) {
-						sb.Append(ApplyLanguageReplacements(grammar, "" + t.text + "" + Environment.NewLine));
+						sb.Append(ApplyLanguageReplacements(grammar, "\t\t/// The non-terminal can also start where <c>" + t.text + "</c>." + Environment.NewLine));
 					}
-					sb.Append(ApplyLanguageReplacements(grammar, "" + Environment.NewLine));
+					sb.Append(ApplyLanguageReplacements(grammar, "\t\t/// </remarks>" + Environment.NewLine));
 				}
-				else sb.Append(ApplyLanguageReplacements(grammar, "" + Environment.NewLine));
+				else sb.Append(ApplyLanguageReplacements(grammar, "\t\t/// <remarks>The non-terminal has an empty first set.</remarks>" + Environment.NewLine));
 
 				int indent = 3;
 				if (useVB) {
-					sb.Append("" + grammarItem.Name + "" + (grammarItem.Text != null ? grammarItem.Text : string.Empty) + "" + Environment.NewLine);
+					sb.Append("\t\tProtected Overridable Function Match" + grammarItem.Name + "(" + (grammarItem.Text != null ? grammarItem.Text : string.Empty) + ") As Boolean" + Environment.NewLine);
 					AppendNode(sb, ref indent, grammar, grammarItem, grammarItem.Parent, new Stack());
-					sb.Append("" + Environment.NewLine);
-					sb.Append("" + Environment.NewLine + Environment.NewLine);
+					sb.Append("\t\t\tReturn True" + Environment.NewLine);
+					sb.Append("\t\tEnd Function" + Environment.NewLine + Environment.NewLine);
 				} else {
-					sb.Append("" + grammarItem.Name + "" + (grammarItem.Text != null ? grammarItem.Text : string.Empty) + "" + Environment.NewLine);
+					sb.Append("\t\tprotected virtual bool Match" + grammarItem.Name + "(" + (grammarItem.Text != null ? grammarItem.Text : string.Empty) + ") {" + Environment.NewLine);
 					AppendNode(sb, ref indent, grammar, grammarItem, grammarItem.Parent, new Stack());
-					sb.Append("" + Environment.NewLine);
-					sb.Append("" + Environment.NewLine + Environment.NewLine);
+					sb.Append("\t\t\treturn true;" + Environment.NewLine);
+					sb.Append("\t\t}" + Environment.NewLine + Environment.NewLine);
 				}
 			}
-			sb.Append(ApplyLanguageReplacements(grammar, "" + Environment.NewLine));
-			sb.Append(ApplyLanguageReplacements(grammar, "" + Environment.NewLine));
-			sb.Append(ApplyLanguageReplacements(grammar, "" + Environment.NewLine));
-			sb.Append(ApplyLanguageReplacements(grammar, "" + Environment.NewLine));
+			sb.Append(ApplyLanguageReplacements(grammar, "\t\t/// <summary>" + Environment.NewLine));
+			sb.Append(ApplyLanguageReplacements(grammar, "\t\t/// Gets the multi-match sets array." + Environment.NewLine));
+			sb.Append(ApplyLanguageReplacements(grammar, "\t\t/// </summary>" + Environment.NewLine));
+			sb.Append(ApplyLanguageReplacements(grammar, "\t\t/// <value>The multi-match sets array.</value>" + Environment.NewLine));
 			if (useVB) {
-				sb.Append("" + Environment.NewLine);
-				sb.Append("" + Environment.NewLine);
-				sb.Append("" + Environment.NewLine);
-				sb.Append("" + Environment.NewLine);
-				sb.Append("" + Environment.NewLine + Environment.NewLine);
-				sb.Append("" + Environment.NewLine);
-				sb.Append("" + Environment.NewLine);
-				sb.Append("");
+				sb.Append("\t\tProtected Overrides ReadOnly Property MultiMatchSets() As Boolean(,)" + Environment.NewLine);
+				sb.Append("\t\t\tGet" + Environment.NewLine);
+				sb.Append("\t\t\t\tReturn multiMatchSets" + Environment.NewLine);
+				sb.Append("\t\t\tEnd Get" + Environment.NewLine);
+				sb.Append("\t\tEnd Property" + Environment.NewLine + Environment.NewLine);
+				sb.Append("\t\t''' <summary>" + Environment.NewLine);
+				sb.Append("\t\t''' The multi-match sets: a row for each set, a column for each token ID." + Environment.NewLine);
+				sb.Append("\t\t''' </summary>" + Environment.NewLine + "\t\tPrivate Shared multiMatchSets As Boolean(,) = ");
 			} else {
-				sb.Append("" + Environment.NewLine);
-				sb.Append("" + Environment.NewLine);
-				sb.Append("" + Environment.NewLine);
-				sb.Append("" + Environment.NewLine);
-				sb.Append("" + Environment.NewLine + Environment.NewLine);
-				sb.Append("" + Environment.NewLine);
-				sb.Append("" + Environment.NewLine);
-				sb.Append("");
+				sb.Append("\t\tprotected override bool[,] MultiMatchSets {" + Environment.NewLine);
+				sb.Append("\t\t\tget {" + Environment.NewLine);
+				sb.Append("\t\t\t\treturn multiMatchSets;" + Environment.NewLine);
+				sb.Append("\t\t\t}" + Environment.NewLine);
+				sb.Append("\t\t}" + Environment.NewLine + Environment.NewLine);
+				sb.Append("\t\t/// <summary>" + Environment.NewLine);
+				sb.Append("\t\t/// The multi-match sets: a row for each set, a column for each token ID." + Environment.NewLine);
+				sb.Append("\t\t/// </summary>" + Environment.NewLine + "\t\tprivate static bool[,] multiMatchSets = ");
 			}
 
 			if (grammar.BitSets.Count > 0) {
-				sb.Append("" + (useVB ? "" : string.Empty) + Environment.NewLine);
+				sb.Append((useVB ? "New Boolean(,) {" : "{") + (useVB ? " _" : string.Empty) + Environment.NewLine);
 				for (int i = 0; i < grammar.BitSets.Count; i++) {
 					BitArray b = (BitArray)grammar.BitSets[i];
 					BitArray f = new BitArray(grammar.Symbols.Count);
 					for (int j = 1; j < b.Count; j++) if (b[j]) f[grammar.Symbols.IndexOf(((GrammarNode)grammar.FollowSets[j]).Name)] = true;
 					if (!useVB) {
-						sb.Append("BlockSubrules[" + i + "] Encodes (");
-						for (int j = 1; j < b.Count; j++) if (b[j]) sb.Append(((GrammarNode)grammar.FollowSets[j]).Name + "");
+						sb.Append("\t\t\t// Set " + i + ":");
+						for (int j = 1; j < b.Count; j++) if (b[j]) sb.Append(" " + ((GrammarNode)grammar.FollowSets[j]).Name);
 						sb.Append(Environment.NewLine);
 					}
-					sb.Append("");
+					sb.Append("\t\t\t{");
 					for (int j = 0; j < f.Count; j++) {
-						if (j > 0) sb.Append("");
+						if (j > 0) sb.Append(", ");
 						sb.Append((f[j] == true ? "true" : "false"));
 					}
-					sb.Append("" + (i < grammar.BitSets.Count - 1 ? "," : string.Empty) + (useVB ? "_" : string.Empty) + Environment.NewLine);
+					sb.Append("}" + (i < grammar.BitSets.Count - 1 ? "," : string.Empty) + (useVB ? " _" : string.Empty) + Environment.NewLine);
 				}
-				sb.Append("" + (useVB ? string.Empty : "") + Environment.NewLine + Environment.NewLine);
+				sb.Append("\t\t}" + (useVB ? string.Empty : ";") + Environment.NewLine + Environment.NewLine);
 			}
-			else if (useVB) sb.Append("		' No Block Subrules are used in this language." + Environment.NewLine + Environment.NewLine); 
-			else sb.Append("		// No Block Subrules are used in this language." + Environment.NewLine + Environment.NewLine); 
+			else if (useVB) sb.Append("Nothing" + Environment.NewLine + "		' No Block Subrules are used in this language." + Environment.NewLine + Environment.NewLine); 
+			else sb.Append("null;" + Environment.NewLine + "		// No Block Subrules are used in this language." + Environment.NewLine + Environment.NewLine); 
 		
-			if (useVB) sb.Append("End Namespace" + Environment.NewLine); else sb.Append("}" + Environment.NewLine);
+			if (useVB) sb.Append("\tEnd Class" + Environment.NewLine); else sb.Append("\t}" + Environment.NewLine);
 			output.SemanticParserCode = sb.ToString();
 			
 			//
@@ -489,6 +449,28 @@ namespace QuaneniaSoftware.SyntaxEditor.ParserGenerator {
 			}
 
 			return output;
+		}
+
+		/// <summary>
+		/// Appends the method of an ID class that returns the name of the constant holding an ID.
+		/// </summary>
+		/// <param name="sb">The <see cref="StringBuilder"/> to append to.</param>
+		/// <param name="className">The name of the ID class.</param>
+		/// <param name="useVB">Whether VB code is generated.</param>
+		private void AppendGetKeyMethod(StringBuilder sb, string className, bool useVB) {
+			if (useVB) {
+				sb.Append("\t\tPublic Shared Function GetKey(ByVal id As Integer) As String" + Environment.NewLine);
+				sb.Append("\t\t\tFor Each field As System.Reflection.FieldInfo In GetType(" + className + ").GetFields()" + Environment.NewLine);
+				sb.Append("\t\t\t\tIf (field.IsLiteral) AndAlso (id.Equals(field.GetValue(Nothing))) Then" + Environment.NewLine);
+				sb.Append("\t\t\t\t\tReturn field.Name" + Environment.NewLine + "\t\t\t\tEnd If" + Environment.NewLine + "\t\t\tNext" + Environment.NewLine);
+				sb.Append("\t\t\tReturn Nothing" + Environment.NewLine + "\t\tEnd Function" + Environment.NewLine + Environment.NewLine);
+			} else {
+				sb.Append("\t\tpublic static string GetKey(int id) {" + Environment.NewLine);
+				sb.Append("\t\t\tforeach (System.Reflection.FieldInfo field in typeof(" + className + ").GetFields()) {" + Environment.NewLine);
+				sb.Append("\t\t\t\tif ((field.IsLiteral) && (id.Equals(field.GetValue(null))))" + Environment.NewLine);
+				sb.Append("\t\t\t\t\treturn field.Name;" + Environment.NewLine + "\t\t\t}" + Environment.NewLine);
+				sb.Append("\t\t\treturn null;" + Environment.NewLine + "\t\t}" + Environment.NewLine);
+			}
 		}
 		
 	}

@@ -140,14 +140,14 @@ namespace QuaneniaSoftware.SyntaxEditor.ParserGenerator {
 			// Output the imported namespaces and the semantic parser namespace
 			if (this.OutputLanguage == RecursiveDescentSemanticParserGeneratorOutputLanguage.VB) {
 				foreach (string importsLine in this.importedNamespaces) {
-					output.Append("			" + importsLine + Environment.NewLine);
+					output.Append("Imports " + importsLine + Environment.NewLine);
 				}
 				output.Append(Environment.NewLine);
 				output.Append("Namespace " + this.semanticParserNamespace + Environment.NewLine);
 			}
 			else {
 				foreach (string usingLine in this.importedNamespaces) {
-					output.Append("			" + usingLine + Environment.NewLine);
+					output.Append("using " + usingLine + ";" + Environment.NewLine);
 				}
 				output.Append(Environment.NewLine);
 				output.Append("namespace " + this.semanticParserNamespace + " {" + Environment.NewLine);
@@ -167,16 +167,16 @@ namespace QuaneniaSoftware.SyntaxEditor.ParserGenerator {
 			output.Append(this.semanticParserCode);
 			output.Append("			" + Environment.NewLine);
 			output.Append(Environment.NewLine);
-			output.Append("			" + Environment.NewLine);
+			output.Append((this.OutputLanguage == RecursiveDescentSemanticParserGeneratorOutputLanguage.VB ? "End Namespace" : "}") + Environment.NewLine);
 			output.Append(Environment.NewLine);
 
 			// Append the AST code
 			if (this.astCodes.Count > 0) {
 				output.Append(Environment.NewLine + "			" + Environment.NewLine);
 				if (this.OutputLanguage == RecursiveDescentSemanticParserGeneratorOutputLanguage.VB)
-					output.Append("	Namespace " + this.astNamespace + Environment.NewLine + Environment.NewLine);
+					output.Append("Namespace " + this.astNamespace + Environment.NewLine + Environment.NewLine);
 				else
-					output.Append("	namespace " + this.astNamespace + " {" + Environment.NewLine + Environment.NewLine);
+					output.Append("namespace " + this.astNamespace + " {" + Environment.NewLine + Environment.NewLine);
 				if (this.astNodeTypeCode != null)
 					output.Append(this.astNodeTypeCode + Environment.NewLine);
 
@@ -194,11 +194,9 @@ namespace QuaneniaSoftware.SyntaxEditor.ParserGenerator {
 
 				// Write the ending code
 				if (this.OutputLanguage == RecursiveDescentSemanticParserGeneratorOutputLanguage.VB) {
-					output.Append("			" + Environment.NewLine);
-					output.Append("			" + Environment.NewLine);
+					output.Append("End Namespace" + Environment.NewLine);
 				}
 				else {
-					output.Append("		}" + Environment.NewLine);
 					output.Append("}" + Environment.NewLine);
 				}
 				output.Append(Environment.NewLine);

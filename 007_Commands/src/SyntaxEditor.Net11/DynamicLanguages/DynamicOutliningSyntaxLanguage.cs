@@ -91,6 +91,8 @@ namespace QuaneniaSoftware.SyntaxEditor.Addons.Dynamic
 
             TokenCollection tokens = document.Tokens;
             Int32 tokenIndex = tokens.IndexOf(startOffset);
+            if (tokenIndex == -1)
+                return base.PerformAutomaticOutlining(document, parseTextRange);
             IToken token = tokens[tokenIndex];
             TokenStream tokenStream = document.GetTokenStream(tokenIndex);
 

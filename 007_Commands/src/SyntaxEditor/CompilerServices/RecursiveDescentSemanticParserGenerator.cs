@@ -8,19 +8,19 @@ namespace QuaneniaSoftware.SyntaxEditor.ParserGenerator
         private void AppendProductionCode(StringBuilder builder, ParserGrammar grammar, DefinitionList definitions)
         {
             LanguageDefinition definition;
-            string prefix;
             int indentLevel;
-            string[] parts;
+            bool isVB = (grammar.OutputLanguage == RecursiveDescentSemanticParserGeneratorOutputLanguage.VB);
             definition = definitions.FindByName(null);
-            prefix = string.Empty;
-            builder.Append(ApplyLanguageReplacements(grammar, "        public RecursiveDescentParsingModelResult("));
-            if (grammar.OutputLanguage == RecursiveDescentSemanticParserGeneratorOutputLanguage.VB)
+            builder.Append(ApplyLanguageReplacements(grammar, "\t/// <summary>" + Environment.NewLine + "\t/// Provides the base class of the AST nodes." + Environment.NewLine + "\t/// </summary>" + Environment.NewLine));
+            if (isVB)
             {
-                builder.Append("        Public Sub New(");
+                builder.Append("\tPublic MustInherit Class AstNode" + Environment.NewLine + "\t\tInherits QuaneniaSoftware.SyntaxEditor.AstNodeBase" + Environment.NewLine + Environment.NewLine);
+                builder.Append("\t\tPrivate contextIDValue As Integer" + Environment.NewLine + Environment.NewLine);
             }
             else
             {
-                builder.Append(" node, ParserBaseState state) : base(null, state) {" + prefix + " result = (");
+                builder.Append("\tpublic abstract class AstNode : QuaneniaSoftware.SyntaxEditor.AstNodeBase {" + Environment.NewLine + Environment.NewLine);
+                builder.Append("\t\tprivate int contextID;" + Environment.NewLine + Environment.NewLine);
             }
             if (definition != null && definition.FileExtension != null)
             {
@@ -28,14 +28,23 @@ namespace QuaneniaSoftware.SyntaxEditor.ParserGenerator
                 builder.Append(FormatIndentedText(grammar, ref indentLevel, ExpandTokens(grammar, definition.FileExtension)));
                 builder.Append(Environment.NewLine);
             }
-            builder.Append(ApplyLanguageReplacements(grammar, "node == null ? null : node"));
-            if (grammar.OutputLanguage == RecursiveDescentSemanticParserGeneratorOutputLanguage.VB)
+            builder.Append(ApplyLanguageReplacements(grammar, "\t\t/// <summary>" + Environment.NewLine + "\t\t/// Initializes a new instance of the <c>AstNode</c> class." + Environment.NewLine + "\t\t/// </summary>" + Environment.NewLine));
+            if (isVB)
             {
-                builder.Append("          If (node Is Nothing) Then");
+                builder.Append("\t\tProtected Sub New()" + Environment.NewLine + "\t\tEnd Sub" + Environment.NewLine + Environment.NewLine);
             }
             else
             {
-                builder.Append("==");
+                builder.Append("\t\tprotected AstNode() {" + Environment.NewLine + "\t\t}" + Environment.NewLine + Environment.NewLine);
+            }
+            builder.Append(ApplyLanguageReplacements(grammar, "\t\t/// <summary>" + Environment.NewLine + "\t\t/// Initializes a new instance of the <c>AstNode</c> class with its text range." + Environment.NewLine + "\t\t/// </summary>" + Environment.NewLine + "\t\t/// <param name=\"textRange\">The text range of the node.</param>" + Environment.NewLine));
+            if (isVB)
+            {
+                builder.Append("\t\tProtected Sub New(ByVal textRange As QuaneniaSoftware.SyntaxEditor.TextRange)" + Environment.NewLine + "\t\t\tMyBase.New(textRange)" + Environment.NewLine + "\t\tEnd Sub" + Environment.NewLine + Environment.NewLine);
+            }
+            else
+            {
+                builder.Append("\t\tprotected AstNode(QuaneniaSoftware.SyntaxEditor.TextRange textRange) : base(textRange) {" + Environment.NewLine + "\t\t}" + Environment.NewLine + Environment.NewLine);
             }
             if (definition != null && definition.DisplayName != null)
             {
@@ -43,88 +52,50 @@ namespace QuaneniaSoftware.SyntaxEditor.ParserGenerator
                 builder.Append(FormatIndentedText(grammar, ref indentLevel, ExpandTokens(grammar, definition.DisplayName)));
                 builder.Append(Environment.NewLine);
             }
-            builder.Append(ApplyLanguageReplacements(grammar, "null ? null : node as "));
-            if (grammar.OutputLanguage == RecursiveDescentSemanticParserGeneratorOutputLanguage.VB)
+            builder.Append(ApplyLanguageReplacements(grammar, "\t\t/// <summary>" + Environment.NewLine + "\t\t/// Gets or sets the context ID that identifies the node within its parent." + Environment.NewLine + "\t\t/// </summary>" + Environment.NewLine));
+            if (isVB)
             {
-                builder.Append("            Nothing");
+                builder.Append("\t\tPublic Overrides Property ContextID() As Integer" + Environment.NewLine + "\t\t\tGet" + Environment.NewLine + "\t\t\t\tReturn contextIDValue" + Environment.NewLine + "\t\t\tEnd Get" + Environment.NewLine);
+                builder.Append("\t\t\tSet(ByVal value As Integer)" + Environment.NewLine + "\t\t\t\tcontextIDValue = value" + Environment.NewLine + "\t\t\tEnd Set" + Environment.NewLine + "\t\tEnd Property" + Environment.NewLine + Environment.NewLine);
             }
             else
             {
-                builder.Append("> null : null");
-            }
-            builder.Append(ApplyLanguageReplacements(grammar, "null : null"));
-            if (grammar.OutputLanguage == RecursiveDescentSemanticParserGeneratorOutputLanguage.VB)
-            {
-                builder.Append("          Else");
-            }
-            else
-            {
-                builder.Append("(object)");
+                builder.Append("\t\tpublic override int ContextID {" + Environment.NewLine + "\t\t\tget {" + Environment.NewLine + "\t\t\t\treturn this.contextID;" + Environment.NewLine + "\t\t\t}" + Environment.NewLine);
+                builder.Append("\t\t\tset {" + Environment.NewLine + "\t\t\t\tthis.contextID = value;" + Environment.NewLine + "\t\t\t}" + Environment.NewLine + "\t\t}" + Environment.NewLine + Environment.NewLine);
             }
             if (definitions.IsDirty)
             {
-                builder.Append(ApplyLanguageReplacements(grammar, " : "));
-                if (grammar.OutputLanguage == RecursiveDescentSemanticParserGeneratorOutputLanguage.VB)
+                builder.Append(ApplyLanguageReplacements(grammar, "\t\t/// <summary>" + Environment.NewLine + "\t\t/// Accepts a visitor, which is told of the node before and after its child nodes." + Environment.NewLine + "\t\t/// </summary>" + Environment.NewLine + "\t\t/// <param name=\"visitor\">The visitor.</param>" + Environment.NewLine));
+                if (isVB)
                 {
-                    builder.Append("                    : ");
+                    builder.Append("\t\tPublic MustOverride Sub Accept(ByVal visitor As AstVisitor)" + Environment.NewLine + Environment.NewLine);
                 }
                 else
                 {
-                    builder.Append("(state.ParserData)");
+                    builder.Append("\t\tpublic abstract void Accept(AstVisitor visitor);" + Environment.NewLine + Environment.NewLine);
                 }
-                builder.Append(ApplyLanguageReplacements(grammar, "))"));
-                if (grammar.OutputLanguage == RecursiveDescentSemanticParserGeneratorOutputLanguage.VB)
+                builder.Append(ApplyLanguageReplacements(grammar, "\t\t/// <summary>" + Environment.NewLine + "\t\t/// Has each child node accept a visitor." + Environment.NewLine + "\t\t/// </summary>" + Environment.NewLine + "\t\t/// <param name=\"visitor\">The visitor.</param>" + Environment.NewLine));
+                if (isVB)
                 {
-                    builder.Append("              , new Type () {GetType(ParserData)}");
+                    builder.Append("\t\tProtected Sub AcceptChildren(ByVal visitor As AstVisitor)" + Environment.NewLine + "\t\t\tFor Each childNode As QuaneniaSoftware.SyntaxEditor.IAstNode In Me.ChildNodes" + Environment.NewLine);
+                    builder.Append("\t\t\t\tIf TypeOf childNode Is AstNode Then CType(childNode, AstNode).Accept(visitor)" + Environment.NewLine + "\t\t\tNext" + Environment.NewLine + "\t\tEnd Sub" + Environment.NewLine + Environment.NewLine);
                 }
                 else
                 {
-                    builder.Append("(Object)");
+                    builder.Append("\t\tprotected void AcceptChildren(AstVisitor visitor) {" + Environment.NewLine + "\t\t\tforeach (QuaneniaSoftware.SyntaxEditor.IAstNode childNode in this.ChildNodes) {" + Environment.NewLine);
+                    builder.Append("\t\t\t\tif (childNode is AstNode)" + Environment.NewLine + "\t\t\t\t\t((AstNode)childNode).Accept(visitor);" + Environment.NewLine + "\t\t\t}" + Environment.NewLine + "\t\t}" + Environment.NewLine + Environment.NewLine);
                 }
-                builder.Append(ApplyLanguageReplacements(grammar, "node "));
-                if (grammar.OutputLanguage == RecursiveDescentSemanticParserGeneratorOutputLanguage.VB)
-                {
-                    builder.Append("          )");
-                }
-                else
-                {
-                    builder.Append("            );");
-                }
-                builder.Append(ApplyLanguageReplacements(grammar, "        }"));
-                if (grammar.OutputLanguage == RecursiveDescentSemanticParserGeneratorOutputLanguage.VB)
-                {
-                    builder.Append("          End Sub");
-                }
-                else
-                {
-                    builder.Append(")");
-                }
-            }
-            builder.Append(ApplyLanguageReplacements(grammar, "            ) as "));
-            if (grammar.OutputLanguage == RecursiveDescentSemanticParserGeneratorOutputLanguage.VB)
-            {
-                builder.Append("          End Function");
-            }
-            else
-            {
-                builder.Append("        }");
             }
             if (definitions.Tag != null)
             {
-                parts = new string[5];
-                parts[0] = "        public RecursiveDescentParsingModelResult(";
-                parts[1] = definitions.Tag;
-                parts[2] = " node, ParserBaseState state, ";
-                parts[3] = definitions.Tag;
-                parts[4] = " result) : base(null, state) {";
-                builder.Append(ApplyLanguageReplacements(grammar, string.Concat(parts)));
-                if (grammar.OutputLanguage == RecursiveDescentSemanticParserGeneratorOutputLanguage.VB)
+                builder.Append(ApplyLanguageReplacements(grammar, "\t\t/// <summary>" + Environment.NewLine + "\t\t/// Gets the type of the node." + Environment.NewLine + "\t\t/// </summary>" + Environment.NewLine));
+                if (isVB)
                 {
-                    builder.Append("      Dim result As " + definitions.Tag + " = (");
+                    builder.Append("\t\tPublic MustOverride ReadOnly Property NodeType() As " + definitions.Tag + Environment.NewLine + Environment.NewLine);
                 }
                 else
                 {
-                    builder.Append("            this.Result = result != null ? result : new " + definitions.Tag + "(state.ParserData);");
+                    builder.Append("\t\tpublic abstract " + definitions.Tag + " NodeType {" + Environment.NewLine + "\t\t\tget;" + Environment.NewLine + "\t\t}" + Environment.NewLine + Environment.NewLine);
                 }
             }
             if (definition != null && definition.Description != null)
@@ -133,13 +104,13 @@ namespace QuaneniaSoftware.SyntaxEditor.ParserGenerator
                 builder.Append(FormatIndentedText(grammar, ref indentLevel, ExpandTokens(grammar, definition.Description)));
                 builder.Append(Environment.NewLine);
             }
-            if (grammar.OutputLanguage == RecursiveDescentSemanticParserGeneratorOutputLanguage.VB)
+            if (isVB)
             {
-                builder.Append("          End Sub");
+                builder.Append("\tEnd Class" + Environment.NewLine);
             }
             else
             {
-                builder.Append("        }");
+                builder.Append("\t}" + Environment.NewLine);
             }
         }
     }

@@ -50,16 +50,16 @@ namespace QuaneniaSoftware.SyntaxEditor.ParserGenerator
 
 						// Add a prefix if this is not the first case
 						if (index++ > 0)
-							stringBuilder.Append(isVB ? "\tCase\t" : "\tcase\t");
+							stringBuilder.Append(isVB ? "Else" : "} else ");
 
-						stringBuilder.Append(isVB ? "Case\t" : "case\t");
+						stringBuilder.Append(isVB ? "If " : "if ");
 
 						// Write the statement
 						contextStack.Push(FormatElement(statement, false));
 						stringBuilder.Append(GenerateRuleBody(template, currentStatement, rule, caseValues, contextStack, null));
 						contextStack.Pop();
 
-						stringBuilder.Append((isVB ? ":" : ":") + Environment.NewLine);
+						stringBuilder.Append((isVB ? " Then" : " {") + Environment.NewLine);
 
 						// This nests a level
 						indentationLevel++;
@@ -71,23 +71,22 @@ namespace QuaneniaSoftware.SyntaxEditor.ParserGenerator
 						contextStack.Pop();
 						indentationLevel--;
 						
-						// 'break' on every case
-						if (!isVB)
-							stringBuilder.Append(new string('\t', indentationLevel) + "\t\tbreak;" + Environment.NewLine);
 					}
 
 					// Default
-					stringBuilder.Append(new string('\t', indentationLevel) + (isVB ? @"Case Else" : @"default:") + Environment.NewLine);
+					stringBuilder.Append(new string('\t', indentationLevel) + (isVB ? @"Else" : @"} else {") + Environment.NewLine);
 
 					// Statements
-					stringBuilder.Append(new string('\t', indentationLevel + 1) + (isVB ? @"(Not Specified)" : @"/* (not specified) */") + Environment.NewLine);
+					stringBuilder.Append(new string('\t', indentationLevel + 1) + (isVB ? @"Me.ReportSyntaxError(""Unexpected token."")" : @"this.ReportSyntaxError(""Unexpected token."");") + Environment.NewLine);
+					stringBuilder.Append(new string('\t', indentationLevel + 1) + (isVB ? @"Return False" : @"return false;") + Environment.NewLine);
 					
 					// Close the switch
 					if (isVB)
 					{
-						stringBuilder.Append(new string('\t', indentationLevel) + "End Select" + Environment.NewLine);
+						stringBuilder.Append(new string('\t', indentationLevel) + "End If" + Environment.NewLine);
 						return;
 					}
+					stringBuilder.Append(new string('\t', indentationLevel) + "}" + Environment.NewLine);
 					break;
 				}
 
@@ -111,11 +110,11 @@ namespace QuaneniaSoftware.SyntaxEditor.ParserGenerator
 					break;
 
 				case 6:
-					stringBuilder.Append(new string('\t', indentationLevel) + (isVB ? "If\t" : "if\t"));
+					stringBuilder.Append(new string('\t', indentationLevel) + (isVB ? "If " : "if "));
 					
 					// Write the code
 					if (statement.text != null)
-						stringBuilder.Append(this.ExpandTokens(template, statement.text));
+						stringBuilder.Append("(" + this.ExpandTokens(template, statement.text) + ")");
 					else
 						stringBuilder.Append(GenerateRuleBody(template, statement, null, null, null, null));
 
@@ -136,11 +135,11 @@ namespace QuaneniaSoftware.SyntaxEditor.ParserGenerator
 					return;
 
 				case 7:
-					stringBuilder.Append(new string('\t', indentationLevel) + (isVB ? "Do While\t" : "while\t"));
+					stringBuilder.Append(new string('\t', indentationLevel) + (isVB ? "Do While " : "while "));
 
 					// Write the code
 					if (statement.text != null)
-						stringBuilder.Append(this.ExpandTokens(template, statement.text));
+						stringBuilder.Append("(" + this.ExpandTokens(template, statement.text) + ")");
 					else
 						stringBuilder.Append(GenerateRuleBody(template, statement, null, null, null, null));
 
@@ -168,55 +167,55 @@ namespace QuaneniaSoftware.SyntaxEditor.ParserGenerator
 				case 3:
 				{
 					bool hasSuccessCode = (statement.name == null || statement.name.Length > 0);
-					bool hasFailureCode = (statement.elseText != null && statement.elseText.Length > 0);
+					bool hasFailureCode = (statement.value != null && statement.value.Length > 0);
 
 					// -----------------------------------
 					// Write code that performs the semantic check
 					// -----------------------------------
 					stringBuilder.Append(new string('\t', indentationLevel));
-					if (hasSuccessCode)
-						stringBuilder.Append(isVB ? "If\t" : "if\t");
-					else if (hasFailureCode)
-						stringBuilder.Append(isVB ? "If Not\t" : "if (!\t");
+					if ((hasSuccessCode) && (statement.name != null))
+						stringBuilder.Append(isVB ? "If " : "if (");
+					else if ((hasSuccessCode) || (hasFailureCode))
+						stringBuilder.Append(isVB ? "If Not " : "if (!");
 
 					if (statement.kind == 3)
-						stringBuilder.Append(String.Format((isVB ? "Parser." : "this.Parser.") + "Peek_{0}({1})", statement.attributes.Name, (statement.text != null ? ExpandTokens(template, statement.text) : string.Empty)));
+						stringBuilder.Append(String.Format((isVB ? "Me." : "this.") + "Match{0}({1})", statement.attributes.Name, (statement.text != null ? ExpandTokens(template, statement.text) : string.Empty)));
 					else
-						stringBuilder.Append(String.Format((isVB ? "Parser." : "this.Parser.") + "Peek_{0}_{1}()", template.GrammarName, statement.attributes.Name));
+						stringBuilder.Append(String.Format((isVB ? "Me." : "this.") + "Match({0}.{1})", template.GrammarName, statement.attributes.Name));
 
-					if (hasSuccessCode)
+					if ((hasSuccessCode) && ((statement.name != null) || (!hasFailureCode)))
 					{
 						if (statement.name == null)
 						{
-							stringBuilder.Append((isVB ? " Then" : " {") + Environment.NewLine);
-							stringBuilder.Append(new string('\t', indentationLevel + 1) + (isVB ? "' (matched)" : "// (matched)") + Environment.NewLine);
-							if (isVB && !hasFailureCode)
+							// A required element that is missing ends the rule
+							stringBuilder.Append((isVB ? " Then" : ")") + Environment.NewLine);
+							stringBuilder.Append(new string('\t', indentationLevel + 1) + (isVB ? "Return False" : "return false;") + Environment.NewLine);
+							if (isVB)
 								stringBuilder.Append(new string('\t', indentationLevel) + "End If" + Environment.NewLine);
+							return;
 						}
 						else
 						{
-							stringBuilder.Append((isVB ? " Then" : " {") + Environment.NewLine);
+							stringBuilder.Append((isVB ? " Then" : ") {") + Environment.NewLine);
 							indentationLevel++;
 							stringBuilder.Append(FormatIndentedText(template, ref indentationLevel, ExpandTokens(template, statement.name)));
 							indentationLevel--;
-							if (!isVB)
-								stringBuilder.Append(new string('\t', indentationLevel) + "}" + Environment.NewLine);
-							else if (!hasFailureCode)
-								stringBuilder.Append(new string('\t', indentationLevel) + "End If" + Environment.NewLine);
+							if (!hasFailureCode)
+								stringBuilder.Append(new string('\t', indentationLevel) + (isVB ? "End If" : "}") + Environment.NewLine);
 						}
 					}
 
 					if (hasFailureCode)
 					{
 						// Add else
-						if (hasSuccessCode)
+						if ((hasSuccessCode) && (statement.name != null))
 							stringBuilder.Append(new string('\t', indentationLevel) + (isVB ? "Else" : "} else {") + Environment.NewLine);
 						else
 							stringBuilder.Append((isVB ? " Then" : ") {") + Environment.NewLine);
 
 						// Nest a level
 						indentationLevel++;
-						stringBuilder.Append(FormatIndentedText(template, ref indentationLevel, ExpandTokens(template, statement.elseText)));
+						stringBuilder.Append(FormatIndentedText(template, ref indentationLevel, ExpandTokens(template, statement.value)));
 						indentationLevel--;
 
 						// Close the block

@@ -14,54 +14,54 @@ namespace QuaneniaSoftware.SyntaxEditor {
 		None = 0x0,
 
 		/// <summary>
+		/// The line is at the top level: outside any node, or on the boundary of a node whose parent is the root.
+		/// </summary>
+		TopLevel = 0x1,
+
+		/// <summary>
 		/// An expanded outlining node starts on the line.
 		/// </summary>
-		ExpandedNodeStart = 0x1,
+		ExpandedNodeStart = 0x2,
 
 		/// <summary>
 		/// A collapsed outlining node starts on the line.
 		/// </summary>
-		CollapsedNodeStart = 0x2,
+		CollapsedNodeStart = 0x4,
 
 		/// <summary>
 		/// An outlining node ends on the line.
 		/// </summary>
-		NodeEnd = 0x4,
+		NodeEnd = 0x8,
 
 		/// <summary>
-		/// The node on the line is a top-level node.
+		/// The line is in the outermost node (the same flag as <see cref="TopLevel"/>, which entering a nested node clears).
 		/// </summary>
-		TopLevel = 0x8,
+		Outermost = TopLevel,
 
 		/// <summary>
-		/// The line is in the outermost node.
+		/// The flags a line starts with (the same as <see cref="TopLevel"/>).
 		/// </summary>
-		Outermost = 0x10,
+		a = TopLevel,
 
 		/// <summary>
-		/// The line is inside an outlining node.
+		/// The same as <see cref="TopLevel"/>.
 		/// </summary>
-		a = 0x20,
+		b = TopLevel,
 
 		/// <summary>
-		/// A nested outlining node starts on the line.
+		/// The same as <see cref="NodeEnd"/>.
 		/// </summary>
-		b = 0x40,
+		c = NodeEnd,
 
 		/// <summary>
-		/// A nested outlining node ends on the line.
+		/// The same as <see cref="ExpandedNodeStart"/>.
 		/// </summary>
-		c = 0x80,
+		d = ExpandedNodeStart,
 
 		/// <summary>
-		/// The line is inside a collapsed outlining node.
+		/// The same as <see cref="CollapsedNodeStart"/>.
 		/// </summary>
-		d = 0x100,
-
-		/// <summary>
-		/// The line ends the document.
-		/// </summary>
-		e = 0x200
+		e = CollapsedNodeStart
 
 	}
 

@@ -1024,6 +1024,13 @@ namespace QuaneniaSoftware.SyntaxEditor {
 			if (selectionMarginBounds.Contains(point)) {
 				if (this.GetOutliningStateAt(position.Line, e.X) != DisplayLineOutliningState.None) {
 					OutliningNode node = syntaxEditor.Document.Outlining.RootNode.FindNodeRecursive(this.PositionToOffset(new EditPosition(position.Line, 0)));
+					for (int offset = displayLines[position.Line].StartOffset; offset <= displayLines[position.Line].EndOffset; offset++) {
+						OutliningNode startNode = syntaxEditor.Document.Outlining.RootNode.FindNodeRecursive(offset);
+						if ((startNode != null) && (startNode.StartOffset == offset)) {
+							node = startNode;
+							break;
+						}
+					}
 					if ((node != null) && (!node.IsRoot)) {
 						node.Expanded = !node.Expanded;
 						return;

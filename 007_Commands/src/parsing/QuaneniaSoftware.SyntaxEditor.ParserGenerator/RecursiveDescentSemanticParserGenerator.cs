@@ -5,12 +5,12 @@ namespace QuaneniaSoftware.SyntaxEditor.ParserGenerator {
 		// Methods
 
 		private void AppendProductions(StringBuilder builder, ParserGrammar grammar, DefinitionList definitions) {
-			builder.Append(ApplyLanguageReplacements(grammar, "\r\n"));
+			builder.Append(ApplyLanguageReplacements(grammar, "\t/// <summary>\r\n\t/// Specifies the type of an AST node.\r\n\t/// </summary>\r\n"));
 
 			if (grammar.OutputLanguage != RecursiveDescentSemanticParserGeneratorOutputLanguage.VB)
-				builder.Append("#region " + definitions.Tag + "\r\n");
+				builder.Append("\tpublic enum " + definitions.Tag + " {\r\n");
 			else
-				builder.Append("" + definitions.Tag + "\r\n");
+				builder.Append("\tPublic Enum " + definitions.Tag + "\r\n");
 
 			foreach (LanguageDefinition definition in definitions) {
 				if (definition.Name == null)
@@ -18,17 +18,17 @@ namespace QuaneniaSoftware.SyntaxEditor.ParserGenerator {
 				if (definition.IsEnabled)
 					continue;
 
-				builder.Append(ApplyLanguageReplacements(grammar, "\r\n" + definition.Category + "\r\n"));
+				builder.Append(ApplyLanguageReplacements(grammar, "\t\t/// <summary>\r\n\t\t/// A <c>" + definition.Name + "</c> node" + (definition.Category != null ? ": " + LowerFirst(definition.Category) : string.Empty) + ".\r\n\t\t/// </summary>\r\n"));
 				if (grammar.OutputLanguage != RecursiveDescentSemanticParserGeneratorOutputLanguage.VB)
-					builder.Append("using " + definition.Name + ";\r\n");
+					builder.Append("\t\t" + definition.Name + ",\r\n");
 				else
-					builder.Append("Imports " + definition.Name + "\r\n");
+					builder.Append("\t\t" + definition.Name + "\r\n");
 			}
 
 			if (grammar.OutputLanguage != RecursiveDescentSemanticParserGeneratorOutputLanguage.VB)
-				builder.Append("#endregion Using Directives\r\n");
+				builder.Append("\t}\r\n");
 			else
-				builder.Append("");
+				builder.Append("\tEnd Enum\r\n");
 		}
 	}
 }

@@ -1,5 +1,6 @@
 using System;
 using System.ComponentModel;
+using System.Reflection;
 using QuaneniaSoftware.Properties;
 using QuaneniaSoftware.SyntaxEditor.Addons.PlainText;
 
@@ -10,7 +11,7 @@ namespace QuaneniaSoftware.SyntaxEditor
 	/// Represents a syntax definition with merged lexical and semantic parsers.
 	/// </summary>
 	/// <seealso cref="SyntaxLanguage"/>
-	public abstract class MergableSyntaxLanguage : SyntaxLanguage
+	public abstract class MergableSyntaxLanguage : SyntaxLanguage, ISemanticParserServiceProcessor
 	{
 
 		byte				lexicalParserLineLookAhead = 0;
@@ -115,6 +116,29 @@ namespace QuaneniaSoftware.SyntaxEditor
 			return parser.ParseRange(document, parseTextRange, this.LexicalParserLineLookBehind, this.LexicalParserLineLookAhead, parseTarget);
 		}
 		
+		/// <summary>
+		/// Performs semantic parsing of scheduled work.
+		/// </summary>
+		/// <param name="document">The <see cref="Document"/> to parse.</param>
+		/// <param name="parseTextRange">The <see cref="TextRange"/> in the document to parse.</param>
+		/// <param name="flags">The <see cref="SemanticParseFlags"/> to be used.</param>
+		/// <remarks>A language that overrides <see cref="PerformSemanticParse(MergableLexicalParserManager)"/> has its document queued in the <see cref="SemanticParserService"/>, which sets the result as the document's semantic parse data.</remarks>
+		public override void PerformSemanticParse(Document document, TextRange parseTextRange, SemanticParseFlags flags)
+		{
+			MethodInfo method = this.GetType().GetMethod("PerformSemanticParse", BindingFlags.Instance | BindingFlags.NonPublic, null, new Type[] { typeof(MergableLexicalParserManager) }, null);
+			if (method.DeclaringType != typeof(MergableSyntaxLanguage))
+				SemanticParserService.Parse(new SemanticParserServiceRequest(SemanticParserServiceRequest.MediumPriority, document, parseTextRange, flags, this, document));
+		}
+
+		/// <summary>
+		/// Performs the semantic parse of a request on the text it has captured.
+		/// </summary>
+		/// <param name="request">The <see cref="SemanticParserServiceRequest"/> to process.</param>
+		void ISemanticParserServiceProcessor.Process(SemanticParserServiceRequest request)
+		{
+			request.SemanticParseData = this.PerformSemanticParse(new MergableLexicalParserManager(this, request.TextBufferReader)) as ISemanticParseData;
+		}
+
 		/// <summary>
 		/// Performs semantic parsing of scheduled work.
 		/// </summary>

@@ -725,7 +725,8 @@ namespace QuaneniaSoftware.SyntaxEditor{
 			if (outliningExists)
 				doc.Outlining.FindNodeAndPath(lineStartOffset, out currentNode, out currentNodeParseData);
 
-			token = tokenStream.Read();
+			if (doc.Tokens.Count > 0)
+				token = tokenStream.Read();
 			int offset = lineStartOffset;
 
 			// Loop through all characters

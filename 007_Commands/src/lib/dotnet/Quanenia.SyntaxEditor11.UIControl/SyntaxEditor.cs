@@ -375,6 +375,10 @@ namespace QuaneniaSoftware.SyntaxEditor
 		}
 		private void HandleDefaultRefreshRequested(object sender, EventArgs e)
 		{
+			if (primaryDisplayLines != null)
+				primaryDisplayLines.ToggleDocumentLines();
+			if (secondaryDisplayLines != null)
+				secondaryDisplayLines.ToggleDocumentLines();
 			this.ApplyUpdateFlags(ChangeInfo.Margins);
 		}
 		private void HandleOutliningNodeExpandedChanged(object sender, OutliningNodeEventArgs e)

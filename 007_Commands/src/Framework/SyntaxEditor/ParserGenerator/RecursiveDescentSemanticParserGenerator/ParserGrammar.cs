@@ -29,11 +29,9 @@ internal class ParserGrammar {
     }
 
     internal int GetSymbolIndex(string symbol) {
-        int key = 13;
         int index = this.Symbols.IndexOf(symbol);
         if (index != NotFound) return index;
-        throw new QuaneniaSoftware.SyntaxEditor.ParserGenerator.InvalidGrammarException(string.Format(Module.DecodeString(
-            "=>\u001b:Z;'/y#\u001b=a:?97%\u001f>5`>\"99a7;-$&y(8(/",
-            key), symbol));
+        throw new QuaneniaSoftware.SyntaxEditor.ParserGenerator.InvalidGrammarException(string.Format(
+            "The token '{0}' is not defined in the tokens enumeration.", symbol));
     }
 }

@@ -39,13 +39,13 @@ namespace QuaneniaSoftware.SyntaxEditor.ParserGenerator
 
 				if (grammar.OutputLanguage == RecursiveDescentSemanticParserGeneratorOutputLanguage.VB)
 				{
-					if (line.StartsWith(Module.DecodeString("", 3)) || line.StartsWith(Module.DecodeString("", 3)))
+					if (line.StartsWith("End ") || line.StartsWith("Next"))
 					{
 						// Pop out 1
 						indentLevel = Math.Max(0, indentLevel - 1);
 					}
 				}
-				else if (line.EndsWith("}"))
+				else if (line.StartsWith("}"))
 				{
 					// Pop out 1
 					indentLevel = Math.Max(0, indentLevel - 1);
@@ -69,29 +69,29 @@ namespace QuaneniaSoftware.SyntaxEditor.ParserGenerator
 					{
 						indentLevel++;
 					}
-					else if (line.EndsWith(")") || line == Module.DecodeString("", 3))
+					else if (line.EndsWith(")") || line == "else")
 					{
 						indentLevel++;
 						controlFlowPending = true;
 					}
 				}
-				else if (line == Module.DecodeString("", 3) || line == Module.DecodeString("", 3) || line == Module.DecodeString("", 3) ||
-					line.StartsWith(Module.DecodeString("", 3)) || line.EndsWith(Module.DecodeString("", 3)) || line.StartsWith(Module.DecodeString("", 3)))
+				else if (line == "Else" || line == "Do" || line == "Try" ||
+					line.StartsWith("For ") || line.EndsWith(" Then") || line.StartsWith("While "))
 				{
 					indentLevel++;
 				}
 				else
 				{
-					int index = line.IndexOf(Module.DecodeString("", 3));
+					int index = line.IndexOf("Sub ");
 					if (index == -1)
-						index = line.IndexOf(Module.DecodeString("", 3));
+						index = line.IndexOf("Function ");
 					if (index == -1)
-						index = line.IndexOf(Module.DecodeString("", 3));
+						index = line.IndexOf("Property ");
 
 					// Ignore pushing in on get/set methods
 					if (index != -1 &&
 						string.Compare(line.Substring(0, index).Trim(), "get", true) != 0 &&
-						string.Compare(line.Substring(0, index).Trim(), Module.DecodeString("", 3), true) != 0)
+						string.Compare(line.Substring(0, index).Trim(), "set", true) != 0)
 					{
 						indentLevel++;
 					}
@@ -327,11 +327,11 @@ namespace QuaneniaSoftware.SyntaxEditor.ParserGenerator
 		private string GenerateRuleBody(ParserGrammar grammar, MarkupNode node, GrammarNode curState, Hashtable capturedOutput, Stack switchStack, string replaceableOutput)
 		{
 			if (node.kind == 13)
-				return node.text;
+				return "(" + node.text + ")";
 
 			bool isVB = grammar.OutputLanguage == RecursiveDescentSemanticParserGeneratorOutputLanguage.VB;
 			if (replaceableOutput == null)
-				replaceableOutput = (isVB ? "#" : "/*#*/") + "Replaceable";
+				replaceableOutput = (isVB ? "Me." : "this.") + "LookAheadToken";
 
 			// Calculate the first set of the node
 			BitArray faa = this.ComputeFirstSet(grammar, null, node, curState);
@@ -387,15 +387,15 @@ namespace QuaneniaSoftware.SyntaxEditor.ParserGenerator
 			if (trueValues > 3)
 			{
 				int setIndex = grammar.AddBitSet(faa);
-				sb.Append((isVB ? Module.DecodeString("", 4) : Module.DecodeString("", 4)) + Module.DecodeString("", 4) + setIndex + Module.DecodeString("", 4) + replaceableOutput + Module.DecodeString("", 4));
+				sb.Append((isVB ? "(Me." : "(this.") + "IsInMultiMatchSet(" + setIndex + ", " + replaceableOutput + ")");
 
 				if (exclusiveSet != null)
 				{
 					foreach (MarkupNode item in exclusiveSet)
-						sb.Append((isVB ? Module.DecodeString("", 4) : Module.DecodeString("", 4)) + Module.DecodeString("", 4) + item.text + Module.DecodeString("", 4));
+						sb.Append((isVB ? " Or " : " || ") + "(" + item.text + ")");
 				}
 
-				return sb.ToString();
+				return sb.Append(")").ToString();
 			}
 
 			if (exclusiveSet != null)
@@ -408,7 +408,7 @@ namespace QuaneniaSoftware.SyntaxEditor.ParserGenerator
 					string stateName = ((GrammarNode)states[i]).Name;
 					if (i > 0)
 						sb.Append((isVB ? " Or " : " || "));
-					sb.Append(Module.DecodeString("", 4) + (isVB ? Module.DecodeString("", 4) : Module.DecodeString("", 4)) + Module.DecodeString("", 4) + replaceableOutput + Module.DecodeString("", 4) + grammar.GrammarName + Module.DecodeString("", 4) + stateName + Module.DecodeString("", 4));
+					sb.Append(string.Empty + (isVB ? "Me." : "this.") + "TokenIs(" + replaceableOutput + ", " + grammar.GrammarName + "." + stateName + ")");
 				}
 
 				if (exclusiveSet != null)
@@ -416,17 +416,17 @@ namespace QuaneniaSoftware.SyntaxEditor.ParserGenerator
 					for (int i = 0; i < exclusiveSet.Count; i++)
 					{
 						MarkupNode item = (MarkupNode)exclusiveSet[i];
-						sb.Append((states.Count + i > 0 ? (isVB ? " Or " : " || ") : string.Empty) + Module.DecodeString("", 4) + item.text + Module.DecodeString("", 4));
+						sb.Append((states.Count + i > 0 ? (isVB ? " Or " : " || ") : string.Empty) + "(" + item.text + ")");
 					}
 				}
 			}
 			else if (states.Count > 0)
 			{
 				string stateName = ((GrammarNode)states[0]).Name;
-				sb.Append((isVB ? Module.DecodeString("", 4) : Module.DecodeString("", 4)) + Module.DecodeString("", 4) + replaceableOutput + Module.DecodeString("", 4) + grammar.GrammarName + Module.DecodeString("", 4) + stateName + Module.DecodeString("", 4));
+				sb.Append((isVB ? "Me." : "this.") + "TokenIs(" + replaceableOutput + ", " + grammar.GrammarName + "." + stateName + ")");
 			}
 
-			return sb.ToString();
+			return "(" + sb.ToString() + ")";
 		}
 
 		/// <summary>
@@ -455,22 +455,22 @@ namespace QuaneniaSoftware.SyntaxEditor.ParserGenerator
 			{
 				case 4:
 				case 5:
-					text = (node.kind == 5 ? Module.DecodeString("", 18) : Module.DecodeString("", 18)) + Module.DecodeString("", 18) + node.children.Count + Module.DecodeString("", 18) +
-						(node.children.Count > 0 ? Module.DecodeString("", 18) + FormatElement((MarkupNode)node.children[0], true) + Module.DecodeString("", 18) : string.Empty);
+					text = (node.kind == 5 ? "Alternation" : "Sequence") + " with " + node.children.Count + " items" +
+						(node.children.Count > 0 ? ", starting with " + FormatElement((MarkupNode)node.children[0], true) + string.Empty : string.Empty);
 					break;
 				case 8:
 				case 14:
-					text = node.text.Replace(Module.DecodeString("", 18), string.Empty).Replace(Module.DecodeString("", 18), string.Empty).Trim();
-					text = (node.kind == 14 ? Module.DecodeString("", 18) : Module.DecodeString("", 18)) + Module.DecodeString("", 18) + text.Substring(0, Math.Min(30, text.Length)).Trim() + Module.DecodeString("", 18);
+					text = node.text.Replace("\r", string.Empty).Replace("\n", string.Empty).Trim();
+					text = (node.kind == 14 ? "Comment" : "Code") + " '" + text.Substring(0, Math.Min(30, text.Length)).Trim() + "'";
 					break;
 				case 2:
-					text = Module.DecodeString("", 18) + node.attributes.Name + Module.DecodeString("", 18);
+					text = "Token '" + node.attributes.Name + "'";
 					break;
 				case 3:
-					text = Module.DecodeString("", 18) + node.attributes.Name + Module.DecodeString("", 18);
+					text = "Rule \"" + node.attributes.Name + "\"";
 					break;
 				default:
-					text = Module.DecodeString("", 18);
+					text = "Unknown element";
 					break;
 			}
 
