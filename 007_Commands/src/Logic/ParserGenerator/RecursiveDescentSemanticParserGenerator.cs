@@ -148,7 +148,7 @@ namespace QuaneniaSoftware.SyntaxEditor.ParserGenerator {
 
 				string grammarItemName = ((XmlAttribute)grammarItemElement.Attributes["Type"]).Value;
 				if (grammar.PendingValues.ContainsName(grammarItemName)) {
-					throw new InvalidGrammarException(grammarItemName, String.Format("L_DuplicateGrammarItemTypeName", grammarItemName));
+					throw new InvalidGrammarException(grammarItemName, String.Format("The grammar item '{0}' is defined more than once.", grammarItemName));
 				}
 				else {
 					string s = grammarItemName;
@@ -161,7 +161,7 @@ namespace QuaneniaSoftware.SyntaxEditor.ParserGenerator {
 							x++;
 						}
 						else {	
-							throw new InvalidGrammarException(grammarItemName, String.Format("L_GrammarItemTypeMalformed", grammarItemName));
+							throw new InvalidGrammarException(grammarItemName, String.Format("The grammar item type '{0}' may only contain letters.", grammarItemName));
 						}
 					}
 					
@@ -194,21 +194,21 @@ namespace QuaneniaSoftware.SyntaxEditor.ParserGenerator {
 							grammarItem.Children.Add(new MarkupNode(-1, 20, attributeElement.InnerText));
 							break;
 						case "TokenAttribute":
-							if (!grammar.Symbols.Contains(attributeElement.InnerText)) throw new InvalidGrammarException(grammarItem.Name, String.Format("L_MissingRuleForAttribute", grammarItem.Name, attributeElement.InnerText));
+							if (!grammar.Symbols.Contains(attributeElement.InnerText)) throw new InvalidGrammarException(grammarItem.Name, String.Format("The token attribute of the grammar item '{0}' names the unknown token '{1}'.", grammarItem.Name, attributeElement.InnerText));
 							grammarItem.Children.Add(new MarkupNode(-1, 21, attributeElement.InnerText));
 							break;
 						default:
-							throw new InvalidGrammarException(grammarItem.Name, String.Format("L_UnknownAttributeReference", grammarItem.Name));
+							throw new InvalidGrammarException(grammarItem.Name, String.Format("The grammar item '{0}' has an attribute of an unknown type.", grammarItem.Name));
 					}
 				}
 
 				// Get the inner text of Rule
 				XmlNode xmlNode = grammarItemElement.SelectSingleNode("Rule");
 				if (xmlNode == null) {
-					throw new InvalidGrammarException(grammarItem.Name, String.Format("L_MissingRuleOnGrammarItem", grammarItem.Name));
+					throw new InvalidGrammarException(grammarItem.Name, String.Format("The grammar item '{0}' has no rule.", grammarItem.Name));
 				}
 				else if (xmlNode.InnerText.Trim().Length == 0) {
-					throw new InvalidGrammarException(grammarItem.Name, String.Format("L_MissingRuleOnGrammarItem", grammarItem.Name));
+					throw new InvalidGrammarException(grammarItem.Name, String.Format("The grammar item '{0}' has no rule.", grammarItem.Name));
 				}
 				
 				// Decode the rule
@@ -216,7 +216,7 @@ namespace QuaneniaSoftware.SyntaxEditor.ParserGenerator {
 			}
 
 			// Ensure valid start
-			if (grammar.PendingValues.FindByName(startRule) == null) throw new InvalidGrammarException(String.Format("L_MissingRuleForStart", startRule));
+			if (grammar.PendingValues.FindByName(startRule) == null) throw new InvalidGrammarException(String.Format("There is no grammar item for the start rule '{0}'.", startRule));
 
 			// Finish grammar
 			ResolveProductions(grammar);
