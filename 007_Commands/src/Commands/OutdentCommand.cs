@@ -24,10 +24,6 @@ namespace QuaneniaSoftware.SyntaxEditor.Commands
         public OutdentCommand(bool isFromKeyTyping) { this.isFromKeyTyping = isFromKeyTyping; }
 
         /// <summary>
-        /// Reads the serialized XML element into its associated object instance.
-        /// </summary>
-        /// <param name="reader">The <c>XmlReader</c> that is being deserialized.</param>
-        /// <summary>
         /// Executes the command: removes one level of indentation (a tab or up to a tab size of spaces) from the
         /// start of each selected line.
         /// </summary>
@@ -45,7 +41,9 @@ namespace QuaneniaSoftware.SyntaxEditor.Commands
             int rangeStartOffset = context.Document.Lines[firstDocumentLine].StartOffset;
             int rangeEndOffset = context.Document.Lines[lastDocumentLine].EndOffset;
 
-            string[] lines = context.Document.GetSubstring(rangeStartOffset, rangeEndOffset - rangeStartOffset).Split(new char[] { '\n' });
+            int startOffset = context.Selection.StartOffset;
+            int endOffset = context.Selection.EndOffset;
+            string[] lines = context.Document.GetSubstring(rangeStartOffset, rangeEndOffset - rangeStartOffset, LineTerminator.Newline).Split(new char[] { '\n' });
             int tabSize = context.Document.TabSize;
             for (int i = 0; i < lines.Length; i++) {
                 int removeLength = 0;
@@ -66,12 +64,21 @@ namespace QuaneniaSoftware.SyntaxEditor.Commands
                 context.View.ReplaceSelectedText(DocumentModificationType.Indent, string.Join("\n", lines), DocumentModificationOptions.CheckReadOnly);
                 if (firstDocumentLine != lastDocumentLine)
                     context.Selection.SelectRange(new TextRange(rangeStartOffset, context.Document.Lines[lastDocumentLine].EndOffset));
+                else {
+                    // Keep the caret and selection on the same characters of a single line
+                    int removedLength = rangeEndOffset - context.Document.Lines[lastDocumentLine].EndOffset;
+                    context.Selection.SelectRange(new TextRange(Math.Max(rangeStartOffset, startOffset - removedLength), Math.Max(rangeStartOffset, endOffset - removedLength)));
+                }
             }
             finally {
                 context.Selection.ResumeEvents();
             }
         }
 
+        /// <summary>
+        /// Reads the serialized XML element into its associated object instance.
+        /// </summary>
+        /// <param name="reader">The <c>XmlReader</c> that is being deserialized.</param>
         public override void ReadFromXml(XmlReader reader) {
 			this.isFromKeyTyping = System.Convert.ToBoolean(reader.GetAttribute("IsFromKeyTyping"));
         }

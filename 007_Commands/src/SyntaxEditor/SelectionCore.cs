@@ -33,7 +33,8 @@ namespace QuaneniaSoftware.SyntaxEditor {
 				(this.masterLine == endOffsetPerLines) && (this.masterCharacter == endColumnPerLines) && (this.mode == selectionMode))
 				return;
 
-			EditPositionRange oldRange = this.EditPositionRange;
+			// The old range is stale after a modification that shortened the document: it is then not repainted on its own
+			EditPositionRange oldRange = (this.textRange.LastOffset <= this.View.SyntaxEditor.Document.Length ? this.EditPositionRange : EditPositionRange.Empty);
 			this.textRange = textRange;
 			this.slave = startOffsetPerLines;
 			this.start = startColumnPerLines;
@@ -56,7 +57,8 @@ namespace QuaneniaSoftware.SyntaxEditor {
 
 		/// <summary>
 		/// Moves the selection for a document modification: a modification made through this view, an undo or a redo
-		/// of the selected view leaves the caret after the inserted text; other modifications shift the selection.
+		/// of the selected view leaves the caret after the inserted text, whose column up and down keys then keep; other
+		/// modifications shift the selection.
 		/// </summary>
 		/// <param name="e">A <see cref="DocumentModificationEventArgs"/> that contains the event data.</param>
 		internal void OnDocumentModified(DocumentModificationEventArgs e) {
@@ -65,16 +67,18 @@ namespace QuaneniaSoftware.SyntaxEditor {
 			bool ownModification = ((source != null) && (source.Target == this.view)) ||
 				(((modification.HasFlag(DocumentModificationFlags.Undo)) || (modification.HasFlag(DocumentModificationFlags.Redo))) && (this.view.SyntaxEditor.SelectedView == this.view));
 			TextRange range = this.textRange;
-			if (modification.HasFlag(DocumentModificationFlags.TextReplacement))
-				range = new TextRange(0);
-			else if ((ownModification) && (!modification.HasFlag(DocumentModificationFlags.RetainSelection)))
+			if ((ownModification) && (!modification.HasFlag(DocumentModificationFlags.RetainSelection)))
 				range = new TextRange(modification.InsertionEndOffset);
+			else if (modification.HasFlag(DocumentModificationFlags.TextReplacement))
+				range = new TextRange(0);
 			else
 				range.ProcessDocumentModification(modification, false, false, true);
 			if (range.IsDeleted)
 				range = new TextRange(modification.StartOffset);
 			range.FixupTextRange(e.Document);
 			this.SelectRange(range, 0, 0, 0, 0, (range.IsZeroLength ? SelectionModes.ContinuousStream : this.mode), true);
+			if (ownModification)
+				this.UpdatePreferredColumn();
 		}
 
 		/// <summary>

@@ -51,7 +51,7 @@ namespace QuaneniaSoftware.SyntaxEditor
 					trimmed = IndentationHelper.TrimTrailingSpaces(ref insertedText);
 				}
 				if ((!trimmed) && (insertedText.IndexOf('\r') != -1)) {
-					insertedText = insertedText.Replace("[ \t]+?[\r]", String.Empty).Replace('\r', '\n');
+					insertedText = insertedText.Replace("\r\n", "\n").Replace('\r', '\n');
 				}
 
 				// Check to see if the file is single-line

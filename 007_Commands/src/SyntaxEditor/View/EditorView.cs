@@ -439,7 +439,7 @@ namespace QuaneniaSoftware.SyntaxEditor {
 		public bool IsEditPositionVirtual(EditPosition position, bool includeVirtualLines) {
 			if (displayLines.IsVirtualLine(position.Line))
 				return (!includeVirtualLines) || (position.Character > 0);
-			return displayLines.GetRenderInfo(position.Line).IsPastEnd(position.Character);
+			return position.Character > displayLines.GetRenderInfo(position.Line).CellCount;
 		}
 
 		/// <summary>
@@ -782,6 +782,8 @@ namespace QuaneniaSoftware.SyntaxEditor {
 			this.UpdateCaretBounds(selection.EndEditPosition);
 			if (syntaxEditor.SelectedView == this)
 				this.ScrollToCaret();
+			if ((syntaxEditor.BracketHighlightingVisible) && (syntaxEditor.Document.Tokens.Count > 0))
+				bracketHighlighting.UpdateHighlight();
 		}
 
 		/// <summary>
@@ -889,7 +891,7 @@ namespace QuaneniaSoftware.SyntaxEditor {
 			if (!document.ReplaceTextWithSource(type, range.StartOffset, range.Length, text, options, new WeakReference(this)))
 				return false;
 			if ((options & DocumentModificationOptions.RetainSelection) != DocumentModificationOptions.RetainSelection)
-				selection.SelectRange(new TextRange(Math.Min(range.StartOffset + text.Length, document.Length)));
+				selection.SelectRange(new TextRange(selection.EndOffset));
 			return true;
 		}
 

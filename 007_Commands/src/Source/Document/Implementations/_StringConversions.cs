@@ -106,7 +106,7 @@ internal class IndentationHelper {
 				'\n'
 			});
 		}
-		return text.Replace(Module.DecodeString("v.G {0/0}&", 7), string.Empty).Split(new char[]{
+		return text.Replace("\r", string.Empty).Split(new char[]{
 			'\n'
 		});
 	}
@@ -121,7 +121,7 @@ internal class IndentationHelper {
 			}
 		}
 		if (builder.Length > 0) {
-			if (!text.EndsWith(Module.DecodeString("i{w*|m$Nh|̅}vvqx", 16))) {
+			if (!text.EndsWith("\n")) {
 				builder.Remove(builder.Length - 1, 1);
 			}
 		}
@@ -146,7 +146,7 @@ internal class IndentationHelper {
 		}
 		for (int lineIndex = 0; lineIndex < lines.Length; lineIndex++) {
 			if (!hasRepeatedWhitespace) {
-				lines[lineIndex] = lines[lineIndex].Replace(Module.DecodeString("v.G {0/0}&", 19), string.Empty).Replace(Module.DecodeString("\u001d#;8l%<m(\u00051i)?\u001c-4?y7\u0015", 19), string.Empty);
+				lines[lineIndex] = lines[lineIndex].Replace(" ", string.Empty).Replace("\t", string.Empty);
 			}
 			else {
 				string line = lines[lineIndex];

@@ -1,0 +1,111 @@
+using System.Collections.Generic;
+using System.IO;
+using System.Windows.Forms;
+using System.Xml;
+using QuaneniaSoftware.SyntaxEditor;
+using QuaneniaSoftware.SyntaxEditor.Commands;
+using Xunit;
+
+namespace Tests.SyntaxEditorCommands
+{
+	public class ClipboardMacroTests
+	{
+		[Fact]
+		public void CutCopyAndPasteKeysGoThroughTheClipboard()
+		{
+			using (KeyedEditor editor = new KeyedEditor("one two\nthree"))
+			{
+				editor.Select(0, 3);
+				editor.Press(Keys.Control | Keys.C);
+				Assert.Equal("one", Clipboard.GetText());
+				editor.Press(Keys.End, Keys.Control | Keys.V);
+				Assert.Equal("one twoone\nthree", editor.PlainText);
+				editor.Select(3, 7);
+				editor.Press(Keys.Control | Keys.X);
+				Assert.Equal(" two", Clipboard.GetText());
+				editor.Press(Keys.Control | Keys.End, Keys.Shift | Keys.Insert);
+				Assert.Equal("oneone\nthree two", editor.PlainText);
+				editor.Select(2, 3);
+				editor.Press(Keys.Shift | Keys.Delete);
+				editor.Press(Keys.Control | Keys.Home, Keys.Control | Keys.V);
+				Assert.Equal("eonone\nthree two", editor.PlainText);
+
+				// Without a selection, copy takes the whole line, and pasting it inserts it above the caret's line.
+				editor.Select(10, 10);
+				editor.Press(Keys.Control | Keys.Insert);
+				editor.Press(Keys.Control | Keys.Home, Keys.Control | Keys.V);
+				Assert.Equal("three two\neonone\nthree two", editor.PlainText);
+				editor.Press(Keys.Control | Keys.L);
+				Assert.Equal("three two\nthree two", editor.PlainText);
+				Assert.Equal("eonone\r\n", Clipboard.GetText());
+			}
+		}
+
+		[Fact]
+		public void CutCopyAndPasteRaiseEventsThatChangeOrCancelThem()
+		{
+			using (KeyedEditor editor = new KeyedEditor("one two"))
+			{
+				List<string> raised = new List<string>();
+				editor.CutCopyDrag += (sender, e) =>
+				{
+					raised.Add(e.Source.ToString());
+					string text = "[" + e.DataObject.GetData(DataFormats.UnicodeText) + "]";
+					e.DataObject.SetData(DataFormats.UnicodeText, text);
+					e.DataObject.SetData(DataFormats.Text, text);
+				};
+				editor.PasteDragDrop += (sender, e) =>
+				{
+					raised.Add(e.Source + " " + e.Text);
+					if (e.Source == PasteDragDropSource.Paste)
+						e.Text = (e.Text == "[two]" ? null : e.Text.ToUpper());
+				};
+				editor.Select(0, 4);
+				editor.Press(Keys.Control | Keys.X);
+				Assert.Equal("two", editor.PlainText);
+				editor.Press(Keys.Control | Keys.V);
+				Assert.Equal("[ONE ]two", editor.PlainText);
+				editor.Select(6, 9);
+				editor.Press(Keys.Control | Keys.C, Keys.Control | Keys.V);
+				Assert.Equal("[ONE ]two", editor.PlainText);
+				Assert.Equal(new[] { "Cut", "Paste [one ]", "PasteComplete [ONE ]", "Copy", "Paste [two]" }, raised);
+			}
+		}
+
+		[Fact]
+		public void RecordedMacroOfThreeKeystrokesReplays()
+		{
+			using (KeyedEditor editor = new KeyedEditor("a\nb\nc\nd"))
+			{
+				editor.RaiseCommand(new ToggleMacroRecordingCommand());
+				Assert.Equal(MacroRecordingState.Recording, editor.MacroRecording.State);
+				editor.Press(Keys.Home);
+				editor.Type("-");
+				editor.RaiseCommand(new PauseResumeMacroRecordingCommand());
+				Assert.Equal(MacroRecordingState.Paused, editor.MacroRecording.State);
+				editor.Type("+");
+				editor.RaiseCommand(new PauseResumeMacroRecordingCommand());
+				editor.Press(Keys.Down);
+				editor.RaiseCommand(new ToggleMacroRecordingCommand());
+				Assert.Equal(MacroRecordingState.Idle, editor.MacroRecording.State);
+				Assert.Equal(3, editor.MacroRecording.LastMacroCommand.Count);
+
+				editor.RaiseCommand(new RunMacroCommand());
+				Assert.Equal("-+a\n-b\nc\nd", editor.PlainText);
+
+				// A cancelled recording keeps the last macro, which also survives a trip through XML.
+				editor.RaiseCommand(new ToggleMacroRecordingCommand());
+				editor.Type("x");
+				editor.RaiseCommand(new CancelMacroRecordingCommand());
+				Assert.Equal(MacroRecordingState.Idle, editor.MacroRecording.State);
+				StringWriter xml = new StringWriter();
+				using (XmlTextWriter writer = new XmlTextWriter(xml))
+					editor.MacroRecording.LastMacroCommand.WriteToXml(writer);
+				MacroCommand macro = new MacroCommand();
+				macro.ReadFromXml(new XmlTextReader(new StringReader(xml.ToString())));
+				editor.RaiseCommand(macro);
+				Assert.Equal("-+a\n-b\n-cx\nd", editor.PlainText);
+			}
+		}
+	}
+}
