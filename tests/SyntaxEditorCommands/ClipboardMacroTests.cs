@@ -38,11 +38,17 @@ namespace Tests.SyntaxEditorCommands
 				editor.Press(Keys.Control | Keys.L);
 				Assert.Equal("three two\nthree two", editor.PlainText);
 				Assert.Equal("eonone\r\n", Clipboard.GetText());
+
+				// A block selection pastes as a block, one line below the other.
+				editor.Select(1, 1);
+				editor.Press(Keys.Shift | Keys.Alt | Keys.Down, Keys.Shift | Keys.Alt | Keys.Right, Keys.Control | Keys.C);
+				editor.Press(Keys.Control | Keys.End, Keys.Control | Keys.V);
+				Assert.Equal("three two\nthree twoh\n\t\t h", editor.PlainText);
 			}
 		}
 
 		[Fact]
-		public void CutCopyAndPasteRaiseEventsThatChangeOrCancelThem()
+		public void CutCopyPasteAndDropRaiseEventsThatChangeOrCancelThem()
 		{
 			using (KeyedEditor editor = new KeyedEditor("one two"))
 			{
@@ -57,7 +63,7 @@ namespace Tests.SyntaxEditorCommands
 				editor.PasteDragDrop += (sender, e) =>
 				{
 					raised.Add(e.Source + " " + e.Text);
-					if (e.Source == PasteDragDropSource.Paste)
+					if (e.Source == PasteDragDropSource.Paste || e.Source == PasteDragDropSource.DragDrop)
 						e.Text = (e.Text == "[two]" ? null : e.Text.ToUpper());
 				};
 				editor.Select(0, 4);
@@ -68,7 +74,9 @@ namespace Tests.SyntaxEditorCommands
 				editor.Select(6, 9);
 				editor.Press(Keys.Control | Keys.C, Keys.Control | Keys.V);
 				Assert.Equal("[ONE ]two", editor.PlainText);
-				Assert.Equal(new[] { "Cut", "Paste [one ]", "PasteComplete [ONE ]", "Copy", "Paste [two]" }, raised);
+				editor.Drop("xy", new EditPosition(0, 7));
+				Assert.Equal("[ONE ]tXYwo", editor.PlainText);
+				Assert.Equal(new[] { "Cut", "Paste [one ]", "PasteComplete [ONE ]", "Copy", "Paste [two]", "DragEnter xy", "DragDrop xy" }, raised);
 			}
 		}
 

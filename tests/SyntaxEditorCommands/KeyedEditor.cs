@@ -39,6 +39,17 @@ namespace Tests.SyntaxEditorCommands
 				OnKeyPress(new KeyPressEventArgs(c));
 		}
 
+		/// <summary>Drops text from another program on the character at <paramref name="position"/>, as the mouse does.</summary>
+		public void Drop(string text, EditPosition position)
+		{
+			Rectangle bounds = SelectedView.GetCharacterBounds(position);
+			Point point = PointToScreen(new Point(bounds.Left + 1, bounds.Top + bounds.Height / 2));
+			DragEventArgs e = new DragEventArgs(new DataObject(DataFormats.UnicodeText, text), 0, point.X, point.Y, DragDropEffects.Copy, DragDropEffects.None);
+			OnDragEnter(e);
+			OnDragOver(e);
+			OnDragDrop(e);
+		}
+
 		/// <summary>Selects from <paramref name="start"/> to <paramref name="end"/> (the caret).</summary>
 		public void Select(int start, int end)
 		{

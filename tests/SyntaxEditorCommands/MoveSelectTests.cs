@@ -68,6 +68,8 @@ namespace Tests.SyntaxEditorCommands
 				Assert.Equal(top + page, editor.Document.Lines.IndexOf(editor.CaretOffset));
 				editor.Press(Keys.Control | Keys.Down);
 				Assert.Equal(top + 1, editor.SelectedView.FirstVisibleDisplayLineIndex);
+				editor.Press(Keys.Control | Keys.Up);
+				Assert.Equal(top, editor.SelectedView.FirstVisibleDisplayLineIndex);
 				editor.Press(Keys.Control | Keys.Home, Keys.Shift | Keys.PageDown);
 				Assert.Equal(editor.Document.Lines[page].StartOffset, editor.SelectedView.Selection.Length);
 			}

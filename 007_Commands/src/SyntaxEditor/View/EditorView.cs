@@ -880,6 +880,8 @@ namespace QuaneniaSoftware.SyntaxEditor {
 			if (((options & DocumentModificationOptions.CheckReadOnly) == DocumentModificationOptions.CheckReadOnly) && (selection.IsReadOnly))
 				return false;
 
+			if ((options & DocumentModificationOptions.IsBlock) == DocumentModificationOptions.IsBlock)
+				return this.InsertBlock(type, text, options & ~DocumentModificationOptions.IsBlock);
 			if ((selection.Mode == SelectionModes.Block) && (!selection.IsZeroLength) && (selection.EditPositionRange.Lines > 1))
 				return this.ReplaceBlock(type, text, options);
 
@@ -918,6 +920,30 @@ namespace QuaneniaSoftware.SyntaxEditor {
 			}
 			int character = startCharacter + text.Length;
 			selection.SelectRange(new EditPositionRange(firstLine, character, lastLine, character), SelectionModes.Block);
+			return true;
+		}
+
+		/// <summary>
+		/// Replaces the selection with the lines of a block: each line goes to the next line of the document, at the
+		/// character of the selection's first position, with whitespace filled in where a line is shorter.
+		/// </summary>
+		private bool InsertBlock(DocumentModificationType type, string text, DocumentModificationOptions options) {
+			Document document = syntaxEditor.Document;
+			string[] lines = text.Replace("\r\n", "\n").Split('\n');
+			document.UndoRedo.StartGroup(type);
+			try {
+				if ((!selection.IsZeroLength) && (!this.DeleteSelectedText(type, options)))
+					return false;
+				EditPosition position = selection.FirstEditPosition;
+				for (int index = 0; index < lines.Length; index++) {
+					EditPosition linePosition = new EditPosition(position.Line + index, position.Character);
+					if (!document.ReplaceTextWithSource(type, this.PositionToOffset(linePosition), 0, this.GetPaddingText(linePosition, true) + lines[index], options, new WeakReference(this)))
+						return false;
+				}
+			}
+			finally {
+				document.UndoRedo.EndGroup();
+			}
 			return true;
 		}
 
@@ -984,7 +1010,7 @@ namespace QuaneniaSoftware.SyntaxEditor {
 			int dropOffset = this.PositionToOffset(position);
 			if ((sourceView != null) && (sourceView.SyntaxEditor.Document == document) && (dropOffset >= range.StartOffset) && (dropOffset <= range.EndOffset))
 				return;
-			string text = (sourceView != null ? sourceView.SyntaxEditor.Document.GetSubstring(range) : string.Empty);
+			string text = (sourceView != null ? sourceView.SyntaxEditor.Document.GetSubstring(range, LineTerminator.Newline) : string.Empty);
 			document.UndoRedo.StartGroup(DocumentModificationType.DragAndDrop);
 			try {
 				selection.StartEditPosition = position;
