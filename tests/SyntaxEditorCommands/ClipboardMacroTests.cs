@@ -4,6 +4,8 @@ using System.Windows.Forms;
 using System.Xml;
 using QuaneniaSoftware.SyntaxEditor;
 using QuaneniaSoftware.SyntaxEditor.Commands;
+using QuaneniaSoftware.WinUICore.Commands;
+using QuaneniaSoftware.WinUICore.Input;
 using Xunit;
 
 namespace Tests.SyntaxEditorCommands
@@ -85,26 +87,31 @@ namespace Tests.SyntaxEditorCommands
 		{
 			using (KeyedEditor editor = new KeyedEditor("a\nb\nc\nd"))
 			{
-				editor.RaiseCommand(new ToggleMacroRecordingCommand());
+				// The macro commands' own shortcuts (CTRL+ALT is the "other" modifier combination), added to the key map as a host does.
+				editor.CommandLinks.AddRange(new CommandLink[] {
+					new CommandLink(new ToggleMacroRecordingCommand(), new KeyBinding(ModifierKeys.Other, Keys.T)),
+					new CommandLink(new PauseResumeMacroRecordingCommand(), new KeyBinding(ModifierKeys.Other, Keys.A)),
+					new CommandLink(new CancelMacroRecordingCommand(), new KeyBinding(ModifierKeys.Other, Keys.R)),
+					new CommandLink(new RunMacroCommand(), new KeyBinding(ModifierKeys.ControlShiftAlt, Keys.R))
+				});
+				editor.Press(Keys.Control | Keys.Alt | Keys.T);
 				Assert.Equal(MacroRecordingState.Recording, editor.MacroRecording.State);
 				editor.Press(Keys.Home);
 				editor.Type("-");
-				editor.RaiseCommand(new PauseResumeMacroRecordingCommand());
+				editor.Press(Keys.Control | Keys.Alt | Keys.A);
 				Assert.Equal(MacroRecordingState.Paused, editor.MacroRecording.State);
 				editor.Type("+");
-				editor.RaiseCommand(new PauseResumeMacroRecordingCommand());
-				editor.Press(Keys.Down);
-				editor.RaiseCommand(new ToggleMacroRecordingCommand());
+				editor.Press(Keys.Control | Keys.Alt | Keys.A, Keys.Down, Keys.Control | Keys.Alt | Keys.T);
 				Assert.Equal(MacroRecordingState.Idle, editor.MacroRecording.State);
 				Assert.Equal(3, editor.MacroRecording.LastMacroCommand.Count);
 
-				editor.RaiseCommand(new RunMacroCommand());
+				editor.Press(Keys.Control | Keys.Shift | Keys.Alt | Keys.R);
 				Assert.Equal("-+a\n-b\nc\nd", editor.PlainText);
 
 				// A cancelled recording keeps the last macro, which also survives a trip through XML.
-				editor.RaiseCommand(new ToggleMacroRecordingCommand());
+				editor.Press(Keys.Control | Keys.Alt | Keys.T);
 				editor.Type("x");
-				editor.RaiseCommand(new CancelMacroRecordingCommand());
+				editor.Press(Keys.Control | Keys.Alt | Keys.R);
 				Assert.Equal(MacroRecordingState.Idle, editor.MacroRecording.State);
 				StringWriter xml = new StringWriter();
 				using (XmlTextWriter writer = new XmlTextWriter(xml))
