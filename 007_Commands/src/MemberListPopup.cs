@@ -45,9 +45,12 @@ namespace QuaneniaSoftware.SyntaxEditor
         }
 
         /// <summary>Gets the member list box displayed by the popup.</summary>
-        internal IntelliPromptMemberListBox MemberListBox()
+        internal IntelliPromptMemberListBox MemberListBox
         {
-            return this.listBox;
+            get
+            {
+                return this.listBox;
+            }
         }
 
         /// <summary>Called when the member list is clicked.</summary>

@@ -1,5 +1,7 @@
 using System;
+using System.Collections;
 using System.Drawing;
+using System.Drawing.Drawing2D;
 using System.Text;
 using System.Windows.Forms;
 using QuaneniaSoftware.SyntaxEditor.Commands;
@@ -37,6 +39,19 @@ namespace QuaneniaSoftware.SyntaxEditor {
 		private Rectangle selectionMarginBounds;
 		private Rectangle wordWrapMarginBounds;
 		private bool isMouseSelecting;
+		private Hashtable fonts = new Hashtable();
+		private QuaneniaSoftware.WinUICore.ScrollBar horizontalScrollBar;
+		private QuaneniaSoftware.WinUICore.ScrollBar verticalScrollBar;
+		private bool horizontalScrollBarVisible;
+		private bool verticalScrollBarVisible;
+		private ScrollBarBlock scrollBarBlock = new ScrollBarBlock();
+		private SplitterElement horizontalSplitButton = new SplitterElement(Orientation.Horizontal);
+		private SplitterElement verticalSplitButton = new SplitterElement(Orientation.Vertical);
+
+		/// <summary>
+		/// The thickness of the split buttons at the ends of the scroll bars.
+		/// </summary>
+		private const int SplitButtonSize = 6;
 
 		/// <summary>
 		/// Initializes a new instance of the <c>EditorView</c> class.
@@ -252,7 +267,13 @@ namespace QuaneniaSoftware.SyntaxEditor {
 		/// Gets the greatest index of the first visible display line.
 		/// </summary>
 		public int VerticalScrollBarMaximum {
-			get { return (displayLines == null ? 0 : Math.Max(0, displayLines.Count - 1)); }
+			get {
+				if (displayLines == null)
+					return 0;
+				if ((isPrintView) || (syntaxEditor.ScrollPastDocumentEnd))
+					return Math.Max(0, displayLines.Count - 1);
+				return Math.Max(0, displayLines.Count - this.VisibleDisplayLineCount);
+			}
 		}
 
 		/// <summary>
@@ -278,6 +299,11 @@ namespace QuaneniaSoftware.SyntaxEditor {
 		/// </summary>
 		protected override void ArrangeCore() {
 			Rectangle bounds = this.Bounds;
+			if (!isPrintView) {
+				int border = syntaxEditor.RendererResolved.EditorViewBorderWidth;
+				bounds.Inflate(-border, -border);
+				bounds = this.ArrangeScrollBars(bounds);
+			}
 			int x = bounds.Left;
 			indicatorMarginBounds = this.TakeMargin(ref x, bounds, (syntaxEditor.IndicatorMarginVisible && !isPrintView) ? syntaxEditor.IndicatorMarginWidth : 0);
 			bool lineNumbers = (isPrintView ? syntaxEditor.PrintSettings.LineNumberMarginVisible : syntaxEditor.LineNumberMarginVisible);
@@ -286,8 +312,49 @@ namespace QuaneniaSoftware.SyntaxEditor {
 			selectionMarginBounds = this.TakeMargin(ref x, bounds, syntaxEditor.SelectionMarginWidth);
 			wordWrapMarginBounds = Rectangle.Empty;
 			textAreaBounds = new Rectangle(x, bounds.Top, Math.Max(0, bounds.Right - x), bounds.Height);
+			if ((syntaxEditor.WordWrap != WordWrapType.None) && (syntaxEditor.WordWrapColumnIndex > 0)) {
+				// Past the wrap column
+				int left = textAreaBounds.Left - firstVisibleX + syntaxEditor.WordWrapColumnIndex * syntaxEditor.RenderingCache.GetDefaultFont().CharWidth;
+				if (left < textAreaBounds.Right)
+					wordWrapMarginBounds = Rectangle.FromLTRB(Math.Max(left, textAreaBounds.Left), textAreaBounds.Top, textAreaBounds.Right, textAreaBounds.Bottom);
+			}
 			if ((!isPrintView) && (displayLines != null))
 				this.UpdateScrollBars(true, true);
+		}
+
+		/// <summary>
+		/// Places the scroll bars at the right and the bottom of the view, with the split buttons at their ends and the
+		/// block in the corner between them, and returns the space that is left for the margins and the text area.
+		/// </summary>
+		private Rectangle ArrangeScrollBars(Rectangle bounds) {
+			int width = (verticalScrollBarVisible ? Math.Min(SystemInformation.VerticalScrollBarWidth, bounds.Width) : 0);
+			int height = (horizontalScrollBarVisible ? Math.Min(SystemInformation.HorizontalScrollBarHeight, bounds.Height) : 0);
+			SyntaxEditorSplitType splitType = syntaxEditor.SplitType;
+			int splitHeight = ((width > 0) && (!syntaxEditor.HasHorizontalSplit) && ((splitType == SyntaxEditorSplitType.FourWay) || (splitType == SyntaxEditorSplitType.DualHorizontal)) ? SplitButtonSize : 0);
+			int splitWidth = ((height > 0) && (!syntaxEditor.HasVerticalSplit) && (syntaxEditor.WordWrap == WordWrapType.None) && ((splitType == SyntaxEditorSplitType.FourWay) || (splitType == SyntaxEditorSplitType.DualVertical)) ? SplitButtonSize : 0);
+			horizontalSplitButton.SetVisible(splitHeight > 0);
+			horizontalSplitButton.Arrange(new Rectangle(bounds.Right - width, bounds.Top, width, splitHeight));
+			verticalSplitButton.SetVisible(splitWidth > 0);
+			verticalSplitButton.Arrange(new Rectangle(bounds.Right - width - splitWidth, bounds.Bottom - height, splitWidth, height));
+			scrollBarBlock.SetVisible((width > 0) && (height > 0));
+			scrollBarBlock.Arrange(new Rectangle(bounds.Right - width, bounds.Bottom - height, width, height));
+			if (verticalScrollBar != null)
+				verticalScrollBar.Bounds = new Rectangle(bounds.Right - width, bounds.Top + splitHeight, width, Math.Max(0, bounds.Height - height - splitHeight));
+			if (horizontalScrollBar != null)
+				horizontalScrollBar.Bounds = new Rectangle(bounds.Left, bounds.Bottom - height, Math.Max(0, bounds.Width - width - splitWidth), height);
+			return new Rectangle(bounds.Left, bounds.Top, Math.Max(0, bounds.Width - width), Math.Max(0, bounds.Height - height));
+		}
+
+		/// <summary>
+		/// Creates the child elements of the view: the scroll bar block and the split buttons.
+		/// </summary>
+		/// <returns>The child elements.</returns>
+		protected override IList CreateChildren() {
+			EditorViewElementCollection children = new EditorViewElementCollection(this);
+			children.Add(scrollBarBlock);
+			children.Add(horizontalSplitButton);
+			children.Add(verticalSplitButton);
+			return children;
 		}
 
 		/// <summary>
@@ -325,14 +392,34 @@ namespace QuaneniaSoftware.SyntaxEditor {
 			if (isPrintView)
 				return;
 			ScrollBarType type = syntaxEditor.ScrollBarType;
-			bool horizontal = (type == ScrollBarType.Horizontal) || (type == ScrollBarType.Both) || (type == ScrollBarType.ForcedHorizontal) || (type == ScrollBarType.ForcedBoth);
-			bool vertical = (type == ScrollBarType.Vertical) || (type == ScrollBarType.Both) || (type == ScrollBarType.ForcedVertical) || (type == ScrollBarType.ForcedBoth);
-			QuaneniaSoftware.WinUICore.ScrollBar scrollBar = syntaxEditor.GetScrollBar(position, Orientation.Vertical);
-			if (scrollBar != null)
-				scrollBar.Visible = vertical;
-			scrollBar = syntaxEditor.GetScrollBar(position, Orientation.Horizontal);
-			if (scrollBar != null)
-				scrollBar.Visible = horizontal;
+			horizontalScrollBarVisible = (type == ScrollBarType.Horizontal) || (type == ScrollBarType.Both) || (type == ScrollBarType.ForcedHorizontal) || (type == ScrollBarType.ForcedBoth);
+			verticalScrollBarVisible = (type == ScrollBarType.Vertical) || (type == ScrollBarType.Both) || (type == ScrollBarType.ForcedVertical) || (type == ScrollBarType.ForcedBoth);
+			verticalScrollBar = syntaxEditor.GetScrollBar(position, Orientation.Vertical);
+			verticalScrollBar.Scroll -= new ScrollEventHandler(this.OnVerticalScrollBarScroll);
+			verticalScrollBar.Scroll += new ScrollEventHandler(this.OnVerticalScrollBarScroll);
+			verticalScrollBar.Visible = verticalScrollBarVisible;
+			horizontalScrollBar = syntaxEditor.GetScrollBar(position, Orientation.Horizontal);
+			horizontalScrollBar.Scroll -= new ScrollEventHandler(this.OnHorizontalScrollBarScroll);
+			horizontalScrollBar.Scroll += new ScrollEventHandler(this.OnHorizontalScrollBarScroll);
+			horizontalScrollBar.Visible = horizontalScrollBarVisible;
+		}
+
+		/// <summary>
+		/// Scrolls the view to the line that the user scrolled the vertical scroll bar to.
+		/// </summary>
+		private void OnVerticalScrollBarScroll(object sender, ScrollEventArgs e) {
+			this.FirstVisibleDisplayLineIndex = e.NewValue;
+		}
+
+		/// <summary>
+		/// Scrolls the view to the position that the user scrolled the horizontal scroll bar to.
+		/// </summary>
+		private void OnHorizontalScrollBarScroll(object sender, ScrollEventArgs e) {
+			if (firstVisibleX == e.NewValue)
+				return;
+			firstVisibleX = e.NewValue;
+			this.Invalidate();
+			syntaxEditor.HandleViewHorizontalScroll(new EditorViewEventArgs(this));
 		}
 
 		/// <summary>
@@ -356,8 +443,11 @@ namespace QuaneniaSoftware.SyntaxEditor {
 			if (horizontal) {
 				QuaneniaSoftware.WinUICore.ScrollBar scrollBar = syntaxEditor.GetScrollBar(position, Orientation.Horizontal);
 				if (scrollBar != null) {
+					int lineWidth = 0;
+					for (int line = firstVisibleDisplayLineIndex; line < Math.Min(displayLines.Count, firstVisibleDisplayLineIndex + this.VisibleDisplayLineCount + 1); line++)
+						lineWidth = Math.Max(lineWidth, displayLines.GetRenderInfo(line).LastCellWidth);
 					scrollBar.Minimum = 0;
-					scrollBar.Maximum = Math.Max(textAreaBounds.Width, firstVisibleX + textAreaBounds.Width) + syntaxEditor.RenderingCache.GetDefaultFont().CharWidth * 20;
+					scrollBar.Maximum = Math.Max(textAreaBounds.Width, Math.Max(lineWidth, firstVisibleX + textAreaBounds.Width)) + syntaxEditor.RenderingCache.GetDefaultFont().CharWidth * 4;
 					scrollBar.LargeChange = Math.Max(1, textAreaBounds.Width);
 					scrollBar.SmallChange = Math.Max(1, (int)syntaxEditor.RenderingCache.GetDefaultFont().CharWidth);
 					scrollBar.Value = Math.Min(firstVisibleX, scrollBar.Maximum);
@@ -1086,16 +1176,19 @@ namespace QuaneniaSoftware.SyntaxEditor {
 			if (displayLines == null)
 				return;
 			ISyntaxEditorRenderer renderer = syntaxEditor.RendererResolved;
-			Document document = syntaxEditor.Document;
-			if (!indicatorMarginBounds.IsEmpty)
+			if (!isPrintView)
+				renderer.DrawEditorViewBorder(e, this.Bounds, this);
+			if (indicatorMarginBounds.Width > 0)
 				renderer.DrawIndicatorMarginBackground(e, indicatorMarginBounds, this);
-			if (!lineNumberMarginBounds.IsEmpty)
+			if (lineNumberMarginBounds.Width > 0)
 				renderer.DrawLineNumberMarginBackground(e, lineNumberMarginBounds, this);
-			if (!userMarginBounds.IsEmpty)
+			if (userMarginBounds.Width > 0)
 				renderer.DrawUserMarginBackground(e, userMarginBounds, this);
-			if (!selectionMarginBounds.IsEmpty)
+			if (selectionMarginBounds.Width > 0)
 				renderer.DrawSelectionMarginBackground(e, selectionMarginBounds, this);
 			renderer.DrawTextAreaBackground(e, textAreaBounds, this);
+			if (wordWrapMarginBounds.Width > 0)
+				renderer.DrawWordWrapMarginBackground(e, wordWrapMarginBounds, this);
 
 			int lineHeight = this.LineHeight;
 			int firstLine = this.FirstLineIndex;
@@ -1106,24 +1199,45 @@ namespace QuaneniaSoftware.SyntaxEditor {
 			Color selectionBackColor = (hasFocus ? renderer.SelectionFocusedBackColor : renderer.SelectionUnfocusedBackColor);
 			Color selectionForeColor = (hasFocus ? renderer.SelectionFocusedForeColor : renderer.SelectionUnfocusedForeColor);
 
+			// The lines are drawn within the margins and the text area only
+			GraphicsState state = e.Graphics.Save();
+			e.Graphics.SetClip(Rectangle.FromLTRB(indicatorMarginBounds.Left, textAreaBounds.Top, textAreaBounds.Right, textAreaBounds.Bottom), CombineMode.Intersect);
 			for (int line = firstLine; line <= lastLine; line++) {
 				DisplayLine displayLine = displayLines[line];
 				DocumentLine documentLine = displayLine.DocumentLine;
 				Rectangle lineBounds = this.GetDisplayLineBounds(line);
 				if (!lineBounds.IntersectsWith(e.ClipRectangle))
 					continue;
-				if (!indicatorMarginBounds.IsEmpty)
+				if (indicatorMarginBounds.Width > 0)
 					renderer.DrawIndicatorMarginDisplayLine(e, new Rectangle(indicatorMarginBounds.Left, lineBounds.Top, indicatorMarginBounds.Width, lineHeight), this, documentLine, displayLine);
-				if (!lineNumberMarginBounds.IsEmpty)
+				if (lineNumberMarginBounds.Width > 0)
 					renderer.DrawLineNumberMarginDisplayLine(e, new Rectangle(lineNumberMarginBounds.Left, lineBounds.Top, lineNumberMarginBounds.Width, lineHeight), this, documentLine, displayLine);
-				if (!selectionMarginBounds.IsEmpty)
+				if (userMarginBounds.Width > 0) {
+					Rectangle userLineBounds = new Rectangle(userMarginBounds.Left, lineBounds.Top, userMarginBounds.Width, lineHeight);
+					QuaneniaSoftware.Drawing.Range lineRange = new QuaneniaSoftware.Drawing.Range(displayLines.IndexOf(documentLine.StartOffset), displayLines.IndexOf(documentLine.EndOffset));
+					renderer.DrawUserMarginDisplayLine(new UserMarginPaintEventArgs(e.Graphics, e.ClipRectangle, this, documentLine.Index, lineRange, line, userLineBounds), userLineBounds, this, documentLine, displayLine);
+				}
+				if (selectionMarginBounds.Width > 0)
 					renderer.DrawSelectionMarginDisplayLine(e, new Rectangle(selectionMarginBounds.Left, lineBounds.Top, selectionMarginBounds.Width, lineHeight), this, documentLine, displayLine);
 
 				Rectangle textLineBounds = new Rectangle(textAreaBounds.Left, lineBounds.Top, textAreaBounds.Width, lineHeight);
+				GraphicsState lineState = e.Graphics.Save();
+				e.Graphics.SetClip(textLineBounds, CombineMode.Intersect);
+				bool isCurrentLine = this.IsCurrentLineHighlighted(displayLine);
+				if ((isCurrentLine) && (renderer.CurrentLineHighlightBackColor != Color.Empty)) {
+					using (SolidBrush brush = new SolidBrush(renderer.CurrentLineHighlightBackColor))
+						e.Graphics.FillRectangle(brush, textLineBounds);
+				}
 				renderer.DrawTextAreaDisplayLinePre(e, textLineBounds, this, documentLine, displayLine);
-				this.DrawDisplayLine(e, displayLine, textLineBounds, selectionRange, selectionBackColor, selectionForeColor);
+				this.DrawDisplayLine(e, displayLine, documentLine, textLineBounds, selectionRange, selectionBackColor, selectionForeColor);
 				renderer.DrawTextAreaDisplayLinePost(e, textLineBounds, this, documentLine, displayLine);
+				if ((isCurrentLine) && (renderer.CurrentLineHighlightBorderColor != Color.Empty)) {
+					using (Pen pen = new Pen(renderer.CurrentLineHighlightBorderColor))
+						e.Graphics.DrawRectangle(pen, textLineBounds.Left, textLineBounds.Top, textLineBounds.Width - 1, textLineBounds.Height - 1);
+				}
+				e.Graphics.Restore(lineState);
 			}
+			e.Graphics.Restore(state);
 
 			// Draw the caret
 			if ((!isPrintView) && (hasFocus) && (syntaxEditor.Caret.IsDrawn) && (!caretPosition.IsEmpty)) {
@@ -1138,17 +1252,20 @@ namespace QuaneniaSoftware.SyntaxEditor {
 		}
 
 		/// <summary>
-		/// Draws the text of a display line, token by token, with the selected part highlighted.
+		/// Draws the text of a display line: the characters are merged into runs of one look with the highlighting style
+		/// resolver (the token's style, then the span indicators over the character, then the selection), and each run
+		/// is drawn with its back color, fore color and font; the adornments of the styles and indicators follow.
 		/// </summary>
-		private void DrawDisplayLine(PaintEventArgs e, DisplayLine displayLine, Rectangle bounds, TextRange selectionRange, Color selectionBackColor, Color selectionForeColor) {
+		private void DrawDisplayLine(PaintEventArgs e, DisplayLine displayLine, DocumentLine documentLine, Rectangle bounds, TextRange selectionRange, Color selectionBackColor, Color selectionForeColor) {
 			Document document = syntaxEditor.Document;
 			VisualLine visualLine = displayLines.GetRenderInfo(displayLine.Index);
 			int startOffset = displayLine.StartOffset;
 			int endOffset = Math.Min(displayLine.EndOffset, document.Length);
 			int left = bounds.Left - firstVisibleX;
+			bool isStreamSelection = (!isPrintView) && (!selectionRange.IsZeroLength) && (selection.Mode != SelectionModes.Block);
 
-			// Selection background
-			if ((!isPrintView) && (!selectionRange.IsZeroLength) && (selection.Mode != SelectionModes.Block)) {
+			// Selection background, also past the line end when the selection goes on to the next line
+			if (isStreamSelection) {
 				int selectionStart = Math.Max(startOffset, selectionRange.StartOffset);
 				int selectionEnd = Math.Min(endOffset, selectionRange.EndOffset);
 				if (selectionStart <= selectionEnd) {
@@ -1169,64 +1286,175 @@ namespace QuaneniaSoftware.SyntaxEditor {
 						e.Graphics.FillRectangle(brush, x1, bounds.Top, Math.Max(0, x2 - x1), bounds.Height);
 				}
 			}
-
-			// Text, token by token
 			if (endOffset <= startOffset)
 				return;
+
+			// Merge the characters into runs and draw each run
 			TokenCollection tokens = document.Tokens;
+			DocumentLineSpanIndicatorCollection spanIndicators = documentLine.SpanIndicators;
+			HighlightingStyleResolver resolver = syntaxEditor.HighlightingStyleResolver;
+			resolver.UseCurrentData = false;
+			resolver.ResetCurrentData();
+			resolver.ResetMergedData(true);
+			int tokenIndex = tokens.IndexOf(startOffset);
+			int runStartOffset = startOffset;
 			int offset = startOffset;
-			int tokenIndex = (tokens.Count > 0 ? tokens.IndexOf(offset) : -1);
 			while (offset < endOffset) {
-				int runEnd = endOffset;
-				HighlightingStyle style = null;
-				if ((tokenIndex >= 0) && (tokenIndex < tokens.Count)) {
-					runEnd = Math.Min(endOffset, tokens.GetTokenEndOffset(tokenIndex));
-					if (runEnd <= offset) {
-						tokenIndex++;
-						continue;
-					}
-					style = tokens[tokenIndex].HighlightingStyle;
+				while ((tokenIndex + 1 < tokens.Count) && (tokens[tokenIndex + 1].StartOffset <= offset))
+					tokenIndex++;
+				int cellIndex = visualLine.IndexOfOffset(offset);
+				TextMarker cell = visualLine.CellAt(cellIndex);
+				if (cell.IsRepeated) {
+					// A collapsed outlining node
+					this.DrawRun(e, visualLine, resolver, runStartOffset, offset, left, bounds);
+					resolver.ResetMergedData(true);
+					this.DrawCollapsedNode(e, displayLine.Index, offset, new Rectangle(left + cell.Column, bounds.Top, cell.Width, bounds.Height));
+					offset = cell.Line + cell.Repeat;
+					runStartOffset = offset;
+					continue;
 				}
-				this.DrawRun(e, visualLine, offset, runEnd, left, bounds, style, selectionRange, selectionForeColor);
-				offset = runEnd;
-				tokenIndex++;
+
+				resolver.ResetCurrentData();
+				if ((tokenIndex >= 0) && (tokenIndex < tokens.Count)) {
+					HighlightingStyle style = document.Language.ResolveHighlightingStyle(tokens[tokenIndex]);
+					if (style != null) {
+						resolver.ApplyHighlightingStyleColors(style);
+						resolver.ApplyHighlightingStyleFont(style);
+					}
+				}
+				foreach (SpanIndicator spanIndicator in spanIndicators) {
+					if (((spanIndicator.Layer == null) || (spanIndicator.Layer.Visible)) && (spanIndicator.TextRange.Contains(offset))) {
+						spanIndicator.ApplyHighlightingStyleColors(resolver);
+						spanIndicator.ApplyHighlightingStyleFont(resolver);
+					}
+				}
+				if ((isStreamSelection) && (selectionRange.Contains(offset))) {
+					resolver.SetBackColor(selectionBackColor);
+					resolver.SetForeColor(selectionForeColor);
+				}
+				if (!resolver.TryMergeCharacter(document[offset], left + cell.Column, left + cell.EndColumn, true)) {
+					this.DrawRun(e, visualLine, resolver, runStartOffset, offset, left, bounds);
+					resolver.ResetMergedData(false);
+					runStartOffset = offset;
+				}
+				offset++;
+			}
+			this.DrawRun(e, visualLine, resolver, runStartOffset, endOffset, left, bounds);
+			resolver.ResetMergedData(true);
+
+			// Adornments of the token styles and the span indicators
+			for (int index = Math.Max(0, tokens.IndexOf(startOffset)); (index < tokens.Count) && (tokens[index].StartOffset < endOffset); index++) {
+				HighlightingStyle style = document.Language.ResolveHighlightingStyle(tokens[index]);
+				if ((style != null) && (style.HasAdornments)) {
+					resolver.ResetLineCount();
+					resolver.ApplyHighlightingStyleAdornments(style);
+					this.DrawAdornments(e, visualLine, resolver, Math.Max(startOffset, tokens[index].StartOffset), Math.Min(endOffset, tokens.GetTokenEndOffset(index)), left, bounds);
+				}
+			}
+			foreach (SpanIndicator spanIndicator in spanIndicators) {
+				if (((spanIndicator.Layer != null) && (!spanIndicator.Layer.Visible)) || (!spanIndicator.TextRange.OverlapsWith(displayLine.TextRange)))
+					continue;
+				TextRange range = new TextRange(Math.Max(startOffset, spanIndicator.TextRange.StartOffset), Math.Min(endOffset, spanIndicator.TextRange.EndOffset));
+				resolver.ResetLineCount();
+				spanIndicator.ApplyHighlightingStyleAdornments(resolver);
+				this.DrawAdornments(e, visualLine, resolver, range.StartOffset, range.EndOffset, left, bounds);
+				spanIndicator.DrawMarks(e, this, bounds, displayLine.Index, range);
+			}
+			resolver.ResetLineCount();
+		}
+
+		/// <summary>
+		/// Draws the run of characters that the resolver has merged: its back color, then each character in its cell.
+		/// </summary>
+		private void DrawRun(PaintEventArgs e, VisualLine visualLine, HighlightingStyleResolver resolver, int startOffset, int endOffset, int left, Rectangle bounds) {
+			if ((endOffset <= startOffset) || (resolver.MergedText.Length == 0))
+				return;
+			if (resolver.BackColor != Color.Empty) {
+				using (SolidBrush brush = new SolidBrush(resolver.BackColor))
+					e.Graphics.FillRectangle(brush, resolver.MergedLeft, bounds.Top, resolver.MergedWidth, bounds.Height);
+			}
+			if ((resolver.MergedIsWhitespace) || (resolver.MergedRight < bounds.Left) || (resolver.MergedLeft > bounds.Right))
+				return;
+			Font font = this.GetFont(resolver.FontFamilyName, resolver.FontSize, resolver.Bold, resolver.Italic);
+			Color foreColor = (resolver.ForeColor != Color.Empty ? resolver.ForeColor : syntaxEditor.ForeColor);
+			Document document = syntaxEditor.Document;
+			for (int offset = startOffset; offset < endOffset; offset++) {
+				char c = document[offset];
+				if ((c == '\n') || (c == '\t') || (c == ' '))
+					continue;
+				TextMarker cell = visualLine.CellAt(visualLine.IndexOfOffset(offset));
+				// Drawn in a wider box that does not clip, so that italic glyphs may lean into the next cell
+				TextRenderer.DrawText(e.Graphics, c.ToString(), font, new Rectangle(left + cell.Column, bounds.Top, Math.Max(1, (int)cell.Width) * 3, bounds.Height), foreColor,
+					TextFormatFlags.NoPadding | TextFormatFlags.NoPrefix | TextFormatFlags.NoClipping | TextFormatFlags.SingleLine);
 			}
 		}
 
 		/// <summary>
-		/// Draws the characters of a run of one style.
+		/// Draws the border, underlines and strike-outs that the resolver holds under a range of a display line.
 		/// </summary>
-		private void DrawRun(PaintEventArgs e, VisualLine visualLine, int startOffset, int endOffset, int left, Rectangle bounds, HighlightingStyle style, TextRange selectionRange, Color selectionForeColor) {
-			Document document = syntaxEditor.Document;
-			Color foreColor = ((style != null) && (!style.ForeColor.IsEmpty) ? style.ForeColor : syntaxEditor.ForeColor);
-			FontStyle fontStyle = FontStyle.Regular;
-			if ((style != null) && (style.Bold == QuaneniaSoftware.ComponentModel.DefaultableBoolean.True))
-				fontStyle |= FontStyle.Bold;
-			if ((style != null) && (style.Italic == QuaneniaSoftware.ComponentModel.DefaultableBoolean.True))
-				fontStyle |= FontStyle.Italic;
-			Font font = (fontStyle == FontStyle.Regular ? syntaxEditor.Font : new Font(syntaxEditor.Font, fontStyle));
-			try {
-				if ((style != null) && (!style.BackColor.IsEmpty)) {
-					int x1 = left + visualLine.CellAt(visualLine.IndexOfOffset(startOffset)).Column;
-					int x2 = left + visualLine.CellAt(visualLine.IndexOfOffset(endOffset)).Column;
-					using (SolidBrush brush = new SolidBrush(style.BackColor))
-						e.Graphics.FillRectangle(brush, x1, bounds.Top, x2 - x1, bounds.Height);
-				}
-				for (int offset = startOffset; offset < endOffset; offset++) {
-					char c = document[offset];
-					if ((c == '\n') || (c == '\t') || (c == ' '))
-						continue;
-					int x = left + visualLine.CellAt(visualLine.IndexOfOffset(offset)).Column;
-					if ((x > bounds.Right) || (x + visualLine.CellWidth * 2 < bounds.Left))
-						continue;
-					Color color = ((!isPrintView) && (selectionRange.Contains(offset)) && (selection.Mode != SelectionModes.Block) ? selectionForeColor : foreColor);
-					TextRenderer.DrawText(e.Graphics, c.ToString(), font, new Point(x, bounds.Top), color, TextFormatFlags.NoPadding | TextFormatFlags.NoPrefix);
+		private void DrawAdornments(PaintEventArgs e, VisualLine visualLine, HighlightingStyleResolver resolver, int startOffset, int endOffset, int left, Rectangle bounds) {
+			if (endOffset <= startOffset)
+				return;
+			int x1 = left + visualLine.CellAt(visualLine.IndexOfOffset(startOffset)).Column;
+			int x2 = left + visualLine.CellAt(visualLine.IndexOfOffset(endOffset - 1)).EndColumn;
+			for (int index = 0; index < resolver.LineCount; index++) {
+				HighlightingStyleResolver.StyleRun run = resolver.GetRunStyle(index);
+				HighlightingStyleLineStyle lineStyle = run.GetLineStyle();
+				if (lineStyle == HighlightingStyleLineStyle.None)
+					continue;
+				using (Pen pen = new Pen(run.GetColor(), (run.GetLineWeight() == HighlightingStyleLineWeight.Double ? 2 : 1))) {
+					switch (lineStyle) {
+						case HighlightingStyleLineStyle.Dot:
+							pen.DashStyle = DashStyle.Dot;
+							break;
+						case HighlightingStyleLineStyle.Dash:
+							pen.DashStyle = DashStyle.Dash;
+							break;
+						case HighlightingStyleLineStyle.DashDot:
+							pen.DashStyle = DashStyle.DashDot;
+							break;
+					}
+					if (run.HasNoLine()) {
+						// Border
+						e.Graphics.DrawRectangle(pen, x1, bounds.Top, x2 - x1 - 1, bounds.Height - 1);
+					}
+					else {
+						int y = (run.HasAlternateFlag() ? bounds.Bottom - 2 : bounds.Top + bounds.Height / 2);
+						if (lineStyle == HighlightingStyleLineStyle.Wave) {
+							for (int x = x1; x < x2 - 1; x += 2)
+								e.Graphics.DrawLine(pen, x, y - ((x - x1) / 2 % 2), x + 2, y - ((x - x1) / 2 % 2 == 0 ? 1 : 0));
+						}
+						else
+							e.Graphics.DrawLine(pen, x1, y, x2 - 1, y);
+					}
 				}
 			}
-			finally {
-				if (font != syntaxEditor.Font)
-					font.Dispose();
+		}
+
+		/// <summary>
+		/// Draws the collapsed text of an outlining node in a box.
+		/// </summary>
+		private void DrawCollapsedNode(PaintEventArgs e, int lineIndex, int offset, Rectangle bounds) {
+			OutliningNode node = displayLines.FindOutliningNode(lineIndex, offset);
+			HighlightingStyle style = syntaxEditor.RenderingCache.MarginStyle();
+			Color foreColor = ((style != null) && (style.ForeColor != Color.Empty) ? style.ForeColor : Color.Gray);
+			using (Pen pen = new Pen(foreColor))
+				e.Graphics.DrawRectangle(pen, bounds.Left, bounds.Top, bounds.Width - 1, bounds.Height - 1);
+			string text = ((node != null) && (node.CollapsedText != null) ? node.CollapsedText : "...");
+			TextRenderer.DrawText(e.Graphics, text, syntaxEditor.Font, bounds, foreColor, TextFormatFlags.NoPadding | TextFormatFlags.NoPrefix | TextFormatFlags.SingleLine | TextFormatFlags.HorizontalCenter);
+		}
+
+		/// <summary>
+		/// Returns the font of a family, size and style, created once for the view.
+		/// </summary>
+		private Font GetFont(string familyName, float size, bool bold, bool italic) {
+			int hash = EditorTextMetrics.ComputeFontHash(familyName, size, bold, italic);
+			Font font = (Font)fonts[hash];
+			if (font == null) {
+				font = new Font(familyName, size, (bold ? FontStyle.Bold : FontStyle.Regular) | (italic ? FontStyle.Italic : FontStyle.Regular), GraphicsUnit.Point);
+				fonts[hash] = font;
 			}
+			return font;
 		}
 
 		#endregion
@@ -1261,9 +1489,33 @@ namespace QuaneniaSoftware.SyntaxEditor {
 		protected override void Dispose(bool disposing) {
 			if (disposing) {
 				selection.SelectionChanged -= new SelectionEventHandler(this.OnSelectionChanged);
+				if (verticalScrollBar != null) {
+					verticalScrollBar.Scroll -= new ScrollEventHandler(this.OnVerticalScrollBarScroll);
+					verticalScrollBar.Visible = false;
+				}
+				if (horizontalScrollBar != null) {
+					horizontalScrollBar.Scroll -= new ScrollEventHandler(this.OnHorizontalScrollBarScroll);
+					horizontalScrollBar.Visible = false;
+				}
+				foreach (Font font in fonts.Values)
+					font.Dispose();
+				fonts.Clear();
 				displayLines = null;
 			}
 			base.Dispose(disposing);
+		}
+
+		/// <summary>
+		/// Holds the child elements of a view.
+		/// </summary>
+		private class EditorViewElementCollection : UIElementCollection {
+
+			internal EditorViewElementCollection(IUIElement owner) : base(owner) {}
+
+			internal void Add(UIElement element) {
+				this.AddCore(element);
+			}
+
 		}
 
 	}

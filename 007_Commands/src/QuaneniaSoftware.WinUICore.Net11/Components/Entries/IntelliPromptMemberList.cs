@@ -62,7 +62,7 @@ namespace QuaneniaSoftware.SyntaxEditor {
 					}
 					break;
 				case Keys.Enter:
-					if (popup.MemberListBox().IsSelectionVirtual)
+					if (popup.MemberListBox.IsSelectionVirtual)
 						Abort();
 					else {
 						Complete();
@@ -74,41 +74,41 @@ namespace QuaneniaSoftware.SyntaxEditor {
 					e.Cancel = true;
 					break;
 				case Keys.PageUp:
-					if (popup.MemberListBox().SelectedIndex < pageSize) {
-						if (popup.MemberListBox().SelectedIndex > 0)
-							popup.MemberListBox().SelectedIndex = 0;
+					if (popup.MemberListBox.SelectedIndex < pageSize) {
+						if (popup.MemberListBox.SelectedIndex > 0)
+							popup.MemberListBox.SelectedIndex = 0;
 					}
 					else
-						popup.MemberListBox().SelectedIndex = popup.MemberListBox().SelectedIndex - pageSize;
+						popup.MemberListBox.SelectedIndex = popup.MemberListBox.SelectedIndex - pageSize;
 					e.Cancel = true;
 					break;
 				case Keys.PageDown:
-					if (popup.MemberListBox().SelectedIndex >= popup.MemberListBox().Items.Count - pageSize - 1) {
-						if (popup.MemberListBox().SelectedIndex < popup.MemberListBox().Items.Count - 1)
-							popup.MemberListBox().SelectedIndex = popup.MemberListBox().Items.Count - 1;
+					if (popup.MemberListBox.SelectedIndex >= popup.MemberListBox.Items.Count - pageSize - 1) {
+						if (popup.MemberListBox.SelectedIndex < popup.MemberListBox.Items.Count - 1)
+							popup.MemberListBox.SelectedIndex = popup.MemberListBox.Items.Count - 1;
 					}
 					else
-						popup.MemberListBox().SelectedIndex = popup.MemberListBox().SelectedIndex + pageSize;
+						popup.MemberListBox.SelectedIndex = popup.MemberListBox.SelectedIndex + pageSize;
 					e.Cancel = true;
 					break;
 				case Keys.Up:
-					if (popup.MemberListBox().IsSelectionVirtual) {
-						popup.MemberListBox().SelectedIndex = popup.MemberListBox().SelectedIndex;
-						popup.MemberListBox().Invalidate();
+					if (popup.MemberListBox.IsSelectionVirtual) {
+						popup.MemberListBox.SelectedIndex = popup.MemberListBox.SelectedIndex;
+						popup.MemberListBox.Invalidate();
 						popup.ResetEditorState();
 					}
-					else if (popup.MemberListBox().SelectedIndex > 0)
-						popup.MemberListBox().SelectedIndex = popup.MemberListBox().SelectedIndex - 1;
+					else if (popup.MemberListBox.SelectedIndex > 0)
+						popup.MemberListBox.SelectedIndex = popup.MemberListBox.SelectedIndex - 1;
 					e.Cancel = true;
 					break;
 				case Keys.Down:
-					if (popup.MemberListBox().IsSelectionVirtual) {
-						popup.MemberListBox().SelectedIndex = popup.MemberListBox().SelectedIndex;
-						popup.MemberListBox().Invalidate();
+					if (popup.MemberListBox.IsSelectionVirtual) {
+						popup.MemberListBox.SelectedIndex = popup.MemberListBox.SelectedIndex;
+						popup.MemberListBox.Invalidate();
 						popup.ResetEditorState();
 					}
-					else if (popup.MemberListBox().SelectedIndex < popup.MemberListBox().Items.Count - 1)
-						popup.MemberListBox().SelectedIndex = popup.MemberListBox().SelectedIndex + 1;
+					else if (popup.MemberListBox.SelectedIndex < popup.MemberListBox.Items.Count - 1)
+						popup.MemberListBox.SelectedIndex = popup.MemberListBox.SelectedIndex + 1;
 					e.Cancel = true;
 					break;
 			}
@@ -120,7 +120,7 @@ namespace QuaneniaSoftware.SyntaxEditor {
 				return;
 
 			// Any other character ends the list
-			if (popup.MemberListBox().IsSelectionVirtual)
+			if (popup.MemberListBox.IsSelectionVirtual)
 				Abort();
 			else
 				Complete();
@@ -151,9 +151,9 @@ namespace QuaneniaSoftware.SyntaxEditor {
 		bool ISyntaxEditorListener.HandleMouseWheel(MouseEventArgs e) {
 			if (popup != null)
 				if (e.Delta > 0)
-					popup.MemberListBox().ScrollUp();
+					popup.MemberListBox.ScrollUp();
 				else
-					popup.MemberListBox().ScrollDown();
+					popup.MemberListBox.ScrollDown();
 
 			return true;
 		}
@@ -578,7 +578,7 @@ namespace QuaneniaSoftware.SyntaxEditor {
 		/// <param name="item">The object to add to the collection.</param>
 		public void Add(IntelliPromptMemberListItem item) {
 			SetupPopup();
-			popup.MemberListBox().Items.Add(item);
+			popup.MemberListBox.Items.Add(item);
 		}
 
 		/// <summary>
@@ -588,7 +588,7 @@ namespace QuaneniaSoftware.SyntaxEditor {
 		public void AddRange(IntelliPromptMemberListItem[] items) {
 			SetupPopup();
 			if (items != null && items.Length > 0)
-				popup.MemberListBox().Items.AddRange(items);
+				popup.MemberListBox.Items.AddRange(items);
 		}
 
 		/// <summary>
@@ -643,12 +643,12 @@ namespace QuaneniaSoftware.SyntaxEditor {
 		public bool CaseSensitiveMatch {
 			get {
 				if (popup != null)
-					return popup.MemberListBox().CaseSensitiveMatch;
+					return popup.MemberListBox.CaseSensitiveMatch;
 				return true;
 			}
 			set {
 				SetupPopup();
-				popup.MemberListBox().CaseSensitiveMatch = value;
+				popup.MemberListBox.CaseSensitiveMatch = value;
 			}
 		}
 
@@ -656,7 +656,7 @@ namespace QuaneniaSoftware.SyntaxEditor {
 		/// Clears the item list.
 		/// </summary>
 		public void Clear() {
-			if (popup != null) popup.MemberListBox().Items.Clear();
+			if (popup != null) popup.MemberListBox.Items.Clear();
 		}
 
 		/// <summary>
@@ -667,7 +667,7 @@ namespace QuaneniaSoftware.SyntaxEditor {
 			if (popup == null || popup.Visible == false) return;
 
 			// Abort when nothing is selected
-			if (popup.MemberListBox().SelectedIndex == -1) {
+			if (popup.MemberListBox.SelectedIndex == -1) {
 				Abort();
 				return;
 			}
@@ -686,7 +686,7 @@ namespace QuaneniaSoftware.SyntaxEditor {
 			// Check for nothing available
 			if (popup == null)
 				return false;
-			if (popup.MemberListBox().Items.Count <= 0) throw new ApplicationException("No items available for IntelliPromptMemberList.");
+			if (popup.MemberListBox.Items.Count <= 0) throw new ApplicationException("No items available for IntelliPromptMemberList.");
 			if (this.Visible)
 				return false;
 
@@ -705,15 +705,15 @@ namespace QuaneniaSoftware.SyntaxEditor {
 				prevText = string.Empty;
 
 			this.text = prevText;
-			popup.MemberListBox().SelectMatchingItem(this.matchBasedOnItemPreText, this.pageSize, prevText);
+			popup.MemberListBox.SelectMatchingItem(this.matchBasedOnItemPreText, this.pageSize, prevText);
 
 			// If we have a selected item, check for single item completion
-			if ((popup.MemberListBox().SelectedIndex != -1) && !popup.MemberListBox().IsSelectionVirtual) {
+			if ((popup.MemberListBox.SelectedIndex != -1) && !popup.MemberListBox.IsSelectionVirtual) {
 				// Determine whether the next item matches too
 				bool nextMatches = false;
-				if (popup.MemberListBox().SelectedIndex + 1 < popup.MemberListBox().Items.Count) {
+				if (popup.MemberListBox.SelectedIndex + 1 < popup.MemberListBox.Items.Count) {
 					// If the next item starts with the prevText...the prevText is ambiguous
-					string ss2 = popup.MemberListBox().GetItemText(popup.MemberListBox().Items[popup.MemberListBox().SelectedIndex + 1]);
+					string ss2 = popup.MemberListBox.GetItemText(popup.MemberListBox.Items[popup.MemberListBox.SelectedIndex + 1]);
 					if (prevText.Length > ss2.Length)
 						nextMatches = false;
 					else
@@ -762,7 +762,7 @@ namespace QuaneniaSoftware.SyntaxEditor {
 		public virtual void CopyTo(Array array, int startIndex) {
 			SetupPopup();
 			for (int i = startIndex; i < this.Count; i++)
-				array.SetValue(popup.MemberListBox().Items[i], i);
+				array.SetValue(popup.MemberListBox.Items[i], i);
 		}
 
 		/// <summary>
@@ -775,7 +775,7 @@ namespace QuaneniaSoftware.SyntaxEditor {
 		]
 		public virtual int Count {
 			get {
-				if (popup != null) return popup.MemberListBox().Items.Count;
+				if (popup != null) return popup.MemberListBox.Items.Count;
 				return 0;
 			}
 		}
@@ -835,11 +835,11 @@ namespace QuaneniaSoftware.SyntaxEditor {
 		public Font Font {
 			get {
 				SetupPopup();
-				return popup.MemberListBox().Font;
+				return popup.MemberListBox.Font;
 			}
 			set {
 				SetupPopup();
-				popup.MemberListBox().Font = value;
+				popup.MemberListBox.Font = value;
 			}
 		}
 
@@ -849,7 +849,7 @@ namespace QuaneniaSoftware.SyntaxEditor {
 		/// <returns>An <see cref="IEnumerator"/>.</returns>
 		public virtual IEnumerator GetEnumerator() {
 			SetupPopup();
-			return popup.MemberListBox().Items.GetEnumerator();
+			return popup.MemberListBox.Items.GetEnumerator();
 		}
 
 		/// <summary>
@@ -873,12 +873,12 @@ namespace QuaneniaSoftware.SyntaxEditor {
 		public System.Windows.Forms.ImageList ImageList {
 			get {
 				if (popup != null)
-					return popup.MemberListBox().ImageList;
+					return popup.MemberListBox.ImageList;
 				return null;
 			}
 			set {
 				SetupPopup();
-				popup.MemberListBox().ImageList = value;
+				popup.MemberListBox.ImageList = value;
 			}
 		}
 
@@ -889,7 +889,7 @@ namespace QuaneniaSoftware.SyntaxEditor {
 		/// <returns>The index of the item if found in the collection; otherwise, -1.</returns>
 		public virtual int IndexOf(IntelliPromptMemberListItem value) {
 			if (popup != null)
-				return popup.MemberListBox().Items.IndexOf(value);
+				return popup.MemberListBox.Items.IndexOf(value);
 			return -1;
 		}
 
@@ -904,7 +904,7 @@ namespace QuaneniaSoftware.SyntaxEditor {
 		public bool IsSelectionVirtual {
 			get {
 				if (popup != null)
-					return popup.MemberListBox().IsSelectionVirtual;
+					return popup.MemberListBox.IsSelectionVirtual;
 				return false;
 			}
 		}
@@ -937,7 +937,7 @@ namespace QuaneniaSoftware.SyntaxEditor {
 		/// <param name="item">The item to remove from the member list.</param>
 		public void Remove(IntelliPromptMemberListItem item) {
 			if (popup != null)
-				popup.MemberListBox().Items.Remove(item);
+				popup.MemberListBox.Items.Remove(item);
 		}
 
 		/// <summary>
@@ -945,7 +945,7 @@ namespace QuaneniaSoftware.SyntaxEditor {
 		/// </summary>
 		public void RemoveAt(int index) {
 			if (popup != null)
-				popup.MemberListBox().Items.RemoveAt(index);
+				popup.MemberListBox.Items.RemoveAt(index);
 		}
 
 		/// <summary>
@@ -959,12 +959,12 @@ namespace QuaneniaSoftware.SyntaxEditor {
 		public IntelliPromptMemberListItem SelectedItem {
 			get {
 				if (popup != null)
-					return popup.MemberListBox().SelectedItem as IntelliPromptMemberListItem;
+					return popup.MemberListBox.SelectedItem as IntelliPromptMemberListItem;
 				return null;
 			}
 			set {
 				SetupPopup();
-				popup.MemberListBox().SelectedItem = value;
+				popup.MemberListBox.SelectedItem = value;
 			}
 		}
 
@@ -984,7 +984,7 @@ namespace QuaneniaSoftware.SyntaxEditor {
 			SetupPopup();
 
 			// Check for no items
-			if (popup.MemberListBox().Items.Count <= 0) throw new ApplicationException("No items available for IntelliPromptMemberList.");
+			if (popup.MemberListBox.Items.Count <= 0) throw new ApplicationException("No items available for IntelliPromptMemberList.");
 			if (this.Visible) return;
 
 			bool wasFocused = intelliPrompt.SyntaxEditor.Focused;
@@ -1000,14 +1000,14 @@ namespace QuaneniaSoftware.SyntaxEditor {
 			Rectangle charBounds = this.view.GetCharacterBounds(offset);
 
 			// Set initially calculated width
-			int width = popup.MemberListBox().IdealWidth + 8 + SystemInformation.VerticalScrollBarWidth;
+			int width = popup.MemberListBox.IdealWidth + 8 + SystemInformation.VerticalScrollBarWidth;
 
 			// Calculate the height (accounting for the border)
 			int height;
-			if (popup.MemberListBox().Items.Count > this.pageSize)
-				height = (popup.MemberListBox().ItemHeight * this.pageSize);
+			if (popup.MemberListBox.Items.Count > this.pageSize)
+				height = (popup.MemberListBox.ItemHeight * this.pageSize);
 			else
-				height = (popup.MemberListBox().ItemHeight * popup.MemberListBox().Items.Count);
+				height = (popup.MemberListBox.ItemHeight * popup.MemberListBox.Items.Count);
 			Size size = new Size(width, height + 8);
 
 			// Get the screen position based on the char bounds, accounting for the parameter info tip
@@ -1045,7 +1045,7 @@ namespace QuaneniaSoftware.SyntaxEditor {
 			if (length > 0)
 				text = this.view.SyntaxEditor.Document.GetSubstring(offset, length);
 
-			popup.MemberListBox().SelectMatchingItem(this.matchBasedOnItemPreText, this.pageSize, text);
+			popup.MemberListBox.SelectMatchingItem(this.matchBasedOnItemPreText, this.pageSize, text);
 			popup.DialogResult = DialogResult.None;
 
 			// Show the popup
@@ -1074,12 +1074,12 @@ namespace QuaneniaSoftware.SyntaxEditor {
 		public bool Sorted {
 			get {
 				if (popup != null)
-					return popup.MemberListBox().Sorted;
+					return popup.MemberListBox.Sorted;
 				return true;
 			}
 			set {
 				SetupPopup();
-				popup.MemberListBox().Sorted = value;
+				popup.MemberListBox.Sorted = value;
 			}
 		}
 
@@ -1117,12 +1117,12 @@ namespace QuaneniaSoftware.SyntaxEditor {
 		public IntelliPromptMemberListItem this[int index] {
 			get {
 				if (popup != null)
-					return popup.MemberListBox().Items[index] as IntelliPromptMemberListItem;
+					return popup.MemberListBox.Items[index] as IntelliPromptMemberListItem;
 				return null;
 			}
 			set {
 				SetupPopup();
-				popup.MemberListBox().Items[index] = value;
+				popup.MemberListBox.Items[index] = value;
 			}
 		}
 

@@ -389,15 +389,15 @@ namespace QuaneniaSoftware.SyntaxEditor {
 					if ((changes & ChangeInfo.Layout) == ChangeInfo.Layout)
 						this.Invalidate(InvalidationLevels.All, InvalidationTypes.OnlyThis);
 
-					if ((changes & ChangeInfo.SynchronizeScrollBarRanges) == ChangeInfo.SynchronizeScrollBarRanges) {
+					if ((changes & (ChangeInfo.SynchronizeScrollBarRanges | ChangeInfo.WordWrap)) != ChangeInfo.None) {
 						if (this.bottomRightView != null)
 							this.secondaryDisplayLines.SetMaxLineWidth(Math.Max((this.wordWrap != WordWrapType.None) ? ((this.secondaryDisplayLines.WordWrapColumnIndex > 0) ? this.secondaryDisplayLines.WordWrapColumnIndex * this.charWidth + 1 : this.bottomRightView.TextAreaBounds.Width) : int.MaxValue, this.charWidth * 5) - this.charWidth);
 						if (this.bottomLeftView != null)
 							this.primaryDisplayLines.SetMaxLineWidth(Math.Max((this.wordWrap != WordWrapType.None) ? ((this.primaryDisplayLines.WordWrapColumnIndex > 0) ? this.primaryDisplayLines.WordWrapColumnIndex * this.charWidth + 1 : this.bottomLeftView.TextAreaBounds.Width) : int.MaxValue, this.charWidth * 5) - this.charWidth);
 
-						if (this.primaryDisplayLines != null)
+						if ((this.primaryDisplayLines != null) && (!this.primaryDisplayLines.ToggleDocumentLines()))
 							this.primaryDisplayLines.Rebuild();
-						if (this.secondaryDisplayLines != null)
+						if ((this.secondaryDisplayLines != null) && (!this.secondaryDisplayLines.ToggleDocumentLines()))
 							this.secondaryDisplayLines.Rebuild();
 					}
 

@@ -22,6 +22,8 @@ namespace QuaneniaSoftware.SyntaxEditor {
 		/// <param name="document">The <see cref="Document"/> that owns the collection.</param>
 		public TokenCollection(Document document) {
 			this.document = document;
+			if (document.Language != null)
+				list.Add(document.Language.CreateDocumentEndToken(0, document.Language.DefaultLexicalState));
 		}
 
 		/// <summary>
@@ -192,11 +194,14 @@ namespace QuaneniaSoftware.SyntaxEditor {
 		}
 
 		/// <summary>
-		/// Occurs after the lexical parse: tokens that lie past the end of the text go away.
+		/// Occurs after the lexical parse: tokens that lie past the end of the text go away and the collection ends with
+		/// the language's document end token, so that the end of the text (and an empty text) has a token too.
 		/// </summary>
 		void ILexicalParseTarget.OnPostParse() {
 			while ((list.Count > 0) && (((IToken)list[list.Count - 1]).StartOffset >= document.Length))
 				list.RemoveAt(list.Count - 1);
+			ILexicalState lexicalState = (list.Count > 0 ? ((IToken)list[list.Count - 1]).LexicalState : document.Language.DefaultLexicalState);
+			list.Add(document.Language.CreateDocumentEndToken(document.Length, lexicalState));
 		}
 	}
 }
