@@ -8,7 +8,7 @@ namespace QuaneniaSoftware.SyntaxEditor {
 	/// </summary>
 	/// <remarks>
 	/// The collection is the target of the document's lexical parse: the parser reports the tokens of the range it
-	/// parses, which replace the tokens that were there.
+	/// parses, which replace the tokens that were there. The last token is always the document end token.
 	/// </remarks>
 	public class TokenCollection : ILexicalParseTarget, IEnumerable {
 
@@ -22,8 +22,7 @@ namespace QuaneniaSoftware.SyntaxEditor {
 		/// <param name="document">The <see cref="Document"/> that owns the collection.</param>
 		public TokenCollection(Document document) {
 			this.document = document;
-			if (document.Language != null)
-				list.Add(document.Language.CreateDocumentEndToken(0, document.Language.DefaultLexicalState));
+			list.Add(document.Language.CreateDocumentEndToken(0, document.Language.DefaultLexicalState));
 		}
 
 		/// <summary>
@@ -194,14 +193,13 @@ namespace QuaneniaSoftware.SyntaxEditor {
 		}
 
 		/// <summary>
-		/// Occurs after the lexical parse: tokens that lie past the end of the text go away and the collection ends with
-		/// the language's document end token, so that the end of the text (and an empty text) has a token too.
+		/// Occurs after the lexical parse: tokens that lie past the end of the text go away, and the document end token
+		/// follows the last token.
 		/// </summary>
 		void ILexicalParseTarget.OnPostParse() {
 			while ((list.Count > 0) && (((IToken)list[list.Count - 1]).StartOffset >= document.Length))
 				list.RemoveAt(list.Count - 1);
-			ILexicalState lexicalState = (list.Count > 0 ? ((IToken)list[list.Count - 1]).LexicalState : document.Language.DefaultLexicalState);
-			list.Add(document.Language.CreateDocumentEndToken(document.Length, lexicalState));
+			list.Add(document.Language.CreateDocumentEndToken(document.Length, document.Language.DefaultLexicalState));
 		}
 	}
 }
