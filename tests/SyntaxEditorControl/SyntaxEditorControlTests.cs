@@ -45,6 +45,16 @@ namespace Tests.SyntaxEditorControl
 				}
 			}
 
+			/// <summary>Text dragged in from another program and dropped at a point.</summary>
+			public void Drop(string text, Point point)
+			{
+				Point screen = PointToScreen(point);
+				DragEventArgs e = new DragEventArgs(new DataObject(DataFormats.UnicodeText, text), 0, screen.X, screen.Y, DragDropEffects.Copy | DragDropEffects.Move, DragDropEffects.None);
+				OnDragEnter(e);
+				OnDragOver(e);
+				OnDragDrop(e);
+			}
+
 			public Bitmap Paint()
 			{
 				Bitmap bitmap = new Bitmap(Width, Height);
@@ -120,9 +130,18 @@ namespace Tests.SyntaxEditorControl
 			Assert.Equal("beta gamma\nd", editor.SelectedView.SelectedText);
 			Assert.Equal(18, editor.Caret.Offset);
 
+			// A click on the selection, released where it was pressed, places the caret
+			editor.Mouse("down", CenterOf(8));
+			editor.Mouse("up", CenterOf(8));
+			Assert.True(editor.SelectedView.Selection.IsZeroLength);
+			Assert.Equal(8, editor.Caret.Offset);
+
 			editor.Mouse("down", CenterOf(12), 2);
 			editor.Mouse("up", CenterOf(12), 2);
 			Assert.Equal("gamma", editor.SelectedView.SelectedText);
+
+			editor.Drop("new ", CenterOf(6));
+			Assert.Equal("alpha new beta gamma\ndelta", editor.Document.GetText(LineTerminator.Newline));
 
 			// The margins are hit-tested by what lies under the point
 			Rectangle margin = editor.SelectedView.IndicatorMarginBounds;

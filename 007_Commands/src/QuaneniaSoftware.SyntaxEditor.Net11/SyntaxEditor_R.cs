@@ -351,9 +351,9 @@ namespace QuaneniaSoftware.SyntaxEditor {
 
             Graphics graphics = CreateGraphics();
             StringFormat format = new StringFormat(StringFormat.GenericTypographic);
-            SizeF size = graphics.MeasureString(Module.DecodeString("", 0), Font, 1024, format);
+            SizeF size = graphics.MeasureString("i", Font, 1024, format);
             float firstWidth = size.Width;
-            size = graphics.MeasureString(Module.DecodeString("", 0), Font, 1024, format);
+            size = graphics.MeasureString("W", Font, 1024, format);
             isCaretVisible = firstWidth != size.Width;
             format.Dispose();
             graphics.Dispose();

@@ -39,6 +39,7 @@ namespace QuaneniaSoftware.SyntaxEditor {
 		private Rectangle selectionMarginBounds;
 		private Rectangle wordWrapMarginBounds;
 		private bool isMouseSelecting;
+		private Point dragStartPoint = Point.Empty;
 		private Hashtable fonts = new Hashtable();
 		private QuaneniaSoftware.WinUICore.ScrollBar horizontalScrollBar;
 		private QuaneniaSoftware.WinUICore.ScrollBar verticalScrollBar;
@@ -1130,6 +1131,12 @@ namespace QuaneniaSoftware.SyntaxEditor {
 				selection.SelectRange(syntaxEditor.Document.GetWordTextRange(this.PositionToOffset(position)), SelectionModes.ContinuousStream);
 				return;
 			}
+			if ((syntaxEditor.AllowDrag) && (!selection.IsZeroLength) && (Control.ModifierKeys == Keys.None) && (selection.Mode != SelectionModes.Block) &&
+				(selection.TextRange.NormalizedTextRange.Contains(this.LocationToOffset(point, LocationToPositionAlgorithm.Absolute)))) {
+				// A press on the selection drags it once the mouse moves, else places the caret when released
+				dragStartPoint = point;
+				return;
+			}
 			SelectionModes mode = (((Control.ModifierKeys & Keys.Alt) == Keys.Alt) && (syntaxEditor.IsSelectionModeEnabled(SelectionModes.Block))) ? SelectionModes.Block : SelectionModes.ContinuousStream;
 			if ((Control.ModifierKeys & Keys.Shift) == Keys.Shift)
 				selection.SelectRange(selection.StartEditPosition, position, mode);
@@ -1143,6 +1150,14 @@ namespace QuaneniaSoftware.SyntaxEditor {
 		/// </summary>
 		/// <param name="e">A <see cref="MouseEventArgs"/> that contains the event data.</param>
 		protected override void OnMouseMove(MouseEventArgs e) {
+			if ((dragStartPoint != Point.Empty) && (e.Button == MouseButtons.Left)) {
+				Size dragSize = SystemInformation.DragSize;
+				if ((Math.Abs(e.X - dragStartPoint.X) > dragSize.Width / 2) || (Math.Abs(e.Y - dragStartPoint.Y) > dragSize.Height / 2)) {
+					dragStartPoint = Point.Empty;
+					syntaxEditor.CutOrDragSelection(this);
+				}
+				return;
+			}
 			if ((!isMouseSelecting) || (e.Button != MouseButtons.Left))
 				return;
 			EditPosition position = this.LocationToPosition(new Point(e.X, e.Y), LocationToPositionAlgorithm.Block);
@@ -1155,6 +1170,11 @@ namespace QuaneniaSoftware.SyntaxEditor {
 		/// <param name="e">A <see cref="MouseEventArgs"/> that contains the event data.</param>
 		protected override void OnMouseUp(MouseEventArgs e) {
 			isMouseSelecting = false;
+			if (dragStartPoint != Point.Empty) {
+				EditPosition position = this.LocationToPosition(dragStartPoint, LocationToPositionAlgorithm.Block);
+				dragStartPoint = Point.Empty;
+				selection.SelectRange(position, position, SelectionModes.ContinuousStream);
+			}
 		}
 
 		/// <summary>
