@@ -35,13 +35,14 @@ namespace Tests.SyntaxEditorControl
 
 			public void Mouse(string action, Point point, int clicks = 1, int delta = 0)
 			{
-				MouseEventArgs e = new MouseEventArgs(action == "up" && clicks == 0 ? MouseButtons.None : MouseButtons.Left, clicks, point.X, point.Y, delta);
+				MouseEventArgs e = new MouseEventArgs(clicks == 0 ? MouseButtons.None : MouseButtons.Left, clicks, point.X, point.Y, delta);
 				switch (action)
 				{
 					case "down": OnMouseDown(e); break;
 					case "move": OnMouseMove(e); break;
 					case "up": OnMouseUp(e); break;
 					case "wheel": OnMouseWheel(e); break;
+					case "hover": Cursor.Position = PointToScreen(point); OnMouseHover(EventArgs.Empty); break;
 				}
 			}
 
@@ -139,6 +140,16 @@ namespace Tests.SyntaxEditorControl
 			editor.Mouse("down", CenterOf(12), 2);
 			editor.Mouse("up", CenterOf(12), 2);
 			Assert.Equal("gamma", editor.SelectedView.SelectedText);
+
+			// Moving over a token and resting on it tell the handlers what lies under the mouse
+			string entered = null;
+			int hovered = -1;
+			editor.TokenMouseEnter += (sender, e) => entered = editor.Document.GetTokenText(e.HitTestResult.Token);
+			editor.ViewMouseHover += (sender, e) => hovered = e.HitTestResult.Offset;
+			editor.Mouse("move", CenterOf(2), 0);
+			editor.Mouse("hover", CenterOf(13), 0);
+			Assert.Equal("alpha", entered);
+			Assert.Equal(13, hovered);
 
 			editor.Drop("new ", CenterOf(6));
 			Assert.Equal("alpha new beta gamma\ndelta", editor.Document.GetText(LineTerminator.Newline));

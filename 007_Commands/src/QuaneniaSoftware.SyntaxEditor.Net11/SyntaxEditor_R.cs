@@ -512,6 +512,20 @@ namespace QuaneniaSoftware.SyntaxEditor {
             Focus();
         }
 
+        protected override void OnMouseHover(EventArgs e) {
+            base.OnMouseHover(e);
+            Point location = PointToClient(Control.MousePosition);
+            SyntaxEditorHitTestResult hitTestResult = HitTest(location);
+            if (hitTestResult.View != null) {
+                EditorViewMouseEventArgs args = new EditorViewMouseEventArgs(hitTestResult, MouseButtons.None, 0, location.X, location.Y, 0);
+                RaiseViewMouseHover(args);
+                if (args.ToolTipText != null)
+                    intelliPrompt.QuickInfo.Show(new Point(location.X, location.Y + Cursor.Size.Height / 2), args.ToolTipText);
+            }
+            // Hover again once the mouse has moved and rests
+            ResetMouseEventArgs();
+        }
+
         protected override void OnMouseMove(MouseEventArgs e) {
             if (isDragInProgress) {
                 Point screenLocation = PointToScreen(new Point(e.X, e.Y));

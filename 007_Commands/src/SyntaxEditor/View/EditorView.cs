@@ -40,6 +40,7 @@ namespace QuaneniaSoftware.SyntaxEditor {
 		private Rectangle wordWrapMarginBounds;
 		private bool isMouseSelecting;
 		private Point dragStartPoint = Point.Empty;
+		private IToken mouseOverToken;
 		private Hashtable fonts = new Hashtable();
 		private QuaneniaSoftware.WinUICore.ScrollBar horizontalScrollBar;
 		private QuaneniaSoftware.WinUICore.ScrollBar verticalScrollBar;
@@ -1157,6 +1158,19 @@ namespace QuaneniaSoftware.SyntaxEditor {
 					syntaxEditor.CutOrDragSelection(this);
 				}
 				return;
+			}
+			if (e.Button == MouseButtons.None) {
+				// The token under the mouse
+				SyntaxEditorHitTestResult hitTestResult = syntaxEditor.HitTest(new Point(e.X, e.Y));
+				IToken token = hitTestResult.Token;
+				if (token != mouseOverToken) {
+					EditorViewMouseEventArgs args = new EditorViewMouseEventArgs(hitTestResult, e.Button, e.Clicks, e.X, e.Y, e.Delta, mouseOverToken);
+					if (mouseOverToken != null)
+						syntaxEditor.OnTokenMouseLeave(args);
+					mouseOverToken = token;
+					if (token != null)
+						syntaxEditor.OnTokenMouseEnter(args);
+				}
 			}
 			if ((!isMouseSelecting) || (e.Button != MouseButtons.Left))
 				return;
