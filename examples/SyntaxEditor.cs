@@ -15,7 +15,7 @@ namespace Examples
 	/// Examples.exe SyntaxEditor edit file [screenshot.png] opens a window with a SyntaxEditor that shows the file in the
 	/// shipped language, with line numbers; the View menu turns word wrap on and off, splits the view and sets a bookmark
 	/// on the caret's line, Help, About shows the licence form. With a screenshot path it splits the view, wraps the
-	/// lines, sets a bookmark and selects a word, saves a picture of the window and closes.
+	/// lines, sets a bookmark on line 8 and selects its last word, saves a picture of the window and closes.
 	/// </summary>
 	public static class SyntaxEditor
 	{
@@ -45,7 +45,7 @@ namespace Examples
 		private static void Edit(string file, string screenshot)
 		{
 			Form form = new Form { Text = "SyntaxEditor - " + Path.GetFileName(file), ClientSize = new Size(640, 400), StartPosition = FormStartPosition.Manual, Location = new Point(0, 0) };
-			Editor editor = new Editor { Dock = DockStyle.Fill, LineNumberMarginVisible = true };
+			Editor editor = new Editor { Dock = DockStyle.Fill, LineNumberMarginVisible = true, WordWrapGlyphVisible = true };
 			editor.Document.LoadLanguageFromXml(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, Path.Combine("Languages", "C.xml")), 0);
 			editor.Document.LoadFile(file);
 
@@ -71,8 +71,9 @@ namespace Examples
 				{
 					editor.HorizontalSplitPosition = editor.Height / 2;
 					editor.WordWrap = WordWrapType.Word;
-					editor.Document.Lines[7].LineIndicators.Add(new BookmarkLineIndicator());
-					editor.SelectedView.Selection.SelectRange(editor.Document.Lines[7].StartOffset + 8, 11);
+					DocumentLine line = editor.Document.Lines[Math.Min(7, editor.Document.Lines.Count - 1)];
+					line.LineIndicators.Add(new BookmarkLineIndicator());
+					editor.SelectedView.Selection.SelectRange(editor.Document.GetWordTextRange(line.EndOffset - 1));
 					Timer timer = new Timer { Interval = 1000 };
 					timer.Tick += delegate
 					{

@@ -1395,6 +1395,32 @@ namespace QuaneniaSoftware.SyntaxEditor {
 				spanIndicator.DrawMarks(e, this, bounds, displayLine.Index, range);
 			}
 			resolver.ResetLineCount();
+
+			// Indentation guides at the tab stops within the leading whitespace
+			ISyntaxEditorRenderer renderer = syntaxEditor.RendererResolved;
+			if ((syntaxEditor.IndentationGuidesVisible) && (displayLine.IsFirstForDocumentLine)) {
+				int indent = startOffset;
+				while ((indent < endOffset) && ((document[indent] == ' ') || (document[indent] == '\t')))
+					indent++;
+				int indentX = left + visualLine.CellAt(visualLine.IndexOfOffset(indent)).Column;
+				int tabWidth = Math.Max(1, document.TabSize * syntaxEditor.RenderingCache.GetDefaultFont().CharWidth);
+				using (Pen pen = new Pen(renderer.IndentationGuideColor)) {
+					pen.DashStyle = DashStyle.Dot;
+					for (int x = left + tabWidth; x < indentX; x += tabWidth)
+						e.Graphics.DrawLine(pen, x, bounds.Top, x, bounds.Bottom);
+				}
+			}
+
+			// The glyph along the right side of a line that word wrap goes on with on the next display line
+			if ((syntaxEditor.WordWrapGlyphVisible) && (!displayLine.IsLastForDocumentLine)) {
+				int x = (wordWrapMarginBounds.Width > 0 ? wordWrapMarginBounds.Left : bounds.Right) - 8, y = bounds.Top + bounds.Height / 2;
+				using (Pen pen = new Pen(renderer.WordWrapGlyphColor)) {
+					e.Graphics.DrawLine(pen, x, y, x + 6, y);
+					e.Graphics.DrawLine(pen, x + 6, y, x + 6, y - 4);
+					e.Graphics.DrawLine(pen, x, y, x + 2, y - 2);
+					e.Graphics.DrawLine(pen, x, y, x + 2, y + 2);
+				}
+			}
 		}
 
 		/// <summary>
