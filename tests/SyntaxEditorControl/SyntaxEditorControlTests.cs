@@ -233,9 +233,20 @@ namespace Tests.SyntaxEditorControl
 			Assert.Equal("shared text!", editor.Document.Text);
 			Assert.Equal("shared text!", bottom.SyntaxEditor.Document.GetSubstring(bottom.DisplayLines[0].TextRange));
 
+			// A vertical split as well gives four views, each with its own scroll bars
+			editor.VerticalSplitPosition = 200;
+			Assert.Equal(4, editor.Views.Count);
+			int scrollBars = 0;
+			foreach (Control control in editor.Controls)
+				if (control is WinUIScrollBar && control.Visible)
+					scrollBars++;
+			Assert.Equal(8, scrollBars);
+
+			editor.VerticalSplitPosition = 0;
+			Point splitter = new Point(100, bottom.Bounds.Top - 2);
+			editor.Mouse("up", splitter);
+			Cursor.Position = editor.PointToScreen(splitter);
 			typeof(Control).GetMethod("OnDoubleClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(editor, new object[] { EventArgs.Empty });
-			Assert.Equal(2, editor.Views.Count);
-			editor.HorizontalSplitPosition = 0;
 			Assert.Single(editor.Views);
 		}
 
@@ -247,6 +258,10 @@ namespace Tests.SyntaxEditorControl
 			editor.Document.Text = "int x; // note\nreturn x;";
 			editor.Document.Lines[1].LineIndicators.Add(new BookmarkLineIndicator());
 			editor.SelectedView.Selection.SelectRange(new TextRange(4, 5));
+			// The user margin is painted by its handler, line by line
+			editor.UserMarginVisible = true;
+			string userMargin = "";
+			editor.UserMarginPaint += (sender, e) => userMargin += e.DocumentLineIndex;
 
 			using (Bitmap bitmap = editor.Paint())
 			{
@@ -271,6 +286,7 @@ namespace Tests.SyntaxEditorControl
 				Rectangle line = editor.SelectedView.GetDisplayLineBounds(1);
 				Assert.Equal(Color.FromArgb(157, 187, 243).ToArgb(), bitmap.GetPixel(margin.Left + margin.Width / 2, line.Top + line.Height / 2).ToArgb());
 				Assert.NotEqual(Color.FromArgb(157, 187, 243).ToArgb(), bitmap.GetPixel(margin.Left + margin.Width / 2, line.Top - line.Height / 2).ToArgb());
+				Assert.Equal("01", userMargin);
 			}
 		}
 

@@ -386,7 +386,7 @@ namespace QuaneniaSoftware.SyntaxEditor {
 					if ((changes & ChangeInfo.InvalidateDocumentScrollRanges) == ChangeInfo.InvalidateDocumentScrollRanges)
 						this.coreState.RebuildAllWidths();
 
-					if ((changes & ChangeInfo.Layout) == ChangeInfo.Layout)
+					if ((changes & (ChangeInfo.Layout | ChangeInfo.Margins)) != ChangeInfo.None)
 						this.Invalidate(InvalidationLevels.All, InvalidationTypes.OnlyThis);
 
 					if ((changes & (ChangeInfo.SynchronizeScrollBarRanges | ChangeInfo.WordWrap)) != ChangeInfo.None) {
