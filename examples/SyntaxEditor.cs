@@ -15,7 +15,7 @@ namespace Examples
 	/// Examples.exe SyntaxEditor edit file [screenshot.png] opens a window with a SyntaxEditor that shows the file in the
 	/// shipped language, with line numbers; the View menu turns word wrap on and off, splits the view and sets a bookmark
 	/// on the caret's line, Help, About shows the licence form. With a screenshot path it splits the view, wraps the
-	/// lines, sets a bookmark on line 8 and selects its last word, saves a picture of the window and closes.
+	/// lines, sets a bookmark on line 8 and selects the line, saves a picture of the window and closes.
 	/// </summary>
 	public static class SyntaxEditor
 	{
@@ -73,7 +73,7 @@ namespace Examples
 					editor.WordWrap = WordWrapType.Word;
 					DocumentLine line = editor.Document.Lines[Math.Min(7, editor.Document.Lines.Count - 1)];
 					line.LineIndicators.Add(new BookmarkLineIndicator());
-					editor.SelectedView.Selection.SelectRange(editor.Document.GetWordTextRange(line.EndOffset - 1));
+					editor.SelectedView.Selection.SelectRange(line.StartOffset, line.Length);
 					Timer timer = new Timer { Interval = 1000 };
 					timer.Tick += delegate
 					{

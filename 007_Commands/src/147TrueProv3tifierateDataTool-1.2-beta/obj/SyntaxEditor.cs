@@ -194,11 +194,11 @@ namespace QuaneniaSoftware.SyntaxEditor {
         }
         public override void ResetFont() {
             int stringId = 5;
-            this.Font = new Font(Module.DecodeString("", stringId), 10F);
+            this.Font = new Font("Courier New", 10F);
         }
         public bool ShouldSerializeFont() {
             int stringId = 10;
-            return !this.Font.Equals(new Font(Module.DecodeString("", stringId), 10F));
+            return !this.Font.Equals(new Font("Courier New", 10F));
         }
         [Browsable(false)]
         [EditorBrowsable(EditorBrowsableState.Never)]
@@ -506,11 +506,11 @@ namespace QuaneniaSoftware.SyntaxEditor {
         }
         public void ResetLineNumberMarginFont() {
             int stringId = 19;
-            this.LineNumberMarginFont = new Font(Module.DecodeString("", stringId), 10F);
+            this.LineNumberMarginFont = new Font("Courier New", 10F);
         }
         public bool ShouldSerializeLineNumberMarginFont() {
             int stringId = 9;
-            return !this.LineNumberMarginFont.Equals(new Font(Module.DecodeString("", stringId), 10F));
+            return !this.LineNumberMarginFont.Equals(new Font("Courier New", 10F));
         }
     }
 }
