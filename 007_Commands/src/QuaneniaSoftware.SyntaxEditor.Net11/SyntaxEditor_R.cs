@@ -351,9 +351,9 @@ namespace QuaneniaSoftware.SyntaxEditor {
 
             Graphics graphics = CreateGraphics();
             StringFormat format = new StringFormat(StringFormat.GenericTypographic);
-            SizeF size = graphics.MeasureString(Module.DecodeString("", 0), Font, 1024, format);
+            SizeF size = graphics.MeasureString("i", Font, 1024, format);
             float firstWidth = size.Width;
-            size = graphics.MeasureString(Module.DecodeString("", 0), Font, 1024, format);
+            size = graphics.MeasureString("W", Font, 1024, format);
             isCaretVisible = firstWidth != size.Width;
             format.Dispose();
             graphics.Dispose();
@@ -510,6 +510,20 @@ namespace QuaneniaSoftware.SyntaxEditor {
 
             base.OnMouseDown(e);
             Focus();
+        }
+
+        protected override void OnMouseHover(EventArgs e) {
+            base.OnMouseHover(e);
+            Point location = PointToClient(Control.MousePosition);
+            SyntaxEditorHitTestResult hitTestResult = HitTest(location);
+            if (hitTestResult.View != null) {
+                EditorViewMouseEventArgs args = new EditorViewMouseEventArgs(hitTestResult, MouseButtons.None, 0, location.X, location.Y, 0);
+                RaiseViewMouseHover(args);
+                if (args.ToolTipText != null)
+                    intelliPrompt.QuickInfo.Show(new Point(location.X, location.Y + Cursor.Size.Height / 2), args.ToolTipText);
+            }
+            // Hover again once the mouse has moved and rests
+            ResetMouseEventArgs();
         }
 
         protected override void OnMouseMove(MouseEventArgs e) {
