@@ -79,6 +79,8 @@ namespace QuaneniaSoftware.SyntaxEditor
 				}
 				_indicators.Insert(index, indicator);
 			}
+			if (_document != null)
+				_document.Lines.AddSpanIndicator(indicator);
 			if ((raiseEvent) && (_document != null))
 				_document.OnIndicatorAdded(new IndicatorEventArgs(indicator));
 			return index;
@@ -118,6 +120,10 @@ namespace QuaneniaSoftware.SyntaxEditor
 		internal void Bind(Document document)
 		{
 			_document = document;
+			if (document != null) {
+				foreach (SpanIndicator indicator in _indicators)
+					document.Lines.AddSpanIndicator(indicator);
+			}
 		}
 
 		/// <summary>
@@ -263,6 +269,11 @@ namespace QuaneniaSoftware.SyntaxEditor
 					else {
 						bool resized = (textRange.Length != indicator.TextRange.Length);
 						((ITextRange)indicator).TextRange = textRange;
+						if (_document != null) {
+							// Move the indicator to the lines it now spans
+							_document.Lines.RemoveSpanIndicator(indicator);
+							_document.Lines.AddSpanIndicator(indicator);
+						}
 						if ((resized) && (_document != null))
 							_document.OnIndicatorResized(new IndicatorEventArgs(indicator));
 					}
@@ -291,6 +302,8 @@ namespace QuaneniaSoftware.SyntaxEditor
 			lock (this.SyncRoot) {
 				_indicators.RemoveAt(index);
 			}
+			if (_document != null)
+				_document.Lines.RemoveSpanIndicator(indicator);
 			indicator.SetLayer(null);
 			if (_document != null)
 				_document.OnIndicatorRemoved(new IndicatorEventArgs(indicator));

@@ -144,10 +144,10 @@ namespace QuaneniaSoftware.SyntaxEditor
 				_sessionStartOffset = -1;
 			}
 
-			// Start after the current match (forward) or before it (backward)
+			// Start after the current match (forward), or take matches that end before it (backward)
 			int startOffset;
 			if (options.SearchUp)
-				startOffset = (current.IsZeroLength ? current.FirstOffset - 1 : current.FirstOffset - 1);
+				startOffset = current.FirstOffset;
 			else
 				startOffset = (((options.SearchInSelection) && (current == _searchRange)) ? current.FirstOffset : current.LastOffset);
 			startOffset = Math.Max(firstOffset, Math.Min(lastOffset, startOffset));

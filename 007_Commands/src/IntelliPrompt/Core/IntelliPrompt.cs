@@ -94,11 +94,12 @@ namespace QuaneniaSoftware.SyntaxEditor {
 		}
 
 		/// <summary>
-		/// Closes the member list if it is shown.
+		/// Closes the member list if it is shown and the caret has left the text it completes; otherwise the list
+		/// selects the item that matches the text typed so far.
 		/// </summary>
 		internal void HideMemberList() {
 			if (memberList.Visible)
-				memberList.Abort();
+				memberList.FollowCaret();
 		}
 
 		/// <summary>

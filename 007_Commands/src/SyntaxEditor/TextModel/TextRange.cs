@@ -243,7 +243,7 @@ namespace QuaneniaSoftware.SyntaxEditor {
 			if (insertedLength > 0) {
 				if ((offset < first) || ((offset == first) && (!expandAtStart || (first == last && !expandAtEnd))))
 					first += insertedLength;
-				if ((offset < last) || ((offset == last) && (!expandAtEnd || (first > last))))
+				if ((offset < last) || ((offset == last) && expandAtEnd))
 					last += insertedLength;
 				if (first > last)
 					last = first;

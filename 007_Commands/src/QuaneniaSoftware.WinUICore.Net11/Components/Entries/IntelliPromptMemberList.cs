@@ -573,6 +573,20 @@ namespace QuaneniaSoftware.SyntaxEditor {
 		}
 
 		/// <summary>
+		/// Aborts the member list if the caret has left the text that it completes; otherwise selects the item that
+		/// matches that text.
+		/// </summary>
+		internal void FollowCaret() {
+			int caretOffset = view.Selection.EndOffset;
+			if ((caretOffset < offset) || (caretOffset > offset + length)) {
+				Abort();
+				return;
+			}
+			text = view.SyntaxEditor.Document.GetSubstring(offset, length);
+			popup.MemberListBox().SelectMatchingItem(this.matchBasedOnItemPreText, this.pageSize, text);
+		}
+
+		/// <summary>
 		/// Adds an item to the collection.
 		/// </summary>
 		/// <param name="item">The object to add to the collection.</param>
