@@ -49,6 +49,17 @@ namespace Tests.SyntaxEditorFind
 			Application.DoEvents();
 		}
 
+		/// <summary>Lets the editor's timers run for a while, as a user pausing between keys does.</summary>
+		public void Wait(int milliseconds)
+		{
+			for (int waited = 0; waited < milliseconds; waited += 50)
+			{
+				Application.DoEvents();
+				System.Threading.Thread.Sleep(50);
+			}
+			Application.DoEvents();
+		}
+
 		private void Invoke(string method, EventArgs e)
 		{
 			typeof(Control).GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(Editor, new object[] { e });

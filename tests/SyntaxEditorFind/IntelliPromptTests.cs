@@ -1,3 +1,4 @@
+using System.IO;
 using System.Windows.Forms;
 using QuaneniaSoftware.SyntaxEditor;
 using Xunit;
@@ -37,6 +38,7 @@ namespace Tests.SyntaxEditorFind
 				Assert.True(memberList.Visible);
 				Assert.Equal("Add", memberList.SelectedItem.Text);
 				host.Type("Cl");
+				host.Wait(600);
 				Assert.True(memberList.Visible);
 				Assert.Equal("Clear", memberList.SelectedItem.Text);
 				host.Key(Keys.Tab);
@@ -53,7 +55,7 @@ namespace Tests.SyntaxEditorFind
 		}
 
 		[Fact]
-		public void QuickInfoAndParameterInfoShowMarkupTipsThatEscapeCloses()
+		public void QuickInfoParameterInfoAndSmartTagShowTipsThatKeepTheFocusInTheEditor()
 		{
 			using (EditorHost host = new EditorHost("Add(1, 2);\n"))
 			{
@@ -76,6 +78,16 @@ namespace Tests.SyntaxEditorFind
 				Assert.Equal(1, parameterInfo.SelectedIndex);
 				host.Key(Keys.Escape);
 				Assert.False(parameterInfo.Visible);
+
+				// A smart tag shows over its text, leaves the focus with the editor and hides once the user types
+				SmartTag smartTag = new SmartTag("Fix", null, "Fix <b>Add</b>");
+				host.Editor.IntelliPrompt.SmartTag.Add(smartTag, new TextRange(0, 3));
+				host.Editor.IntelliPrompt.SmartTag.Show(0, smartTag);
+				Application.DoEvents();
+				Assert.True(host.Editor.IntelliPrompt.SmartTag.Visible);
+				Assert.True(host.Editor.Focused);
+				host.Type("x");
+				Assert.False(host.Editor.IntelliPrompt.SmartTag.Visible);
 			}
 		}
 
@@ -84,12 +96,15 @@ namespace Tests.SyntaxEditorFind
 		{
 			using (EditorHost host = new EditorHost("\n"))
 			{
+				// A snippet file as Visual Studio keeps them, in a folder whose snippets load header first
 				CodeSnippet snippet = new CodeSnippet("for", IntelliPromptCodeSnippets.LanguageCSharp, "for (int $i$ = 0; $i$ < $max$; $i$++) {$end$}");
 				snippet.Shortcut = "for";
 				snippet.Declarations.Add(new CodeSnippetLiteral("i", "i", "The index"));
 				snippet.Declarations.Add(new CodeSnippetLiteral("max", "length", "The end"));
-				CodeSnippetFolder folder = new CodeSnippetFolder("C#");
-				folder.CodeSnippets.Add(snippet);
+				string path = Path.Combine(Path.GetTempPath(), System.Guid.NewGuid().ToString("N"));
+				Directory.CreateDirectory(path);
+				snippet.SaveToXml(Path.Combine(path, "for.snippet"));
+				CodeSnippetFolder folder = new CodeSnippetFolder("C#", path, "*.snippet");
 				host.Editor.KeyTyping += (sender, e) =>
 				{
 					if ((e.KeyData == Keys.Tab) && (host.Editor.IntelliPrompt.CodeSnippets.CheckForCodeSnippetShortcut(folder)))
@@ -108,6 +123,7 @@ namespace Tests.SyntaxEditorFind
 				Assert.False(host.Editor.IntelliPrompt.CodeSnippets.IsActive);
 				Assert.Equal("for (int k = 0; k < 10; k++) {}", host.Editor.Document.Lines[0].Text);
 				Assert.Equal(30, host.Editor.Caret.Offset);
+				Directory.Delete(path, true);
 			}
 		}
 	}

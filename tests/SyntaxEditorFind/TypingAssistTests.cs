@@ -15,7 +15,9 @@ namespace Tests.SyntaxEditorFind
 			{
 				List<string> events = new List<string>();
 				host.Editor.IncrementalSearch += (sender, e) => events.Add(e.Active + " " + e.FindText);
+				System.Drawing.Point inText = host.View.TextAreaBounds.Location + new System.Drawing.Size(5, 5);
 				host.Key(Keys.Control | Keys.I);
+				Assert.NotEqual(Cursors.IBeam, host.View.GetCursor(inText));
 				host.Type("ab");
 				Assert.Equal("15 ab", host.View.Selection.TextRange.StartOffset + " " + host.Selected);
 				host.Key(Keys.Control | Keys.I);
@@ -24,6 +26,7 @@ namespace Tests.SyntaxEditorFind
 				host.Key(Keys.Back);
 				Assert.Equal("15 a", host.View.Selection.TextRange.StartOffset + " " + host.Selected);
 				host.Key(Keys.Escape);
+				Assert.Equal(Cursors.IBeam, host.View.GetCursor(inText));
 				host.Type("x");
 				Assert.Equal("int xb = a + 2;", host.Editor.Document.Lines[1].Text);
 

@@ -30,6 +30,19 @@ internal class TipPopup : PopupControl
         base.Controls.Add(this.markupLabel);
     }
 
+    /// <summary>
+    /// Shows or hides the tip; shown without activation, it leaves the focus with the editor (Mono focuses each form
+    /// that is shown, unless it is disabled while it is shown).
+    /// </summary>
+    protected override void SetVisibleCore(bool value)
+    {
+        bool enabled = this.Enabled;
+        if (value && this.ShowWithoutActivation)
+            this.Enabled = false;
+        base.SetVisibleCore(value);
+        this.Enabled = enabled;
+    }
+
     private void OnMarkupLabelDownloadImage(object sender, MarkupLabelDownloadImageEventArgs e)
     {
         Graphics graphic;

@@ -385,9 +385,12 @@ namespace QuaneniaSoftware.SyntaxEditor {
 			offset = Math.Max(0, Math.Min(this.intelliPrompt.SyntaxEditor.Document.Length - 1, offset));
 			System.Drawing.Rectangle bounds = this.intelliPrompt.SyntaxEditor.SelectedView.GetCharacterBounds(offset);
 
-			// Show the popup
+			// Show the popup, leaving the focus with the editor
+			bool wasFocused = this.intelliPrompt.SyntaxEditor.Focused;
 			this.popup.Location = this.intelliPrompt.SyntaxEditor.PointToScreen(new System.Drawing.Point(bounds.Right - this.popup.Width, bounds.Bottom - 3));
 			this.popup.ShowPopup(this.intelliPrompt.SyntaxEditor, false);
+			if (wasFocused)
+				this.intelliPrompt.SyntaxEditor.Focus();
 
 			this.intelliPrompt.SyntaxEditor.TrackFormActivation(this);
 			if (this.timeout > 0)

@@ -15,12 +15,21 @@ namespace QuaneniaSoftware.SyntaxEditor
 		/// Activates the specified code snippet over a range of text: the range is replaced by the code of the snippet,
 		/// whose literal fields get their default text and become fields that Tab and Shift+Tab move between; the
 		/// <c>$selected$</c> marker takes the replaced text and <c>$end$</c> marks where the caret goes at the end.
+		/// A code snippet of which only the header was loaded is first loaded whole from its file.
 		/// </summary>
 		/// <param name="codeSnippet">The <see cref="CodeSnippet"/> to activate.</param>
 		/// <param name="offset">The offset of the text to replace.</param>
 		/// <param name="length">The length of the text to replace.</param>
 		public void Activate(CodeSnippet codeSnippet, int offset, int length) {
 			if (_activeCodeSnippet != null) CancelInternal(false);
+			if ((codeSnippet.IsHeaderOnly) && (codeSnippet.SourceFile != null)) {
+				foreach (CodeSnippet fullCodeSnippet in CodeSnippet.LoadFromXml(codeSnippet.SourceFile, false)) {
+					if (fullCodeSnippet.Title == codeSnippet.Title) {
+						codeSnippet = fullCodeSnippet;
+						break;
+					}
+				}
+			}
 			CodeSnippetEventArgs e = new CodeSnippetEventArgs(codeSnippet);
 			_intelliPrompt.SyntaxEditor.OnCodeSnippetActivating(e);
 			if (e.Cancel) return;

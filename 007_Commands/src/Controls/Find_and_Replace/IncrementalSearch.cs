@@ -94,10 +94,12 @@ namespace QuaneniaSoftware.SyntaxEditor
 		}
 
 		/// <summary>
-		/// Raises the <see cref="SyntaxEditor.IncrementalSearch"/> event.
+		/// Shows the cursor of the search direction, or the normal one once it ends, and raises the
+		/// <see cref="SyntaxEditor.IncrementalSearch"/> event.
 		/// </summary>
 		private void RaiseEvent(bool active)
 		{
+			_view.SyntaxEditor.UpdateCursor();
 			_view.SyntaxEditor.OnIncrementalSearch(new IncrementalSearchEventArgs(active, _findText, _searchUp));
 		}
 

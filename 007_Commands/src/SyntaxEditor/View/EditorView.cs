@@ -634,6 +634,8 @@ namespace QuaneniaSoftware.SyntaxEditor {
 		/// <param name="point">The location.</param>
 		/// <returns>The cursor.</returns>
 		public override Cursor GetCursor(Point point) {
+			if ((textAreaBounds.Contains(point)) && (findReplace.IncrementalSearch.Active))
+				return (findReplace.IncrementalSearch.SearchUp ? syntaxEditor.IncrementalSearchBackwardCursor : syntaxEditor.IncrementalSearchForwardCursor);
 			if (textAreaBounds.Contains(point))
 				return Cursors.IBeam;
 			if (selectionMarginBounds.Contains(point))

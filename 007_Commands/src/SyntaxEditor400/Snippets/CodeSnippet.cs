@@ -157,9 +157,9 @@ namespace QuaneniaSoftware.SyntaxEditor
                             toolTip = declarationNode.SelectSingleNode("Cs:ToolTip", nm).InnerText;
                         CodeSnippetDeclaration codeSnippetDeclaration;
                         if (declarationNode.Name == "Literal")
-                            codeSnippetDeclaration = new CodeSnippetLiteral(id, toolTip, defaultVal);
+                            codeSnippetDeclaration = new CodeSnippetLiteral(id, defaultVal, toolTip);
                         else
-                            codeSnippetDeclaration = new CodeSnippetObject(id, toolTip, defaultVal);
+                            codeSnippetDeclaration = new CodeSnippetObject(id, defaultVal, toolTip);
                         if (declarationNode.Attributes["Editable"] != null)
                             codeSnippetDeclaration.Editable = Convert.ToBoolean(((XmlNode) declarationNode.Attributes["Editable"]).InnerText);
                         if (declarationNode.SelectSingleNode("Cs:Function", nm) != null)
