@@ -66,19 +66,22 @@ namespace Tests.SyntaxEditorFind
 		}
 
 		[Fact]
-		public void ReplaceAllReportsTheCountAndASearchThatFindsNothingSaysSo()
+		public void ReplaceAllWithRegexGroupsReportsTheCountAndASearchThatFindsNothingSaysSo()
 		{
 			using (EditorHost host = new EditorHost(Text))
 			{
 				List<string> messages = UseForm(host, new FindReplaceOptions(), form =>
 				{
-					FormDriver.Find<TextBox>(form, "textBoxFind").Text = "ab";
-					FormDriver.Find<TextBox>(form, "textBoxReplaceWith").Text = "total";
+					// A regular expression whose groups the replacement puts in another order
+					FormDriver.Find<CheckBox>(form, "checkBoxWildcardSearch").Checked = true;
+					FormDriver.Find<TextBox>(form, "textBoxFind").Text = "(a)(b)";
+					FormDriver.Find<TextBox>(form, "textBoxReplaceWith").Text = "$2$1_$0";
 					Click(form, "buttonReplaceAll");
+					FormDriver.Find<CheckBox>(form, "checkBoxWildcardSearch").Checked = false;
 					FormDriver.Find<TextBox>(form, "textBoxFind").Text = "while";
 					Click(form, "buttonFind");
 				});
-				Assert.Equal("int a = 1;\nint total = a + 2;\nreturn total;\n", host.Editor.Document.Text.Replace("\r\n", "\n"));
+				Assert.Equal("int a = 1;\nint ba_ab = a + 2;\nreturn ba_ab;\n", host.Editor.Document.Text.Replace("\r\n", "\n"));
 				Assert.Equal(new[] { "2 occurrence(s) replaced.", "The specified text was not found." }, messages);
 			}
 		}

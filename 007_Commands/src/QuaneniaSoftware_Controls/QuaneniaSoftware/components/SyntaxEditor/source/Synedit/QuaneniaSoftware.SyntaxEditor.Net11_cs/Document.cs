@@ -939,13 +939,15 @@ namespace QuaneniaSoftware.SyntaxEditor
 				reader.Offset++;
 			}
 
-			// Add the groups
+			// Add the groups: the match, then the captures (the matcher stores the first capture first)
+			if (matchOffset != -1)
+				groups.Add(new FindReplaceGroup("", matchOffset, matchLength, this.GetSubstring(matchOffset, matchLength)));
 			if (groupOffsets != null) {
 				for (int i = 0; i < groupOffsets.Length; i += 2) {
 					if (groupOffsets[i] == -1)
 						continue;
 					int groupLength = Math.Abs(groupOffsets[i + 1] - groupOffsets[i]);
-					string groupName = (i == 0 ? "" : (i / 2).ToString());
+					string groupName = (i / 2 + 1).ToString();
 					groups.Add(new FindReplaceGroup(groupName, groupOffsets[i], groupLength, this.GetSubstring(groupOffsets[i], groupLength)));
 				}
 			}
@@ -998,13 +1000,15 @@ namespace QuaneniaSoftware.SyntaxEditor
 				reader.Offset--;
 			}
 
-			// Add the groups
+			// Add the groups: the match, then the captures (the matcher stores the first capture first)
+			if (matchOffset != -1)
+				groups.Add(new FindReplaceGroup("", matchOffset, matchLength, this.GetSubstring(matchOffset, matchLength)));
 			if (groupOffsets != null) {
 				for (int i = 0; i < groupOffsets.Length; i += 2) {
 					if (groupOffsets[i] == -1)
 						continue;
 					int groupLength = Math.Abs(groupOffsets[i + 1] - groupOffsets[i]);
-					string groupName = (i == 0 ? "" : (i / 2).ToString());
+					string groupName = (i / 2 + 1).ToString();
 					groups.Add(new FindReplaceGroup(groupName, groupOffsets[i], groupLength, this.GetSubstring(groupOffsets[i], groupLength)));
 				}
 			}
