@@ -282,9 +282,10 @@ namespace QuaneniaSoftware.SyntaxEditor {
 				EditorView workView = new EditorView(this.syntaxEditor, DefaultEditorSettings.Primary, true, new TextRange(0, Int32.MaxValue));
 				workView.SetDisplayLines(new DisplayLineCollection(this.syntaxEditor, true));
 				
-				// Calculate the page bounds to print
+				// Calculate the page bounds to print (from the paper: Mono's PageSettings.Bounds already leaves out the margins)
 				PageSettings pageSettings = printDocument.DefaultPageSettings;
-				Rectangle pageBounds = new Rectangle(pageSettings.Bounds.Left + pageSettings.Margins.Left, pageSettings.Bounds.Top + pageSettings.Margins.Top, pageSettings.Bounds.Width - pageSettings.Margins.Left - pageSettings.Margins.Right, pageSettings.Bounds.Height - pageSettings.Margins.Top - pageSettings.Margins.Bottom);
+				Size paperSize = (pageSettings.Landscape ? new Size(pageSettings.PaperSize.Height, pageSettings.PaperSize.Width) : new Size(pageSettings.PaperSize.Width, pageSettings.PaperSize.Height));
+				Rectangle pageBounds = new Rectangle(pageSettings.Margins.Left, pageSettings.Margins.Top, paperSize.Width - pageSettings.Margins.Left - pageSettings.Margins.Right, paperSize.Height - pageSettings.Margins.Top - pageSettings.Margins.Bottom);
 				
 				// Arrange
 				workView.Arrange(pageBounds);

@@ -1,5 +1,6 @@
 using System;
 using System.Collections;
+using System.ComponentModel;
 
 namespace QuaneniaSoftware.SyntaxEditor {
 
@@ -7,6 +8,7 @@ namespace QuaneniaSoftware.SyntaxEditor {
 	/// Represents the column guides of a <see cref="SyntaxEditor"/>: the character columns at which the views draw a
 	/// vertical line.
 	/// </summary>
+	[TypeConverter(typeof(ColumnGuideCollectionConverter))]
 	public class ColumnGuideCollection : CollectionBase, IDisposable {
 
 		private SyntaxEditor syntaxEditor;

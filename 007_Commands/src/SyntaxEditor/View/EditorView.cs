@@ -295,7 +295,8 @@ namespace QuaneniaSoftware.SyntaxEditor {
 		/// </summary>
 		private Rectangle TakeMargin(ref int x, Rectangle bounds, int width) {
 			width = Math.Max(0, Math.Min(width, bounds.Right - x));
-			Rectangle margin = new Rectangle(x, bounds.Top, width, bounds.Height);
+			// A hidden margin is empty, so that nothing is drawn in it
+			Rectangle margin = (width > 0 ? new Rectangle(x, bounds.Top, width, bounds.Height) : Rectangle.Empty);
 			x += width;
 			return margin;
 		}

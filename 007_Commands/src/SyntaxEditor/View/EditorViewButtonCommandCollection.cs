@@ -1,5 +1,6 @@
 using System;
 using System.Collections;
+using System.ComponentModel;
 using QuaneniaSoftware.Drawing;
 using QuaneniaSoftware.WinUICore.Commands;
 
@@ -9,6 +10,7 @@ namespace QuaneniaSoftware.SyntaxEditor {
 	/// Represents the commands of the buttons that the views of a <see cref="SyntaxEditor"/> show on one side, next to
 	/// a scroll bar.
 	/// </summary>
+	[TypeConverter(typeof(EditorViewButtonCommandCollectionConverter))]
 	public class EditorViewButtonCommandCollection : CollectionBase, IDisposable {
 
 		private SyntaxEditor syntaxEditor;

@@ -14,11 +14,11 @@ internal class ColumnGuideCollectionConverter : TypeConverter {
 		if (destinationType == typeof(string)) {
 			if (value is ColumnGuideCollection) {
 				ColumnGuideCollection collection = (ColumnGuideCollection)value;
-				if (collection.Count == 0) return Module.DecodeString("6f&\"e9<n", 12);
+				if (collection.Count == 0) return "(None)";
 				if (collection.Count == 1) {
-					return Module.DecodeString("\f-}>a\u0016Ԩ", 12);
+					return "(1 Column Guide)";
 				}
-				return Module.DecodeString("!'w-`8.c=", 12) + collection.Count + Module.DecodeString("6o&-k0!", 12);
+				return "(" + collection.Count + " Column Guides)";
 			}
 		}
 		return base.ConvertTo(context, culture, value, destinationType);

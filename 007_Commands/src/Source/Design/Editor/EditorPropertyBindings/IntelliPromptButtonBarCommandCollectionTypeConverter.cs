@@ -14,11 +14,11 @@ internal class EditorViewButtonCommandCollectionConverter : TypeConverter {
 		if (destinationType == typeof(string)) {
 			if (value is EditorViewButtonCommandCollection) {
 				EditorViewButtonCommandCollection collection = (EditorViewButtonCommandCollection)value;
-				if (collection.Count == 0) return Module.DecodeString(".6l00Z9", 6);
+				if (collection.Count == 0) return "(None)";
 				if (collection.Count == 1) {
-					return Module.DecodeString(",,x-J\u0015ې}ۚ", 6);
+					return "(1 Button)";
 				}
-				return Module.DecodeString("Wn7&e<3", 6) + collection.Count + Module.DecodeString(".>3-a\u0010Ն", 6);
+				return "(" + collection.Count + " Buttons)";
 			}
 		}
 		return base.ConvertTo(context, culture, value, destinationType);
