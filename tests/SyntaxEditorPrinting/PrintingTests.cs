@@ -1,11 +1,7 @@
 using System;
 using System.Collections;
-using System.Diagnostics;
 using System.Drawing;
 using System.IO;
-using System.Net;
-using System.Net.Sockets;
-using System.Runtime.InteropServices;
 using System.Text;
 using System.Windows.Forms;
 using QuaneniaSoftware.SyntaxEditor;
@@ -14,48 +10,9 @@ using Xunit;
 
 namespace Tests.SyntaxEditorPrinting
 {
-	/// <summary>Mono prints through CUPS: the print server stand-in serves one printer, which prints to files in a folder.</summary>
-	public sealed class PrintServer : IDisposable
+	/// <summary>Mono prints through CUPS: the machine's CUPS server must have a printer (README, Prerequisites).</summary>
+	public class PrintingTests
 	{
-		public readonly string Folder = Path.Combine(Path.GetTempPath(), "syntaxeditor-printed-" + Guid.NewGuid().ToString("N"));
-		private readonly Process server;
-
-		[DllImport("libcups")]
-		private static extern void cupsSetServer(string server);
-
-		public PrintServer()
-		{
-			TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
-			listener.Start();
-			int port = ((IPEndPoint)listener.LocalEndpoint).Port;
-			listener.Stop();
-			server = Process.Start(new ProcessStartInfo("mono", "\"" + Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "CupsServer.exe") + "\" " + port + " \"" + Folder + "\"")
-			{
-				UseShellExecute = false,
-				RedirectStandardOutput = true,
-			});
-			Assert.StartsWith("listening", server.StandardOutput.ReadLine());
-			// What CUPS_SERVER=localhost:<port> does for a program started with it
-			Environment.SetEnvironmentVariable("CUPS_SERVER", "localhost:" + port);
-			cupsSetServer("localhost:" + port);
-		}
-
-		public void Dispose()
-		{
-			server.Kill();
-			Directory.Delete(Folder, true);
-		}
-	}
-
-	public class PrintingTests : IClassFixture<PrintServer>
-	{
-		private readonly PrintServer printer;
-
-		public PrintingTests(PrintServer printer)
-		{
-			this.printer = printer;
-		}
-
 		/// <summary>An editor with 130 lines of C-like code, three Letter pages.</summary>
 		internal static SyntaxEditor EditorWithCode(int lines)
 		{
@@ -130,19 +87,21 @@ namespace Tests.SyntaxEditorPrinting
 		}
 
 		[Fact]
-		public void PrintSendsTheDocumentToThePrinter()
+		public void PrintWritesTheDocumentToAPrintFile()
 		{
 			SyntaxEditor editor = EditorWithCode(130);
 			editor.PrintSettings.DocumentTitle = "Printed test";
+			string file = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".ps");
+			editor.PrintSettings.PrintDocument.PrinterSettings.PrintToFile = true;
+			editor.PrintSettings.PrintDocument.PrinterSettings.PrintFileName = file;
 
 			int pagesForThePrintDialog = editor.PrintSettings.TotalPageCount;
 			editor.Print(false);
 			editor.Dispose();
 			DisposeStatusWindows();
 
-			string[] jobs = Directory.GetFiles(printer.Folder);
-			Assert.Single(jobs);
-			string postScript = File.ReadAllText(jobs[0]);
+			string postScript = File.ReadAllText(file);
+			File.Delete(file);
 			Assert.StartsWith("%!PS", postScript);
 			Assert.Contains("%%Pages: 3", postScript);
 			Assert.Equal(3, pagesForThePrintDialog);
