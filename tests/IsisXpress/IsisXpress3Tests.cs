@@ -233,8 +233,9 @@ namespace Tests.IsisXpress
 				{
 					if (Application.OpenForms.Count > 0)
 					{
-						title = Application.OpenForms[0].Text;
-						Application.OpenForms[0].Close();
+						Form about = Application.OpenForms[Application.OpenForms.Count - 1];
+						title = about.Text;
+						about.Close();
 					}
 				};
 				timer.Start();
