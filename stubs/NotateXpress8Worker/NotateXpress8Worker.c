@@ -1079,6 +1079,7 @@ int WrkrForceAllUpdate(int id) { NX_OR_FAIL; return OK; }
 
 /* ---------------------------------------------------------------- layers */
 
+/* the new layer becomes current without an event: the client raises CurrentLayerChange once it holds the layer */
 int WrkrCreateLayer(int id, int *layer)
 {
 	Layer *ly;
@@ -1089,7 +1090,6 @@ int WrkrCreateLayer(int id, int *layer)
 	*layer = ly->id;
 	ev_runmode(nx, EV_LAYER_ADD, ly->id, 0);
 	nx->current = ly->id;
-	ev_current(nx);
 	return OK;
 }
 

@@ -91,6 +91,16 @@ namespace Tests.NotateXpress8
 		}
 
 		[Fact]
+		public void CurrentLayerChangeOnAddCarriesTheAddedLayer()
+		{
+			List<object> seen = new List<object>();
+			nx.CurrentLayerChange += (sender, e) => { seen.Add(e.Layer); seen.Add(e.Layer.Name); };
+			Layer a = AddLayer(nx, "A");
+			Layer notes = AddLayer(nx, "Notes");
+			Assert.Equal(new object[] { a, "A", notes, "Notes" }, seen);
+		}
+
+		[Fact]
 		public void LayerWithPasswordIsSelectedOnlyWithIt()
 		{
 			Layer open = AddLayer(nx, "open");

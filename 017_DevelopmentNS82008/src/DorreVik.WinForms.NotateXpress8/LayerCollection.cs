@@ -148,6 +148,7 @@ namespace DorreVik.WinForms.NotateXpress8
 			AddInternal(layer);
 			layer.SetLayer();
 			layer.SetParent();
+			lclParent.OnCurrentLayerChange(NotateId, layerId);
 		}
 
 		/// <summary>
