@@ -377,6 +377,11 @@ namespace DorreVik.WinForms.BarcodeXpress5
 			{
 				LuminanceSource source = new RGBLuminanceSource(pixels, area.Width, area.Height, RGBLuminanceSource.BitmapFormat.Gray8);
 				decoded = new GenericMultipleBarcodeReader(new MultiFormatReader()).decodeMultiple(new BinaryBitmap(new HybridBinarizer(source)), hints);
+				// ZXing looks for a DataMatrix or an Aztec symbol only outwards from the middle of the image: look around each dark patch too
+				List<BarcodeFormat> centred = new List<BarcodeFormat>(new[] { BarcodeFormat.DATA_MATRIX, BarcodeFormat.AZTEC });
+				centred.RemoveAll(f => formats.Count > 0 && !formats.Contains(f));
+				if (centred.Count > 0)
+					decoded = Patches(pixels, area.Width, area.Height, hints, centred, decoded);
 			}
 			ArrayList results = new ArrayList();
 			if (decoded != null)
@@ -403,6 +408,60 @@ namespace DorreVik.WinForms.BarcodeXpress5
 				foreach (Found found in instance.Results)
 					Log(instance, "  " + found.Name + " at " + found.Area + ": " + found.Value);
 			return OK;
+		}
+
+		// the symbols found in the bounds of each patch of 8x8 cells with a dark pixel, added to those found unless found already
+		private static ZXing.Result[] Patches(byte[] pixels, int width, int height, Dictionary<DecodeHintType, object> hints,
+			List<BarcodeFormat> formats, ZXing.Result[] decoded)
+		{
+			List<ZXing.Result> found = new List<ZXing.Result>(decoded ?? new ZXing.Result[0]);
+			Dictionary<DecodeHintType, object> only = new Dictionary<DecodeHintType, object>(hints);
+			only[DecodeHintType.POSSIBLE_FORMATS] = formats;
+			int columns = (width + 7) / 8, rows = (height + 7) / 8;
+			bool[] dark = new bool[columns * rows];
+			for (int i = 0; i < pixels.Length; i++)
+				dark[i / width / 8 * columns + i % width / 8] |= pixels[i] < 128;
+			for (int start = 0; start < dark.Length; start++)
+			{
+				if (!dark[start])
+					continue;
+				Stack<int> cells = new Stack<int>();
+				cells.Push(start);
+				dark[start] = false;
+				int left = columns, top = rows, right = 0, bottom = 0;
+				while (cells.Count > 0)
+				{
+					int cell = cells.Pop(), x = cell % columns, y = cell / columns;
+					left = Math.Min(left, x);
+					right = Math.Max(right, x);
+					top = Math.Min(top, y);
+					bottom = Math.Max(bottom, y);
+					for (int n = 0; n < 9; n++)
+					{
+						int nx = x + n % 3 - 1, ny = y + n / 3 - 1;
+						if (nx >= 0 && nx < columns && ny >= 0 && ny < rows && dark[ny * columns + nx])
+						{
+							dark[ny * columns + nx] = false;
+							cells.Push(ny * columns + nx);
+						}
+					}
+				}
+				// the patch with the light cells around it
+				Rectangle window = Rectangle.Intersect(new Rectangle(left * 8 - 8, top * 8 - 8, (right - left + 3) * 8, (bottom - top + 3) * 8),
+					new Rectangle(0, 0, width, height));
+				byte[] cut = new byte[window.Width * window.Height];
+				for (int y = 0; y < window.Height; y++)
+					Array.Copy(pixels, (window.Y + y) * width + window.X, cut, y * window.Width, window.Width);
+				ZXing.Result result = new MultiFormatReader().decode(new BinaryBitmap(new HybridBinarizer(
+					new RGBLuminanceSource(cut, window.Width, window.Height, RGBLuminanceSource.BitmapFormat.Gray8))), only);
+				if (result == null)
+					continue;
+				ResultPoint[] points = Array.ConvertAll(result.ResultPoints, p => new ResultPoint(p.X + window.X, p.Y + window.Y));
+				if (!found.Exists(r => r.Text == result.Text && r.BarcodeFormat == result.BarcodeFormat &&
+					Math.Abs(r.ResultPoints[0].X - points[0].X) < 8 && Math.Abs(r.ResultPoints[0].Y - points[0].Y) < 8))
+					found.Add(new ZXing.Result(result.Text, result.RawBytes, points, result.BarcodeFormat));
+			}
+			return found.ToArray();
 		}
 
 		private class AreaOrder : IComparer
@@ -434,6 +493,9 @@ namespace DorreVik.WinForms.BarcodeXpress5
 			found.CheckSumChars = (result.BarcodeFormat & (BarcodeFormat.EAN_13 | BarcodeFormat.EAN_8 | BarcodeFormat.UPC_A | BarcodeFormat.UPC_E)) != 0 ? 1 : 0;
 
 			ResultPoint[] points = result.ResultPoints;
+			// PDF417 gives the corners down the left side, then down the right: go round
+			if (result.BarcodeFormat == BarcodeFormat.PDF_417)
+				points = new[] { points[0], points[2], points[3], points[1] };
 			int left = area.Width, top = area.Height, right = 0, bottom = 0, widest = 0;
 			for (int i = 0; i < points.Length; i++)
 			{

@@ -7,7 +7,7 @@
  * The virtual scanner ("virtual", the only driver) has a flatbed and a feeder of sheets (5, or as many as the advanced
  * setting 0x8011 says), single or both sides. Each page is drawn from the settings (page size, scan area, resolution,
  * samples and bits per pixel, brightness, contrast): a frame, a gray ramp, color bars, the image's number and lines of
- * "text". Pages are written to TIFF (libtiff), JPEG (libgdiplus) or DCX files and kept as a packed DIB in memory.
+ * "text". Pages are written to TIFF (libtiff), JPEG (libjpeg) or DCX files and kept as a packed DIB in memory.
  * Results are the ISIS error codes of the components' ErrorHandler; the unlock calls always refuse.
  */
 #define _GNU_SOURCE
@@ -19,6 +19,7 @@
 #include <string.h>
 #include <strings.h>
 #include <sys/mman.h>
+#include <jpeglib.h>
 
 #ifndef MAP_FIXED_NOREPLACE
 #define MAP_FIXED_NOREPLACE 0x100000
@@ -250,7 +251,7 @@ static void set_log_path(struct object *in, const char *path)
 	utf8_to_utf16(in->log_path, in->log_path16, PATH);
 }
 
-/* ---- libtiff (TIFF files) and libgdiplus (JPEG files, HBITMAPs), found at run time ---- */
+/* ---- libtiff (TIFF files) and libgdiplus (HBITMAPs), found at run time ---- */
 
 static struct
 {
@@ -265,8 +266,6 @@ static struct
 {
 	int (*Startup)(uintptr_t *, const void *, void *);
 	int (*FromScan0)(int, int, int, int, void *, void **);
-	int (*SetResolution)(void *, float, float);
-	int (*Save)(void *, const uint16_t *, const void *, const void *);
 	int (*Dispose)(void *);
 } gdip;
 
@@ -303,11 +302,9 @@ static int load_gdiplus(void)
 	if (gdip.Dispose != NULL)
 		return 0;
 	if ((library = open_library(names)) == NULL)
-		return fail(E_SAVE_TYPE, "JPEG files and bitmaps need libgdiplus, which is not installed");
+		return fail(E_SAVE_TYPE, "bitmaps need libgdiplus, which is not installed");
 	*(void **)&gdip.Startup = dlsym(library, "GdiplusStartup");
 	*(void **)&gdip.FromScan0 = dlsym(library, "GdipCreateBitmapFromScan0");
-	*(void **)&gdip.SetResolution = dlsym(library, "GdipBitmapSetResolution");
-	*(void **)&gdip.Save = dlsym(library, "GdipSaveImageToFile");
 	*(void **)&gdip.Dispose = dlsym(library, "GdipDisposeImage");
 	gdip.Startup(&token, &input, NULL);
 	return 0;
@@ -585,34 +582,48 @@ static int tiff_page(struct object *in, struct output *out, const char *path, co
 
 static int jpeg_page(struct object *in, const char *path, const struct image *im)
 {
-	/* the JPEG encoder of GDI+, {557CF401-1A04-11D3-9A73-0000F81EF32E} */
-	static const unsigned char jpeg[16] = { 0x01, 0xf4, 0x7c, 0x55, 0x04, 0x1a, 0xd3, 0x11, 0x9a, 0x73, 0x00, 0x00, 0xf8, 0x1e, 0xf3, 0x2e };
-	int stride = (im->width * 3 + 3) & ~3, i, j, rgb[3], gray, rc;
-	unsigned char *bgr = malloc((size_t)stride * im->height), *p;
-	uint16_t name[PATH];
-	void *bitmap = NULL;
-	if (bgr == NULL)
-		return fail(E_MEMORY, "no memory for a page of %d x %d pixels", im->width, im->height);
-	for (j = 0; j < im->height; j++)
+	struct jpeg_compress_struct c;
+	struct jpeg_error_mgr err;
+	int gray = in->file_type == JPEG_GRAY, i, rgb[3], ok = 0;
+	unsigned char *row = malloc((size_t)im->width * 3), *data = NULL;
+	unsigned long size = 0;
+	FILE *f;
+	if (row == NULL)
+		return fail(E_MEMORY, "no memory for a row of %d pixels", im->width);
+	c.err = jpeg_std_error(&err);
+	jpeg_create_compress(&c);
+	jpeg_mem_dest(&c, &data, &size);
+	c.image_width = (unsigned)im->width;
+	c.image_height = (unsigned)im->height;
+	c.input_components = gray ? 1 : 3;
+	c.in_color_space = gray ? JCS_GRAYSCALE : JCS_RGB;
+	jpeg_set_defaults(&c);
+	c.density_unit = 1;	/* dots per inch */
+	c.X_density = (UINT16)im->xres;
+	c.Y_density = (UINT16)im->yres;
+	jpeg_start_compress(&c, TRUE);
+	while (c.next_scanline < c.image_height)
+	{
 		for (i = 0; i < im->width; i++)
 		{
-			pixel(im->rows + (size_t)j * im->stride, im->bits, i, rgb);
-			gray = (rgb[0] * 299 + rgb[1] * 587 + rgb[2] * 114) / 1000;
-			p = bgr + (size_t)j * stride + 3 * i;
-			if (in->file_type == JPEG_GRAY)
-				rgb[0] = rgb[1] = rgb[2] = gray;
-			p[0] = (unsigned char)rgb[2], p[1] = (unsigned char)rgb[1], p[2] = (unsigned char)rgb[0];
+			pixel(im->rows + (size_t)c.next_scanline * im->stride, im->bits, i, rgb);
+			if (gray)
+				row[i] = (unsigned char)((rgb[0] * 299 + rgb[1] * 587 + rgb[2] * 114) / 1000);
+			else
+				row[3 * i] = (unsigned char)rgb[0], row[3 * i + 1] = (unsigned char)rgb[1], row[3 * i + 2] = (unsigned char)rgb[2];
 		}
-	utf8_to_utf16(path, name, PATH);
-	rc = gdip.FromScan0(im->width, im->height, stride, 0x21808, bgr, &bitmap);	/* PixelFormat24bppRGB */
-	if (rc == 0)
-	{
-		gdip.SetResolution(bitmap, (float)im->xres, (float)im->yres);
-		rc = gdip.Save(bitmap, name, jpeg, NULL);
-		gdip.Dispose(bitmap);
+		jpeg_write_scanlines(&c, &row, 1);
 	}
-	free(bgr);
-	return rc == 0 ? 0 : fail(E_SCHEMA, "cannot write %s", path);
+	jpeg_finish_compress(&c);
+	jpeg_destroy_compress(&c);
+	free(row);
+	if ((f = fopen(path, "wb")) != NULL)
+	{
+		ok = fwrite(data, 1, size, f) == size;
+		ok = fclose(f) == 0 && ok;
+	}
+	free(data);
+	return ok ? 0 : fail(E_SCHEMA, "cannot write %s", path);
 }
 
 /* one PCX line of a plane: runs of up to 63 bytes */
@@ -816,7 +827,7 @@ static int check_scan(struct object *in)
 		return fail(E_SAVE_TYPE, "a JPEG file holds one page");
 	if (in->file_type <= TIFF_G4)
 		return load_tiff();
-	return in->file_type == DCX ? 0 : load_gdiplus();
+	return 0;
 }
 
 static int scan_page(struct object *in, struct output *out, int page)

@@ -25,11 +25,18 @@ namespace Tests.BarcodeXpress
 			bool[,] dark = new bool[200, 400];
 			Bars(dark, new Code128Writer().encode("DV-128", BarcodeFormat.CODE_128, 0, 1), 20);
 			Bars(dark, new Code39Writer().encode("ABC-39", BarcodeFormat.CODE_39, 0, 1), 120);
-			Bitmap page = new Bitmap(400, 200, PixelFormat.Format1bppIndexed);
-			BitmapData bd = page.LockBits(new Rectangle(0, 0, 400, 200), ImageLockMode.WriteOnly, PixelFormat.Format1bppIndexed);
-			byte[] bits = new byte[bd.Stride * 200];
-			for (int y = 0; y < 200; y++)
-				for (int x = 0; x < 400; x++)
+			return OneBit(dark);
+		}
+
+		// a 1-bpp page, white but for the dark pixels
+		private static Bitmap OneBit(bool[,] dark)
+		{
+			int height = dark.GetLength(0), width = dark.GetLength(1);
+			Bitmap page = new Bitmap(width, height, PixelFormat.Format1bppIndexed);
+			BitmapData bd = page.LockBits(new Rectangle(0, 0, width, height), ImageLockMode.WriteOnly, PixelFormat.Format1bppIndexed);
+			byte[] bits = new byte[bd.Stride * height];
+			for (int y = 0; y < height; y++)
+				for (int x = 0; x < width; x++)
 					if (!dark[y, x])
 						bits[y * bd.Stride + x / 8] |= (byte)(0x80 >> (x % 8));
 			Marshal.Copy(bits, 0, bd.Scan0, bits.Length);
@@ -105,6 +112,39 @@ namespace Tests.BarcodeXpress
 				Assert.Equal(BarcodeType.DataMatrixBarcode, results[0].BarcodeType);
 				Assert.Equal("Hello DataMatrix", results[0].BarcodeValue);
 			}
+		}
+
+		[Fact]
+		public void DataMatrixSymbolsAnywhereOnThePageAreReadOnceEach()
+		{
+			bool[,] dark = new bool[300, 500];
+			using (WriterDataMatrix writer = new WriterDataMatrix(_bx))
+				foreach (Point at in new[] { new Point(0, 0), new Point(400, 200) })
+				{
+					writer.BarcodeValue = "DM" + at.X;
+					using (Bitmap symbol = writer.CreateBitmap())
+						for (int y = 0; y < symbol.Height; y++)
+							for (int x = 0; x < symbol.Width; x++)
+								dark[at.Y + y, at.X + x] = symbol.GetPixel(x, y).R < 128;
+				}
+
+			Result[] results = _bx.reader.Analyze(OneBit(dark));
+
+			Assert.Equal(new[] { "DM0", "DM400" }, Array.ConvertAll(results, r => r.BarcodeValue));
+			Assert.Equal(new Point(410, 210), results[1].Area.Location);
+			Assert.InRange(results[1].Area.Width, 35, 36);
+		}
+
+		[Fact]
+		public void AnUnrotatedPdf417HasNoSkew()
+		{
+			ZXing.Common.BitMatrix code = new ZXing.PDF417.PDF417Writer().encode("DV-417", BarcodeFormat.PDF_417, 300, 120);
+			bool[,] dark = new bool[code.Height + 40, code.Width + 40];
+			for (int y = 0; y < code.Height; y++)
+				for (int x = 0; x < code.Width; x++)
+					dark[20 + y, 20 + x] = code[x, y];
+
+			Assert.Equal(0, _bx.reader.Analyze(OneBit(dark))[0].Skew);
 		}
 
 		[Fact]

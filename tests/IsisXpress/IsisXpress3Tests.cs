@@ -191,6 +191,25 @@ namespace Tests.IsisXpress
 		}
 
 		[Fact]
+		public void AGrayPageIsWrittenToJpegAsScanned()
+		{
+			LoadScanner();
+			Set(ScanSettingInfo.XResolution, 100);
+			Set(ScanSettingInfo.YResolution, 100);
+			Set(ScanSettingInfo.BitsPerSample, 8);
+			ScanToFiles(FileTypeInfo.JpegGray, "#.jpg");
+			isis.Scanner.ScanSingle();
+			using (Bitmap page = new Bitmap(Path.Combine(dir, "page1.jpg")))
+			{
+				Assert.Equal(new Size(850, 1100), page.Size);
+				Assert.Equal(100, page.HorizontalResolution);
+				Assert.Equal(ImageFlags.ColorSpaceGray, (ImageFlags)page.Flags & ImageFlags.ColorSpaceGray);
+				// the right side of the frame, a quarter inch from the edge of the sheet
+				Assert.InRange(page.GetPixel(822, 300).R, 0, 64);
+			}
+		}
+
+		[Fact]
 		public void OnePageIsScannedToABitmap()
 		{
 			LoadScanner();
