@@ -1,5 +1,6 @@
 using System;
 using System.Diagnostics;
+using System.Drawing;
 using System.IO;
 using System.Net;
 using System.Net.Sockets;
@@ -22,17 +23,37 @@ namespace Tests.Shared
 		[Fact]
 		public void AboutFormShowsTheProductAndAnUnlicensedStatusWithoutAKey()
 		{
-			string status = null, title = null, files = null;
+			string status = null, title = null, files = null, version = null;
 			FormDriver.Drive(() => SharedInfo.Instance.ShowLicenseForm(NoKey()), "LicenseForm", form =>
 			{
 				status = FormDriver.Find<Label>(form, "lblStatusMessage").Text;
 				title = form.Text;
 				files = FormDriver.Find<ListView>(form, "lvRedistributableFiles").Items[0].Text;
+				version = FormDriver.Find<Label>(form, "lblProductVersion").Text;
 			});
 
 			Assert.Equal(SharedInfo.Instance.Resources.GetString("LicenseEvaluationMessage"), status);
 			Assert.Equal("Quanenia Software Shared Library", title);
 			Assert.Equal("QuaneniaSoftware.Shared.Net11.dll", files);
+			Assert.Equal("Version 4.0.0.0 ", version);
+		}
+
+		[Fact]
+		public void StatusLinkDrawsItsTextInsideItsBox()
+		{
+			int linkPixels = 0;
+			FormDriver.Drive(() => SharedInfo.Instance.ShowLicenseForm(NoKey()), "LicenseForm", form =>
+			{
+				LinkLabel link = FormDriver.Find<LinkLabel>(form, "linkRequestTrialLicense");
+				Bitmap bitmap = new Bitmap(link.Width, link.Height);
+				link.DrawToBitmap(bitmap, new Rectangle(Point.Empty, link.Size));
+				for (int x = 0; x < bitmap.Width; x++)
+					for (int y = 0; y < bitmap.Height; y++)
+						if (bitmap.GetPixel(x, y).ToArgb() == link.LinkColor.ToArgb())
+							linkPixels++;
+			});
+
+			Assert.NotEqual(0, linkPixels);
 		}
 
 		[Fact]
@@ -45,7 +66,7 @@ namespace Tests.Shared
 
 			Assert.Equal(new[] { "License data successfully copied to the clipboard." }, messages);
 			string copied = Clipboard.GetText();
-			Assert.StartsWith("Product Name: Quanenia Shared Library" + "Product Version: 4.0.0.0", copied.Replace(Environment.NewLine, ""));
+			Assert.StartsWith("Product Name: Shared" + "Product Version: 4.0.0.0", copied.Replace(Environment.NewLine, ""));
 			Assert.Contains("Exceptions: 2", copied);
 		}
 

@@ -59,6 +59,24 @@ namespace Tests.Shared
 		}
 
 		[Fact]
+		public void MonoLaysOutADropDownItemWideEnoughForItsText()
+		{
+			OwnerDrawMenuItem item = new OwnerDrawMenuItem("Etched border");
+			new OwnerDrawContextMenu().MenuItems.Add(item);
+			object theme = typeof(Control).Assembly.GetType("System.Windows.Forms.ThemeEngine").GetProperty("Current", BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic).GetValue(null);
+			float text;
+			using (Bitmap bitmap = new Bitmap(1, 1))
+			using (Graphics g = Graphics.FromImage(bitmap))
+			{
+				theme.GetType().GetMethod("CalcItemSize").Invoke(theme, new object[] { g, item, 0, 0, false });
+				text = g.MeasureString(item.Text, SystemInformation.MenuFont).Width;
+			}
+
+			// The item draws its text in its width less two icon columns and 8 pixels
+			Assert.True((int)typeof(MenuItem).GetProperty("Width", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(item) - 2 * 24 - 8 >= text);
+		}
+
+		[Fact]
 		public void MainMenuBarItemsDrawHotOnlyWhenSelected()
 		{
 			OwnerDrawMenuItem file = new OwnerDrawMenuItem("File");

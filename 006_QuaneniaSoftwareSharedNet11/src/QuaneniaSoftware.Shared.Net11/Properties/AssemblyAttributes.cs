@@ -2,7 +2,7 @@ using System.Reflection;
 
 [assembly: AssemblyTitle("Quanenia Software Shared Library")]
 [assembly: AssemblyDescription("Shared user interface library of the Quanenia Software Windows Forms products")]
-[assembly: AssemblyProduct("Quanenia Shared Library")]
+[assembly: AssemblyProduct("Shared")]
 [assembly: AssemblyCompany("Quanenia Software")]
 [assembly: AssemblyCopyright("Copyright (c) Quanenia Software. All rights reserved.")]
 [assembly: AssemblyVersion("4.0.0.0")]

@@ -96,6 +96,9 @@ public class OwnerDrawMenuItem : System.Windows.Forms.MenuItem
         this.Tag = tag;
 
         this.OwnerDraw = true;
+
+        // Mono measures an owner-drawn item (OnMeasureItem) only when it has a MeasureItem handler
+        this.MeasureItem += delegate { };
     }
 
     /// <summary>
@@ -387,6 +390,10 @@ public class OwnerDrawMenuItem : System.Windows.Forms.MenuItem
                 if (this.Shortcut != Shortcut.None)
                     // Add the shortcuts area to the ItemWidth
                     e.ItemWidth += 10 + DrawingHelper.MeasureString(e.Graphics, this.ShortcutText, SystemInformation.MenuFont, stringFormat).Width;
+
+            // Windows widens an owner-drawn item by a check mark, which the text rectangle counts on; Mono does not
+            if (Type.GetType("Mono.Runtime") != null)
+                e.ItemWidth += SystemInformation.MenuCheckSize.Width - 1;
         }
 
         // Dispose the label string format object

@@ -580,7 +580,7 @@ internal class LicenseForm : Form {
 		this.linkRequestTrialLicense.TabIndex = 13;
 		this.linkRequestTrialLicense.TabStop = true;
 		this.linkRequestTrialLicense.Text = "Request a trial license";
-		this.linkRequestTrialLicense.TextAlign = ContentAlignment.TopRight;
+		this.linkRequestTrialLicense.TextAlign = ContentAlignment.TopLeft;
 		this.linkRequestTrialLicense.LinkClicked += new LinkLabelLinkClickedEventHandler(this.linkRequestTrialLicense_LinkClicked);
 		// 
 		// lblStatusMessage
@@ -681,7 +681,7 @@ internal class LicenseForm : Form {
 		this.Text = license.AssemblyInfo.Title;
 		this.lblProductVersion.Text = String.Format(resources.GetString("LicenseFormVersion"), license.AssemblyInfo.Version);
 		
-		if (license.AssemblyInfo.Title != "Product") {
+		if (license.AssemblyInfo != QuaneniaSoftware.Products.Shared.AssemblyInfo.Instance) {
 			// Append the version of the shared assembly
 			this.lblProductVersion.Text += String.Format(resources.GetString("LicenseFormVersion"), QuaneniaSoftware.Products.Shared.AssemblyInfo.Instance.Version);
 		}
@@ -742,6 +742,9 @@ internal class LicenseForm : Form {
 				}
 				break;
 		}
+		
+		// Once the form is scaled, make the link as wide as its text, its right edge kept (Mono's LinkLabel draws text not aligned left off a wider box)
+		this.Load += delegate { this.linkRequestTrialLicense.SetBounds(this.linkRequestTrialLicense.Right - this.linkRequestTrialLicense.PreferredWidth, 0, this.linkRequestTrialLicense.PreferredWidth, 0, BoundsSpecified.X | BoundsSpecified.Width); };
 		
 		// Find upgrade
 		try {
