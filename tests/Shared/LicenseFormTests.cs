@@ -33,7 +33,7 @@ namespace Tests.Shared
 			});
 
 			Assert.Equal(SharedInfo.Instance.Resources.GetString("LicenseEvaluationMessage"), status);
-			Assert.Equal("Quanenia Software Shared Library", title);
+			Assert.Equal("Product", title);
 			Assert.Equal("QuaneniaSoftware.Shared.Net11.dll", files);
 			Assert.Equal("Version 4.0.0.0 ", version);
 		}

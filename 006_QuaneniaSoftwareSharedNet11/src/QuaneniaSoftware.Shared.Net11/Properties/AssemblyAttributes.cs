@@ -1,6 +1,6 @@
 using System.Reflection;
 
-[assembly: AssemblyTitle("Quanenia Software Shared Library")]
+[assembly: AssemblyTitle("Product")]
 [assembly: AssemblyDescription("Shared user interface library of the Quanenia Software Windows Forms products")]
 [assembly: AssemblyProduct("Shared")]
 [assembly: AssemblyCompany("Quanenia Software")]

@@ -681,7 +681,7 @@ internal class LicenseForm : Form {
 		this.Text = license.AssemblyInfo.Title;
 		this.lblProductVersion.Text = String.Format(resources.GetString("LicenseFormVersion"), license.AssemblyInfo.Version);
 		
-		if (license.AssemblyInfo != QuaneniaSoftware.Products.Shared.AssemblyInfo.Instance) {
+		if (license.AssemblyInfo.Title != "Product") {
 			// Append the version of the shared assembly
 			this.lblProductVersion.Text += String.Format(resources.GetString("LicenseFormVersion"), QuaneniaSoftware.Products.Shared.AssemblyInfo.Instance.Version);
 		}
