@@ -87,7 +87,20 @@ namespace DorreVik.WinForms.ImagXpress8
 
 		internal static void IX_WrkrSetAddOnBehavior(AddOnBehaviorType behavior) { addOnBehavior = behavior; }
 
-		internal static bool IX_IsPrinterHdc(IntPtr hdc) { return false; }
+		// under Mono the device context of a printer's Graphics is that Graphics itself, which libgdiplus gives back for it
+		internal static bool IX_IsPrinterHdc(IntPtr hdc)
+		{
+			IntPtr graphics;
+			bool printer = GdipCreateFromHDC(hdc, out graphics) == 0 && graphics == hdc;
+			if (!printer && graphics != IntPtr.Zero)
+				GdipDeleteGraphics(graphics);
+			return printer;
+		}
+
+		[DllImport("gdiplus")] private static extern int GdipCreateFromHDC(IntPtr hdc, out IntPtr graphics);
+		[DllImport("gdiplus")] private static extern int GdipDeleteGraphics(IntPtr graphics);
+		[DllImport("gdiplus")] private static extern int GdipGetDC(IntPtr graphics, out IntPtr hdc);
+		[DllImport("gdiplus")] private static extern int GdipReleaseDC(IntPtr graphics, IntPtr hdc);
 
 		#endregion
 
@@ -347,13 +360,13 @@ namespace DorreVik.WinForms.ImagXpress8
 		private static void SetScroll(ViewState v, Point position)
 		{
 			ScrollableControl scrollable = Scrolling(v);
-			if (scrollable != null)
-				scrollable.AutoScrollPosition = position;
 			v.scroll = position;
 			Bitmap image = ViewImage(v);
 			Rectangle source;
 			if (image != null)
 				Layout(v, image, ClientSize(v), out source);
+			if (scrollable != null)
+				scrollable.AutoScrollPosition = position;
 			Changed(v);
 		}
 
@@ -768,8 +781,8 @@ namespace DorreVik.WinForms.ImagXpress8
 					if (!v.pressed)
 						break;
 					v.pressed = false;
-					UseTool(v, point);
 					RaiseTool(v, v.dragged ? ToolAction.End : ToolAction.Clicked, point);
+					UseTool(v, point);
 					break;
 				case WM_KEYDOWN:
 					Size client = ClientSize(v);
@@ -817,12 +830,24 @@ namespace DorreVik.WinForms.ImagXpress8
 				v.lastError = (int)Result.ErrorNoImage;
 				return;
 			}
-			using (Graphics g = Graphics.FromHdc(hdc))
+			// a printer's Graphics, busy while its device context is out, is drawn on between a release and a new GetHdc and
+			// kept; in points, the unit of libgdiplus's PostScript page, as it scales images there in no other unit
+			bool printer = IX_IsPrinterHdc(hdc) && GdipReleaseDC(hdc, hdc) == 0;
+			Graphics g = Graphics.FromHdc(hdc);
+			GraphicsState state = g.Save();
+			if (printer)
+				g.PageUnit = GraphicsUnit.Point;
+			float x = printer ? 72 / 1440f : g.DpiX / 1440f, y = printer ? 72 / 1440f : g.DpiY / 1440f;
+			RectangleF destination = new RectangleF(v.printer.X * x, v.printer.Y * y, v.printer.Width * x, v.printer.Height * y);
+			DrawImage(v, g, image, destination, Source(v, image));
+			g.Restore(state);
+			if (printer)
 			{
-				float x = g.DpiX / 1440f, y = g.DpiY / 1440f;
-				RectangleF destination = new RectangleF(v.printer.X * x, v.printer.Y * y, v.printer.Width * x, v.printer.Height * y);
-				DrawImage(v, g, image, destination, Source(v, image));
+				GC.SuppressFinalize(g);
+				GdipGetDC(hdc, out hdc);
 			}
+			else
+				g.Dispose();
 			v.lastError = 0;
 		}
 

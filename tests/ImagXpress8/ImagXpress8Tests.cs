@@ -123,6 +123,24 @@ namespace Tests.ImagXpress8
 		}
 
 		[Fact]
+		public void PrintPutsTheImageOnThePrintersPage()
+		{
+			_view.Image = Image(40, 30, Color.Red);
+			string file = FileName("page.ps");
+			System.Drawing.Printing.PrintDocument document = new System.Drawing.Printing.PrintDocument();
+			document.PrinterSettings.PrinterName = "PDF";
+			document.PrinterSettings.PrintToFile = true;
+			document.PrinterSettings.PrintFileName = file;
+			document.PrintPage += delegate(object sender, System.Drawing.Printing.PrintPageEventArgs e) { _view.Print(e.Graphics, new Rectangle(100, 100, 200, 150)); };
+			document.Print();
+
+			// the 40 x 30 image, 2 x 1.5 inches (display units of 1/100 inch) at 1 inch from the corner
+			string postScript = File.ReadAllText(file);
+			Assert.Contains("/Width 40", postScript);
+			Assert.Matches(@"\[ 14[34]\.\d+ 0 0 -10[78]\.\d+ 72 ", postScript);
+		}
+
+		[Fact]
 		public void CaptureWindowTakesTheWindowIntoTheImage()
 		{
 			using (Form other = new Form())
@@ -197,6 +215,35 @@ namespace Tests.ImagXpress8
 			Assert.Equal(new Point(30, 20), reported);
 			_view.ScrollPosition = new Point(1000, -5);
 			Assert.Equal(new Point(160, 0), _view.ScrollPosition);
+		}
+
+		[Fact]
+		public void ZoomRectToolEndsAtTheDraggedCorner()
+		{
+			_view.Image = Image(400, 300, Color.Red);
+			_view.ToolSet(Tool.ZoomRect, MouseButtons.Left, Keys.None);
+			Point end = Point.Empty;
+			_view.ToolEvent += delegate(object sender, ToolEventArgs e) { if (e.Action == ToolAction.End) end = e.Position; };
+
+			_view.Send(0x201, 1, 20, 20);
+			_view.Send(0x200, 1, 80, 60);
+			_view.Send(0x202, 0, 80, 60);
+
+			Assert.Equal(new Point(80, 60), end);
+			Assert.Equal(4.0, _view.ZoomFactor);
+		}
+
+		[Fact]
+		public void ScrollPositionSetAfterAZoomHolds()
+		{
+			_view.Image = Image(100, 300, Color.Red);
+			_view.AutoScroll = true;
+			_view.ZoomFactor = 3;
+			_view.ScrollPosition = new Point(15, 15);
+
+			Assert.Equal(new Point(15, 15), _view.ScrollPosition);
+			using (Bitmap shot = Screen())
+				AssertColor(Color.Red, shot.GetPixel(20, 5));
 		}
 
 		[Fact]
