@@ -77,6 +77,7 @@ namespace Tests.SyntaxEditorPrinting
 			};
 			timer.Start();
 			editor.PrintPreview();
+			bool printsIntoThePreview = editor.PrintSettings.PrintDocument.PrintController.IsPreview;
 			timer.Dispose();
 			dialog.Dispose();
 			editor.Dispose();
@@ -84,6 +85,7 @@ namespace Tests.SyntaxEditorPrinting
 
 			Assert.Equal(2, lastPage);
 			Assert.True(coloured > 100, coloured + " coloured pixels");
+			Assert.False(printsIntoThePreview);
 		}
 
 		[Fact]
@@ -97,6 +99,7 @@ namespace Tests.SyntaxEditorPrinting
 
 			int pagesForThePrintDialog = editor.PrintSettings.TotalPageCount;
 			editor.Print(false);
+			string jobName = editor.PrintSettings.PrintDocument.DocumentName;
 			editor.Dispose();
 			DisposeStatusWindows();
 
@@ -105,6 +108,11 @@ namespace Tests.SyntaxEditorPrinting
 			Assert.StartsWith("%!PS", postScript);
 			Assert.Contains("%%Pages: 3", postScript);
 			Assert.Equal(3, pagesForThePrintDialog);
+			// Each page shows glyphs (cairo's TJ/Tj operators), not only the white background
+			string[] pages = postScript.Split(new string[] { "%%Page: " }, StringSplitOptions.None);
+			for (int page = 1; page < pages.Length; page++)
+				Assert.Matches(@"\bT[Jj]\b", pages[page]);
+			Assert.Equal("Printed test", jobName);
 		}
 	}
 }

@@ -24,7 +24,10 @@ namespace QuaneniaSoftware.SyntaxEditor
 			// Show a print preview
 			PrintPreviewDialog printPreviewDialog = new PrintPreviewDialog();
 			printPreviewDialog.Document = this.printSettings.PrintDocument;
+			System.Drawing.Printing.PrintController printController = this.printSettings.PrintDocument.PrintController;
 			printPreviewDialog.ShowDialog();
+			// Mono's preview leaves its controller on the document, which would print into the preview from then on
+			this.printSettings.PrintDocument.PrintController = printController;
 		}
 
 		/// <summary>

@@ -61,6 +61,12 @@ namespace QuaneniaSoftware.SyntaxEditor {
 		/// <param name="sender">The source of the event.</param>
 		/// <param name="e">A <c>PrintPageEventArgs</c> that contains the event data.</param>
 		private void OnPrintDocument_PrintPage(object sender, PrintPageEventArgs e) {
+			// Hundredths of an inch in points: Mono's printer Graphics draws text unconverted from its page unit (display)
+			if ((!this.printDocument.PrintController.IsPreview) && (e.Graphics.PageUnit == GraphicsUnit.Display)) {
+				e.Graphics.PageUnit = GraphicsUnit.Point;
+				e.Graphics.ScaleTransform(0.72f, 0.72f);
+			}
+			
 			if (this.printView.Bounds != e.MarginBounds) {
 				this.printView.Measure(e.Graphics, e.MarginBounds.Size);
 				this.printView.Arrange(e.MarginBounds);
