@@ -99,7 +99,6 @@ namespace Tests.SyntaxEditorPrinting
 
 			int pagesForThePrintDialog = editor.PrintSettings.TotalPageCount;
 			editor.Print(false);
-			string jobName = editor.PrintSettings.PrintDocument.DocumentName;
 			editor.Dispose();
 			DisposeStatusWindows();
 
@@ -112,7 +111,6 @@ namespace Tests.SyntaxEditorPrinting
 			string[] pages = postScript.Split(new string[] { "%%Page: " }, StringSplitOptions.None);
 			for (int page = 1; page < pages.Length; page++)
 				Assert.Matches(@"\bT[Jj]\b", pages[page]);
-			Assert.Equal("Printed test", jobName);
 		}
 	}
 }

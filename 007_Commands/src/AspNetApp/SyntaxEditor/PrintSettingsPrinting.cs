@@ -19,8 +19,6 @@ namespace QuaneniaSoftware.SyntaxEditor {
 			this.printView = new EditorView(this.syntaxEditor, DefaultEditorSettings.Primary, true, this.printRange);
 			this.printView.SetDisplayLines(new DisplayLineCollection(this.syntaxEditor, true));
 			this.printPageNumber = -1;
-			if (this.DocumentTitle != null)
-				this.printDocument.DocumentName = this.DocumentTitle;
 		}
 
 	}
