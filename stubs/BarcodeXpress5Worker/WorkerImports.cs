@@ -496,6 +496,8 @@ namespace DorreVik.WinForms.BarcodeXpress5
 			// PDF417 gives the corners down the left side, then down the right: go round
 			if (result.BarcodeFormat == BarcodeFormat.PDF_417)
 				points = new[] { points[0], points[2], points[3], points[1] };
+			// a corner that PDF417 could not place is null
+			points = Array.FindAll(points, p => p != null);
 			int left = area.Width, top = area.Height, right = 0, bottom = 0, widest = 0;
 			for (int i = 0; i < points.Length; i++)
 			{
