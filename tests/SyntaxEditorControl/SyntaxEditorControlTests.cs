@@ -291,6 +291,81 @@ namespace Tests.SyntaxEditorControl
 		}
 
 		[Fact]
+		public void ADocumentThatAlreadyHoldsTextIsShown()
+		{
+			Document document = new Document();
+			document.Text = "first line\nsecond line\nthird";
+			editor.Document = document;
+			Assert.Equal(3, editor.SelectedView.DisplayLines.Count);
+		}
+
+		[Fact]
+		public void ABookmarkAddedToALineIsDrawnWithoutARefresh()
+		{
+			editor.Document.Text = "int x;\nreturn x;";
+			Application.DoEvents();
+			editor.Document.Lines[1].LineIndicators.Add(new BookmarkLineIndicator());
+			Application.DoEvents();
+
+			Rectangle margin = editor.SelectedView.IndicatorMarginBounds, line = editor.SelectedView.GetDisplayLineBounds(1);
+			using (Bitmap screen = new Bitmap(1, 1))
+			{
+				using (Graphics g = Graphics.FromImage(screen))
+					g.CopyFromScreen(editor.PointToScreen(new Point(margin.Left + margin.Width / 2, line.Top + line.Height / 2)), Point.Empty, screen.Size);
+				Assert.Equal(Color.FromArgb(157, 187, 243).ToArgb(), screen.GetPixel(0, 0).ToArgb());
+			}
+		}
+
+		[Fact]
+		public void DraggingTheSelectionMovesItAndOneUndoPutsItBack()
+		{
+			editor.Document.Text = "one two three";
+			editor.SelectedView.Selection.SelectRange(new TextRange(4, 8));
+			Rectangle target = editor.SelectedView.GetCharacterBounds(0);
+			Cursor.Position = editor.PointToScreen(new Point(target.Left + 1, target.Top + target.Height / 2));
+			// The window system's messages go on: the pointer moves (WM_MOUSEMOVE) once the place has answered the drag's enter,
+			// the button goes up (WM_LBUTTONUP) once it has answered the position
+			Type xplatUI = typeof(Control).Assembly.GetType("System.Windows.Forms.XplatUI"), msg = typeof(Control).Assembly.GetType("System.Windows.Forms.Msg");
+			int answers = 0;
+			editor.GiveFeedback += (sender, e) =>
+			{
+				if (++answers <= 2)
+					xplatUI.GetMethod("PostMessage", BindingFlags.Static | BindingFlags.NonPublic, null, new[] { typeof(IntPtr), msg, typeof(IntPtr), typeof(IntPtr) }, null)
+						.Invoke(null, new object[] { editor.Handle, Enum.ToObject(msg, answers == 1 ? 0x200 : 0x202), IntPtr.Zero, IntPtr.Zero });
+			};
+			editor.Mouse("down", CenterOf(5));
+			editor.Mouse("move", CenterOf(7));
+			Assert.Equal("two one three", editor.Document.Text);
+
+			editor.Press(Keys.Control | Keys.Z);
+			Assert.Equal("one two three", editor.Document.Text);
+		}
+
+		[Fact]
+		public void AStyleWithoutAForeColorDrawsInTheEditorsForeColor()
+		{
+			string language = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "007_Commands", "Languages", "C.xml");
+			editor.Document.Language = DynamicSyntaxLanguage.LoadFromXml(language, 0);
+			editor.Document.Language.HighlightingStyles["DefaultStyle"].ForeColor = Color.Empty;
+			editor.ForeColor = Color.Red;
+			editor.Document.Text = "int x;";
+
+			using (Bitmap bitmap = editor.Paint())
+			{
+				Rectangle cell = editor.SelectedView.GetCharacterBounds(4);
+				bool red = false;
+				for (int x = cell.Left; x < cell.Right; x++)
+					for (int y = cell.Top; y < cell.Bottom; y++)
+					{
+						Color c = bitmap.GetPixel(x, y);
+						red |= c.R > 200 && c.G < 100 && c.B < 100;
+					}
+				// after the blue keyword, not in its colour
+				Assert.True(red);
+			}
+		}
+
+		[Fact]
 		public void AboutFormShowsTheLicenceStatusWithoutAKey()
 		{
 			// The licence is validated for the control's own type

@@ -302,6 +302,7 @@ namespace QuaneniaSoftware.SyntaxEditor
 
 					// Update the rendering cache
 					coreState.ResetFonts(true);
+					coreState.RebuildAllWidths();
 					ApplyUpdateFlags(ChangeInfo.Margins);
 				}
 

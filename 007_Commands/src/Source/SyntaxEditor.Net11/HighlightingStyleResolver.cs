@@ -246,6 +246,7 @@ namespace QuaneniaSoftware.SyntaxEditor
 		internal void ResetCurrentData()
 		{
 			_resultHighlightingStyleData.text = string.Empty;
+			_resultHighlightingStyleData.foreColor = Color.Empty;
 			_resultHighlightingStyleData.backColor = Color.Empty;
 
 			if (_resultHighlightingStyleData.boldSet)

@@ -231,6 +231,7 @@ namespace QuaneniaSoftware.SyntaxEditor
 		{
 			this.acceptsTab = true;
 			this.allowDrag = true;
+			this.AllowDrop = true;
 			this.autoReplaceTriggersOn = true;
 			this.bracketInclusive = false;
 			this.bracketVisible = false;
@@ -343,6 +344,7 @@ namespace QuaneniaSoftware.SyntaxEditor
 			}
 			if (e.Indicator is CodeSnippetIndicator)
 				return;
+			this.Invalidate();
 			this.OnDocumentIndicatorAdded(e);
 		}
 		private void HandleDocumentIndicatorRemoved(object sender, IndicatorEventArgs e)
@@ -357,6 +359,7 @@ namespace QuaneniaSoftware.SyntaxEditor
 			}
 			if (e.Indicator is CodeSnippetIndicator)
 				return;
+			this.Invalidate();
 			this.OnDocumentIndicatorRemoved(e);
 		}
 		private void HandleDocumentIndicatorResized(object sender, IndicatorEventArgs e)
