@@ -305,6 +305,7 @@ namespace QuaneniaSoftware.SyntaxEditor
 
 					// Update the rendering cache
 					coreState.ResetFonts(true);
+					coreState.RebuildAllWidths();
 					ApplyUpdateFlags(ChangeInfo.Margins);
 				}
 
