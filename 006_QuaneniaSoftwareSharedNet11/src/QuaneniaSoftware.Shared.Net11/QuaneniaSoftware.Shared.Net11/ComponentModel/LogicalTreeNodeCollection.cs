@@ -161,6 +161,16 @@ namespace QuaneniaSoftware.ComponentModel {
 			}
 		}
 
+		/// <summary>
+		/// Occurs after a node has been removed through the inherited collection members.
+		/// </summary>
+		/// <param name="index">The index the node had.</param>
+		/// <param name="value">The node that was removed.</param>
+		protected override void OnRemoveComplete(int index, object value) {
+			base.OnRemoveComplete(index, value);
+			this.OnObjectRemoved(index, value as ILogicalTreeNode);
+		}
+
 		#endregion
 
 	}
