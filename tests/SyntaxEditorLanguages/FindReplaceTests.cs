@@ -29,5 +29,23 @@ namespace Tests.SyntaxEditorLanguages
 
 			Assert.Equal("dog dog dog ab [a b] 1Fh", document.GetText(LineTerminator.Newline));
 		}
+
+		[Fact]
+		public void ReplaceAllAfterAFindInTheSelectionReplacesInThatSelectionAndReturnsTheNewTexts()
+		{
+			using (Tests.SyntaxEditorFind.EditorHost host = new Tests.SyntaxEditorFind.EditorHost("ab ab\nab\n"))
+			{
+				FindReplaceOptions options = new FindReplaceOptions();
+				options.FindText = "ab";
+				options.ReplaceText = "xyz";
+				options.SearchInSelection = true;
+				host.View.Selection.SelectRange(new TextRange(0, 5));
+				host.View.FindReplace.Find(options);
+				FindReplaceResultSet result = host.View.FindReplace.ReplaceAll(options);
+				Assert.Equal("xyz xyz\nab\n", host.Editor.Document.GetText(LineTerminator.Newline));
+				foreach (TextRange range in result)
+					Assert.Equal("xyz", host.Editor.Document.GetSubstring(range));
+			}
+		}
 	}
 }

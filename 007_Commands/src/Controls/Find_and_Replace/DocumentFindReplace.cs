@@ -259,6 +259,8 @@ namespace QuaneniaSoftware.SyntaxEditor
 				return result;
 			PatternMatcher pattern = CreatePattern(options);
 			TextRange current = this.CurrentRange;
+			if ((options.SearchInSelection) && (!_searchRange.IsDeleted) && (_searchRange.Contains(current)))
+				current = _searchRange;
 			int firstOffset = ((options.SearchInSelection) && (!current.IsZeroLength) ? current.FirstOffset : 0);
 			int lastOffset = ((options.SearchInSelection) && (!current.IsZeroLength) ? current.LastOffset : this.Document.Length);
 			bool searchUp = options.SearchUp;
@@ -359,6 +361,8 @@ namespace QuaneniaSoftware.SyntaxEditor
 			PatternMatcher pattern = CreatePattern(options);
 			Document document = this.Document;
 			document.UndoRedo.StartGroup(DocumentModificationType.ReplaceAll);
+			string[] texts = new string[matches.Count];
+			int shift = 0;
 			try
 			{
 				// Work from the last match to the first so that the offsets stay valid
@@ -371,12 +375,22 @@ namespace QuaneniaSoftware.SyntaxEditor
 					document.FindTextForward(pattern, match.StartOffset, match.StartOffset, true, false, out matchOffset, out matchLength, out groups);
 					string text = GetReplacementText(options, groups);
 					if (document.ReplaceText(DocumentModificationType.ReplaceAll, match.StartOffset, match.Length, text, DocumentModificationOptions.CheckReadOnly))
-						result.Add(new TextRange(match.StartOffset, match.StartOffset + text.Length));
+					{
+						texts[index] = text;
+						shift += text.Length - match.Length;
+					}
 				}
 			}
 			finally
 			{
 				document.UndoRedo.EndGroup();
+			}
+			for (int index = matches.Count - 1; index >= 0; index--)
+			{
+				if (texts[index] == null)
+					continue;
+				shift -= texts[index].Length - matches[index].Length;
+				result.Add(new TextRange(matches[index].StartOffset + shift, matches[index].StartOffset + shift + texts[index].Length));
 			}
 			result.ReplaceOccurred = (result.Count > 0);
 			return result;
