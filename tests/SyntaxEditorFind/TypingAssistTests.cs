@@ -22,15 +22,15 @@ namespace Tests.SyntaxEditorFind
 				Assert.Equal("15 ab", host.View.Selection.TextRange.StartOffset + " " + host.Selected);
 				host.Key(Keys.Control | Keys.I);
 				Assert.Equal(34, host.View.Selection.TextRange.StartOffset);
-				// Backspace searches the shorter text again from where the search started
+				// Backspace searches the shorter text again from the current match
 				host.Key(Keys.Back);
-				Assert.Equal("15 a", host.View.Selection.TextRange.StartOffset + " " + host.Selected);
+				Assert.Equal("34 a", host.View.Selection.TextRange.StartOffset + " " + host.Selected);
 				host.Key(Keys.Escape);
 				Assert.Equal(Cursors.IBeam, host.View.GetCursor(inText));
 				host.Type("x");
-				Assert.Equal("int xb = a + 2;", host.Editor.Document.Lines[1].Text);
+				Assert.Equal("return xb;", host.Editor.Document.Lines[2].Text);
 
-				// Backwards from "xb": the nearest "in" before it is the one right before it
+				// Backwards from "xb": the nearest "in" before it is the one on the line above
 				host.Key(Keys.Control | Keys.Shift | Keys.I);
 				host.Type("in");
 				Assert.Equal("11 in", host.View.Selection.TextRange.StartOffset + " " + host.Selected);

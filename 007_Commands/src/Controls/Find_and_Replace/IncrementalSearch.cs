@@ -87,7 +87,7 @@ namespace QuaneniaSoftware.SyntaxEditor
 			if (!next)
 				_view.Selection.SelectRange(new TextRange(_searchUp ? _startOffset + _findText.Length : _startOffset));
 			bool found = (_view.FindReplace.Find(_options).Count > 0);
-			if ((found) && (!next))
+			if (found)
 				_startOffset = _view.Selection.FirstOffset;
 			this.RaiseEvent(true);
 			return found;
