@@ -86,7 +86,7 @@ namespace QuaneniaSoftware.SyntaxEditor {
 		/// Hides the popups that belong to the previously selected view.
 		/// </summary>
 		internal void HandleSelectedViewChanged() {
-			this.HideMemberList();
+			memberList.Abort();
 			if (quickInfo.Visible)
 				quickInfo.Hide();
 			if (parameterInfo.Visible)
@@ -141,7 +141,7 @@ namespace QuaneniaSoftware.SyntaxEditor {
 		/// Closes the popups whose position follows the text, after the editor was moved or resized.
 		/// </summary>
 		internal void UpdatePosition() {
-			this.HideMemberList();
+			memberList.Abort();
 			if (parameterInfo.Visible)
 				parameterInfo.Hide();
 			if (smartTag.Visible)
