@@ -99,7 +99,7 @@ namespace QuaneniaSoftware.MarkupLabel {
 				if (c == '<') {
 					int end = markup.IndexOf('>', index);
 					if (end == -1)
-						end = markup.Length - 1;
+						end = markup.Length;
 					this.AddWord(word, style, color, link);
 					string tag = markup.Substring(index + 1, end - index - 1).Trim();
 					bool closing = tag.StartsWith("/");
