@@ -253,7 +253,7 @@ internal class VisualLine
 		if (allowPastEnd && x > this.LastCellWidth)
 		{
 			int extra = x - this.LastCellWidth;
-			if (x >= this.indentWidth)
+			if (extra >= this.indentWidth)
 			{
 				return this.lineSegments.Count + extra / this.cellWidth + 1;
 			}
