@@ -22,7 +22,7 @@ using System.Management;
 				if (cpuInfo == string.Empty)
 				{
 					// Get only the first CPU's ID
-					cpuInfo = managObj.Properties["ProcessorId"].Value.ToString();
+					cpuInfo = System.Convert.ToString(managObj.Properties["ProcessorId"].Value);
 				}
 			}
 			return cpuInfo;
