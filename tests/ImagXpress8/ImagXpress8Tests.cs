@@ -15,6 +15,16 @@ namespace Tests.ImagXpress8
 			Message m = Message.Create(Handle, msg, (IntPtr)wParam, (IntPtr)((y << 16) | (x & 0xFFFF)));
 			WndProc(ref m);
 		}
+
+		// the paint messages that reach the view; a view that is asked again and again gets its updates back
+		public int Paints;
+
+		protected override void WndProc(ref Message m)
+		{
+			if (m.Msg == 0x000F && ++Paints == 100)
+				AllowUpdate = true;
+			base.WndProc(ref m);
+		}
 	}
 
 	public class ImagXpress8Tests : IDisposable
@@ -101,6 +111,14 @@ namespace Tests.ImagXpress8
 				AssertColor(Color.FromArgb(200, 200, 200), shot.GetPixel(230, 150));
 				Assert.Equal(6.0, _view.ZoomFactor);
 			}
+
+			// a view shown with updates off skips its paint, and the window system does not ask for it again
+			TestView hidden = new TestView();
+			hidden.AllowUpdate = false;
+			_form.Controls.Add(hidden);
+			hidden.BringToFront();
+			Application.DoEvents();
+			Assert.InRange(hidden.Paints, 1, 3);
 		}
 
 		[Fact]

@@ -626,7 +626,11 @@ namespace DorreVik.WinForms.ImagXpress8
 					case WM_ERASEBKGND:
 					{
 						if (this._allowUpdate == false)
+						{
+							if (m.Msg == WM_PAINT)
+								DefWndProc(ref m);
 							processed = MessageProcessed;
+						}
 						break;
 					}
 
