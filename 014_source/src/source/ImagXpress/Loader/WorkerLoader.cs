@@ -371,6 +371,7 @@ namespace DorreVik.WinForms.Loader
 				{
 					try
 					{
+						hTempFile = null;
 						hTempFile = File.Open(m_strWorkerLibNameAndPath, FileMode.Create, FileAccess.Write, FileShare.None);
 						if(!bSSM)
 						{
@@ -419,8 +420,16 @@ namespace DorreVik.WinForms.Loader
 					}
 					catch (IOException)
 					{
+						DiscardTempFile(hTempFile);
+						hTempFile = null;
 						Thread.Sleep(iRetryTime);
 						continue;
+					}
+					catch (Exception)
+					{
+						DiscardTempFile(hTempFile);
+						hTempFile = null;
+						throw;
 					}
 					
 				}
@@ -457,6 +466,16 @@ namespace DorreVik.WinForms.Loader
 				exceptionStr +=  m_strWorkerLibNameAndPath; 
 				throw (new WorkerLoaderException(exceptionStr));
 			}
+		}
+
+		private static void DiscardTempFile(FileStream hTempFile)
+		{
+			if(hTempFile == null)
+				return;
+			try { hTempFile.Close(); } catch (IOException) { }
+			try { File.Delete(m_strWorkerLibNameAndPath); }
+			catch (IOException) { }
+			catch (UnauthorizedAccessException) { }
 		}
 		#endregion
 
