@@ -131,7 +131,7 @@ namespace DorreVik.WinForms.IsisXpress2
 			{
 				resultCode = WorkerImports.WrkrScanDestroy(ISISid);
 			
-				if (resultCode != 0)
+				if (resultCode != 0 && disposing)
 				{
 					//if the call doesn't go true then collect and isolate the error
 					ErrorHandler.HandleIsisError(resultCode, ISISid);
