@@ -183,7 +183,7 @@ namespace DorreVik.WinForms.IsisXpress3
 			if (ISISid != IntPtr.Zero) 
 			{
 				errQuery = WorkerImports.WrkrScanDestroy(ISISid);
-				if (errQuery != 0)
+				if (errQuery != 0 && disposing)
 					ErrorHandler.HandleIsisError(errQuery, ISISid);
 
 				ISISid = IntPtr.Zero;
