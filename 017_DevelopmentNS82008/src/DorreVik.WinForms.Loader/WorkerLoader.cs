@@ -276,7 +276,7 @@ namespace DorreVik.WinForms.Loader
                     strResourceName = assm.GetName().Name;
                 }//else if( -1 < iLastIndex )
                 
-                string strExtractionFileName = strWorkerDllName.ToUpper( CultureInfo.CurrentCulture );
+                string strExtractionFileName = strWorkerDllName.ToUpper( CultureInfo.InvariantCulture );
                 strExtractionFileName = Path.ChangeExtension( strExtractionFileName, ".ssm" );
                 
                 strResourceName = strResourceName
