@@ -196,6 +196,10 @@ namespace Tests.ThumbnailXpress1
 			Assert.False(selected.MoveNext());
 			Assert.Throws<InvalidOperationException>(() => _tx.SelectedItems.Clear());
 			selected.Unlock();
+			// a second enumeration walks the selection again
+			selected.Lock();
+			Assert.True(_tx.SelectedItems.GetEnumerator().MoveNext());
+			selected.Unlock();
 		}
 
 		[Fact]

@@ -33,6 +33,8 @@ namespace DorreVik.WinForms.ThumbnailXpress1
 		/// </summary>
 		public virtual SelectedThumbnailItemCollectionEnumerator GetEnumerator()
 		{
+			if (m_SelectedThumbnailItemCollectionEnumerator.IsLocked())
+				m_SelectedThumbnailItemCollectionEnumerator.Reset();
 			return m_SelectedThumbnailItemCollectionEnumerator;
 		}
 

@@ -105,6 +105,7 @@ namespace DorreVik.WinForms.ThumbnailXpress1
 			{
 				throw ErrorHandler.HandleLibraryError("TN_EnumeratorLockSelectedItemList failed");
 			}
+			m_iIndex = -1;
 			m_bLocked = true;
 		}
 
