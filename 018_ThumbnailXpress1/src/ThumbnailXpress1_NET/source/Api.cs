@@ -104,6 +104,7 @@ namespace DorreVik.WinForms.ThumbnailXpress1
 			GC.KeepAlive(this);
 			if(0 == ret)
 				throw ErrorHandler.HandleLibraryError("TN_LockFilterList failed");
+			m_iIndex = -1;
 			m_bLocked = true;
 		}
 
@@ -145,6 +146,8 @@ namespace DorreVik.WinForms.ThumbnailXpress1
 		//---------------------------------------------
 		public virtual FilterCollectionEnumerator GetEnumerator()
 		{
+			if(m_FilterCollectionEnumerator.IsLocked())
+				m_FilterCollectionEnumerator.Reset();
 			return m_FilterCollectionEnumerator;
 		}
 
