@@ -42,6 +42,7 @@ namespace DorreVik.Workflow.ImagXpress8
         {
             get
             {
+                if (loadOpts == null) loadOpts = new LoadOptions();
                 return loadOpts;
             }
             set
