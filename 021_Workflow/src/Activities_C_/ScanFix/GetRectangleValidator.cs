@@ -40,7 +40,7 @@ namespace DorreVik.Workflow.ScanFix5
 
 					bool padColorSet = activity.IsBindingSet(GetRectangle.PadColorProperty);
 					System.Drawing.Color area2 = activity.PadColor;
-					if (((activity.PadColor != Color.Black) && (activity.PadColor != Color.White)))
+					if (!padColorSet && ((activity.PadColor != Color.Black) && (activity.PadColor != Color.White)))
 					{
 						validationErrors.Add(new ValidationError("PadColor must be Black or White", 100, false, "PadColor"));
 					}
