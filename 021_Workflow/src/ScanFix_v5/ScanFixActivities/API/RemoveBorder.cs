@@ -61,7 +61,7 @@ namespace DorreVik.Workflow.ScanFix5
                 }
 
                 bool padColorIsSet = removeBorderActivity.IsBindingSet(RemoveBorder.PadColorProperty);
-                if (removeBorderActivity.PadColor != System.Drawing.Color.Black && removeBorderActivity.PadColor != System.Drawing.Color.White)
+                if (!padColorIsSet && removeBorderActivity.PadColor != System.Drawing.Color.Black && removeBorderActivity.PadColor != System.Drawing.Color.White)
                 {
                     errors.Add(new ValidationError("PadColor must be Black or White", 102, false, "PadColor"));
                 }
