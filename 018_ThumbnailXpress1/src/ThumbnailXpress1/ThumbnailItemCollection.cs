@@ -32,6 +32,8 @@ namespace DorreVik.WinForms.ThumbnailXpress1
 		/// </summary>
 		public virtual ThumbnailItemCollectionEnumerator GetEnumerator()
 		{
+			if (m_ThumbnailItemCollectionEnumerator.IsLocked())
+				m_ThumbnailItemCollectionEnumerator.Reset();
 			return m_ThumbnailItemCollectionEnumerator;
 		}
 

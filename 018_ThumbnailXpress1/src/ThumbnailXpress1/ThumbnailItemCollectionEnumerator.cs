@@ -109,6 +109,7 @@ namespace DorreVik.WinForms.ThumbnailXpress1
 			{
 				throw ErrorHandler.HandleLibraryError("TN_EnumeratorLockItemList failed");
 			}
+			m_iIndex = -1;
 			m_bLocked = true;
 		}
 
