@@ -180,13 +180,13 @@ namespace DorreVik.WinForms.BarcodeXpress5
 
 						barRes = WorkerImports.WorkerDestroyBarcode(BarcodeId);
 						BarcodeId = IntPtr.Zero;
-						if(barRes != 0)
+						if(barRes != 0 && disposing)
 						{
 							ErrorHandler.HandleBarcodeError(barRes); 
 						}
 
                         barRes = WorkerImports.WorkerDestroyWorkspace(this.WorkspaceId);
-                        if (barRes != 0)
+                        if (barRes != 0 && disposing)
                         {
                             ErrorHandler.HandleBarcodeError(barRes);
                         }
