@@ -510,6 +510,10 @@ namespace DorreVik.WinForms.Loader
                     }//try
                     catch (System.IO.IOException) 
                     {
+                        if( null != inStream )
+                        {
+                            inStream.Close();
+                        }
                         Thread.Sleep( iDirCreateDelay );
                         continue;
                     }//catch(System.IO.IOException e)
