@@ -50,6 +50,7 @@ namespace DorreVik.Workflow.ImagXpress8
         {
             get
             {
+                if (loadOpts == null) loadOpts = new LoadOptions();
                 return loadOpts;
             }
             set

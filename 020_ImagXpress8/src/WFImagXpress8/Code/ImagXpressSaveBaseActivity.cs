@@ -34,6 +34,7 @@ namespace DorreVik.Workflow.ImagXpress8
         {
             get
             {
+                if (saveOpts == null) saveOpts = new SaveOptions();
                 return saveOpts;
             }
             set
