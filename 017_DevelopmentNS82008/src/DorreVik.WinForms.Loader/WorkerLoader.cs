@@ -276,7 +276,7 @@ namespace DorreVik.WinForms.Loader
                     strResourceName = assm.GetName().Name;
                 }//else if( -1 < iLastIndex )
                 
-                string strExtractionFileName = strWorkerDllName.ToUpper( CultureInfo.CurrentCulture );
+                string strExtractionFileName = strWorkerDllName.ToUpper( CultureInfo.InvariantCulture );
                 strExtractionFileName = Path.ChangeExtension( strExtractionFileName, ".ssm" );
                 
                 strResourceName = strResourceName
@@ -510,6 +510,10 @@ namespace DorreVik.WinForms.Loader
                     }//try
                     catch (System.IO.IOException) 
                     {
+                        if( null != inStream )
+                        {
+                            inStream.Close();
+                        }
                         Thread.Sleep( iDirCreateDelay );
                         continue;
                     }//catch(System.IO.IOException e)
