@@ -262,7 +262,7 @@ namespace DorreVik.Workflow.ScanFix5
 	}
 
 	/// <summary>
-	/// Validator class for <see cref="Deskew" /> (from the alternative copy src/ScanFix5Activity/Deskew.cs).
+	/// Validator class for <see cref="Deskew" /> (from the alternative copy Deskew.Alternative.cs).
 	/// </summary>
 	internal class DeskewValidator : ScanFixInActivityValidator
 	{
