@@ -148,14 +148,14 @@ namespace QuaneniaSoftware.SyntaxEditor {
 		/// </summary>
 		/// <param name="isClean">Indicates whether the document should be considered unmodified afterwards.</param>
 		internal void Reset(bool isClean) {
-			bool flag = ((this.undoStack.Count > 0) || (this.redoStack.Count > 0));
+			bool shouldChangeEnabledStates = ((this.undoStack.Count > 0) || (this.redoStack.Count > 0));
 
 			this.modifiedFlagStatus = (isClean ? ModificationState.Clean : ModificationState.Changed);
 			this.undoStack.Clear();
 			this.redoStack.Clear();
 
 			// Fire event
-			this.document.OnUndoRedoStateChanged(new UndoRedoStateChangedEventArgs(this.document, null, UndoRedoStateChangeType.Clear, flag));
+			this.document.OnUndoRedoStateChanged(new UndoRedoStateChangedEventArgs(this.document, null, UndoRedoStateChangeType.Clear, shouldChangeEnabledStates));
 		}
 
 		/// <summary>
