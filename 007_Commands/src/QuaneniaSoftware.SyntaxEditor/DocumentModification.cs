@@ -348,11 +348,11 @@ namespace QuaneniaSoftware.SyntaxEditor
 				unchecked
 				{
 					if (menuType == DocumentModificationType.Typing) {
-						string str = this.mstrInsertedText;
-						if (str.Length > 20) {
-							str = str.Substring(0, 20) + "\x2026";
+						string insertedText = this.mstrInsertedText;
+						if (insertedText.Length > MaxNameLength) {
+							insertedText = insertedText.Substring(0, MaxNameLength) + "\x2026";
 						}
-						return DocumentModification.GetLocalizedTypeName(this.menuType) + "\x0020" + str + "\x0020";
+						return DocumentModification.GetLocalizedTypeName(this.menuType) + "\x0020" + insertedText + "\x0020";
 					}
 					else {
 						return DocumentModification.GetLocalizedTypeName(this.menuType);
