@@ -366,14 +366,13 @@ namespace QuaneniaSoftware.SyntaxEditor
 			}
 			set
 			{
-				int iOffset2 = IndentationHelper.GetIndentEndOffset(this.Document, mintStartOffset);
+				int indentEndOffset = IndentationHelper.GetIndentEndOffset(this.Document, mintStartOffset);
 
-				string str;
-				if (!this.Document.AutoConvertTabsToSpaces) str = new string('\t', value);
-				else str = new string(' ', (this.Document.TabSize * value));
-				string str2 = str;
+				string indentText;
+				if (!this.Document.AutoConvertTabsToSpaces) indentText = new string('\t', value);
+				else indentText = new string(' ', (this.Document.TabSize * value));
 
-				this.Document.ReplaceText(DocumentModificationType.AutoIndent, mintStartOffset, iOffset2 - mintStartOffset, str2, DocumentModificationOptions.RetainSelection);
+				this.Document.ReplaceText(DocumentModificationType.AutoIndent, mintStartOffset, indentEndOffset - mintStartOffset, indentText, DocumentModificationOptions.RetainSelection);
 			}
 		}
 
