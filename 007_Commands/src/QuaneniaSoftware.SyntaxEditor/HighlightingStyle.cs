@@ -161,32 +161,32 @@ namespace QuaneniaSoftware.SyntaxEditor
 				result += Module.DecodeString("", 15);
 			
 			// Get the border style
-			string _stringValue;
+			string borderStyleValue;
 				
 			switch (_borderStyle)
 			{
 				case HighlightingStyleLineStyle.Dash:
-					_stringValue = Module.DecodeString("", 15);
+					borderStyleValue = Module.DecodeString("", 15);
 					break;
 				case HighlightingStyleLineStyle.DashDot:
-					_stringValue = Module.DecodeString("", 15);
+					borderStyleValue = Module.DecodeString("", 15);
 					break;
 				case HighlightingStyleLineStyle.Dot:
-					_stringValue = Module.DecodeString("", 15);
+					borderStyleValue = Module.DecodeString("", 15);
 					break;
 				case HighlightingStyleLineStyle.Solid:
 				case HighlightingStyleLineStyle.Wave:
-					_stringValue = Module.DecodeString("", 15);
+					borderStyleValue = Module.DecodeString("", 15);
 					break;
 				default:
-					_stringValue = null;
+					borderStyleValue = null;
 					break;
 			}
 
 			// Add a border
-			if (_stringValue != null)
+			if (borderStyleValue != null)
 			{
-				result += string.Format(Module.DecodeString("", 15), _stringValue);
+				result += string.Format(Module.DecodeString("", 15), borderStyleValue);
 
 				if (_borderColor != Color.Empty)
 					result += string.Format(Module.DecodeString("", 15), _borderColor.R, _borderColor.G, _borderColor.B);
