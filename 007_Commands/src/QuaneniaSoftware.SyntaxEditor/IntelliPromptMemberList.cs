@@ -727,11 +727,11 @@ namespace QuaneniaSoftware.SyntaxEditor {
 				bool nextMatches = false;
 				if (popup.MemberListBox.SelectedIndex + 1 < popup.MemberListBox.Items.Count) {
 					// If the next item starts with the prevText...the prevText is ambiguous
-					string ss2 = popup.MemberListBox.GetItemText(popup.MemberListBox.Items[popup.MemberListBox.SelectedIndex + 1]);
-					if (prevText.Length > ss2.Length)
+					string nextItemText = popup.MemberListBox.GetItemText(popup.MemberListBox.Items[popup.MemberListBox.SelectedIndex + 1]);
+					if (prevText.Length > nextItemText.Length)
 						nextMatches = false;
 					else
-						nextMatches = (string.Compare(prevText, ss2.Substring(0, prevText.Length), true) == 0);
+						nextMatches = (string.Compare(prevText, nextItemText.Substring(0, prevText.Length), true) == 0);
 				}
 
 				// Check for single item completion
@@ -830,7 +830,7 @@ namespace QuaneniaSoftware.SyntaxEditor {
 				// Get rid of managed elements
 				if (popup != null) {
 					popup.Hiding -= new EventHandler(popup_Hiding);
-					((IDisposable)popup).Dispose();
+					popup.Dispose();
 					popup = null;
 				}
 			}
@@ -1066,8 +1066,8 @@ namespace QuaneniaSoftware.SyntaxEditor {
 			popup.ShowPopup(intelliPrompt.SyntaxEditor, false);
 
 			// Set the size
-			if (((Form)popup).Size != size)
-				((Form)popup).Size = size;
+			if (popup.Size != size)
+				popup.Size = size;
 
 			// Restore focus to the editor if it had focus
 			if (wasFocused) intelliPrompt.SyntaxEditor.Focus();
