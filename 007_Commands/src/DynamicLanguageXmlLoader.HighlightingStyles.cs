@@ -12,7 +12,7 @@ internal partial class DynamicLanguageXmlLoader
 {
     private void ReadHighlightingStyle(DynamicSyntaxLanguage language, XmlTextReader reader)
     {
-        string category;
+        string key;
         string fontFamilyName;
         HighlightingStyle highlightingStyle;
         string bold;
@@ -28,19 +28,19 @@ internal partial class DynamicLanguageXmlLoader
         string underlineColor;
         string underlineStyle;
         string underlineWeight;
-        category = this.ReadAttribute(language, reader, "HighlightingStyle", "Key");
+        key = this.ReadAttribute(language, reader, "HighlightingStyle", "Key");
         fontFamilyName = reader.GetAttribute("FontFamilyName");
-        string attribute = reader.GetAttribute("ForeColor");
-        if (attribute == null)
+        string foreColor = reader.GetAttribute("ForeColor");
+        if (foreColor == null)
         {
-            attribute = "";
+            foreColor = "";
         }
-        string attribute2 = reader.GetAttribute("BackColor");
-        if (attribute2 == null)
+        string backColor = reader.GetAttribute("BackColor");
+        if (backColor == null)
         {
-            attribute2 = "";
+            backColor = "";
         }
-        highlightingStyle = new HighlightingStyle(category, reader.GetAttribute("Name"), attribute, attribute2);
+        highlightingStyle = new HighlightingStyle(key, reader.GetAttribute("Name"), foreColor, backColor);
         bold = reader.GetAttribute("Bold");
         if (bold != null)
         {
@@ -175,30 +175,30 @@ internal partial class DynamicLanguageXmlLoader
 
     private DynamicSyntaxLanguage ReadLanguage(IDesignerHost designerHost, XmlTextReader reader, string path, DynamicSyntaxLanguage existingLanguage)
     {
-        string category;
+        string key;
         string descriptor;
-        bool flag;
-        string attribute;
+        bool isSecure;
+        string secure;
         string typeName;
         DynamicSyntaxLanguage dynamicSyntaxLanguage;
         Type type;
         DefaultWordBreakFinder wordBreakFinder;
-        string attribute2;
-        string attribute3;
+        string wordChars;
+        string idTypeName;
         int depth;
-        category = ReadAttribute(null, reader, "LexicalState", "ID");
+        key = ReadAttribute(null, reader, "LexicalState", "ID");
         descriptor = ReadAttribute(null, reader, "LexicalState", "Type");
         if (descriptor != "Language")
         {
             ReportError(null, reader, "Error loading \"LexicalState\" - \"Type\" attribute \"" + descriptor + "\" is not \"Language\".");
         }
-        flag = true;
-        attribute = ReadAttribute(null, reader, "LexicalState", "Secure");
-        if (attribute != null)
+        isSecure = true;
+        secure = ReadAttribute(null, reader, "LexicalState", "Secure");
+        if (secure != null)
         {
             try
             {
-                flag = bool.Parse(attribute);
+                isSecure = bool.Parse(secure);
             }
             catch
             {
@@ -248,8 +248,8 @@ internal partial class DynamicLanguageXmlLoader
             }
         }
         dynamicSyntaxLanguage.IsUpdating = true;
-        dynamicSyntaxLanguage.SetKey(category);
-        dynamicSyntaxLanguage.SetSecure(flag && designerHost == null);
+        dynamicSyntaxLanguage.SetKey(key);
+        dynamicSyntaxLanguage.SetSecure(isSecure && designerHost == null);
         dynamicSyntaxLanguage.XmlLoadInfo = new StringPair();
         wordBreakFinder = (DefaultWordBreakFinder)dynamicSyntaxLanguage.WordBreakFinder;
         if (path != null)
@@ -262,40 +262,40 @@ internal partial class DynamicLanguageXmlLoader
             }
         }
         dynamicSyntaxLanguage.XmlLoadInfo.SecondValue = path;
-        attribute2 = reader.GetAttribute("WordChars");
-        if (attribute2 != null)
+        wordChars = reader.GetAttribute("WordChars");
+        if (wordChars != null)
         {
             wordBreakFinder.WordContainsAdditionalCharacters = new CharClass();
-            foreach (char c in attribute2)
+            foreach (char c in wordChars)
             {
                 wordBreakFinder.WordContainsAdditionalCharacters.Add(c);
             }
         }
-        attribute2 = reader.GetAttribute("WordStandaloneChars");
-        if (attribute2 != null)
+        wordChars = reader.GetAttribute("WordStandaloneChars");
+        if (wordChars != null)
         {
             wordBreakFinder.WordStandaloneCharacters = new CharClass();
-            foreach (char c in attribute2)
+            foreach (char c in wordChars)
             {
                 wordBreakFinder.WordStandaloneCharacters.Add(c);
             }
         }
-        attribute3 = reader.GetAttribute("LexicalStateIDType");
-        if (attribute3 != null)
+        idTypeName = reader.GetAttribute("LexicalStateIDType");
+        if (idTypeName != null)
         {
-            dynamicSyntaxLanguage.LexicalStateIDType = ResolveType(attribute3);
+            dynamicSyntaxLanguage.LexicalStateIDType = ResolveType(idTypeName);
             if (dynamicSyntaxLanguage.LexicalStateIDType == null)
             {
-                ReportError(dynamicSyntaxLanguage, reader, string.Format("Error loading \"language\" - Unable to resolve type \"{0}\" for LexicalStateIDType.", attribute3));
+                ReportError(dynamicSyntaxLanguage, reader, string.Format("Error loading \"language\" - Unable to resolve type \"{0}\" for LexicalStateIDType.", idTypeName));
             }
         }
-        attribute3 = reader.GetAttribute("TokenID");
-        if (attribute3 != null)
+        idTypeName = reader.GetAttribute("TokenID");
+        if (idTypeName != null)
         {
-            dynamicSyntaxLanguage.TokenIDType = ResolveType(attribute3);
+            dynamicSyntaxLanguage.TokenIDType = ResolveType(idTypeName);
             if (dynamicSyntaxLanguage.TokenIDType == null)
             {
-                ReportError(dynamicSyntaxLanguage, reader, string.Format("Error loading \"language\" - Unable to resolve type \"{0}\" for TokenIDType.", attribute3));
+                ReportError(dynamicSyntaxLanguage, reader, string.Format("Error loading \"language\" - Unable to resolve type \"{0}\" for TokenIDType.", idTypeName));
             }
         }
         if (!reader.IsEmptyElement)

@@ -178,13 +178,13 @@ internal partial class DynamicLanguageXmlLoader
 
 	internal static Type ResolveType(string typeReference)
 	{
-		int num = typeReference.IndexOf(',');
-		if (num == -1)
+		int commaIndex = typeReference.IndexOf(',');
+		if (commaIndex == -1)
 		{
 			return null;
 		}
-		string typeName = typeReference.Substring(0, num).Trim();
-		string assemblyName = typeReference.Substring(num + 1).Trim().ToLower();
+		string typeName = typeReference.Substring(0, commaIndex).Trim();
+		string assemblyName = typeReference.Substring(commaIndex + 1).Trim().ToLower();
 		if (assemblyName.IndexOf(',') == -1)
 		{
 			assemblyName += ",";
