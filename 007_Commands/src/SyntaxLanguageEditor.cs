@@ -32,15 +32,15 @@ internal class SyntaxLanguageEditor : UITypeEditor
 				{
 					if (component is SyntaxLanguage)
 					{
-						int num = listBox.Items.Add(component);
+						int index = listBox.Items.Add(component);
 						if (component == value)
 						{
-							listBox.SelectedIndex = num;
+							listBox.SelectedIndex = index;
 						}
 					}
 				}
-				string str = "<Source File...>";
-				listBox.Items.Add(str);
+				string sourceFileItem = "<Source File...>";
+				listBox.Items.Add(sourceFileItem);
 				listBox.Width = 200;
 				listBox.Height = Math.Min(15, Math.Max(1, listBox.Items.Count)) * listBox.ItemHeight;
 				listBox.SelectedIndexChanged += new EventHandler(this.OnEditSvcCloseDropDown);
@@ -48,10 +48,10 @@ internal class SyntaxLanguageEditor : UITypeEditor
 				listBox.SelectedIndexChanged -= new EventHandler(this.OnEditSvcCloseDropDown);
 				if (listBox.SelectedItem != null)
 				{
-					if (listBox.SelectedItem as string == str)
+					if (listBox.SelectedItem as string == sourceFileItem)
 					{
-						IDesignerHost service = (IDesignerHost)provider.GetService(typeof(IDesignerHost));
-						if (service != null)
+						IDesignerHost designerHost = (IDesignerHost)provider.GetService(typeof(IDesignerHost));
+						if (designerHost != null)
 						{
 							FilePickerForm filePickerForm = new FilePickerForm();
 							if (this.edSvc.ShowDialog(filePickerForm) == DialogResult.OK)
@@ -59,14 +59,14 @@ internal class SyntaxLanguageEditor : UITypeEditor
 								Stream stream = File.OpenRead(filePickerForm.GetSelectedPath());
 								try
 								{
-									value = DynamicSyntaxLanguage.LoadLanguage(service, stream, 0, null);
+									value = DynamicSyntaxLanguage.LoadLanguage(designerHost, stream, 0, null);
 								}
 								finally
 								{
 									stream.Close();
 								}
 							}
-							((Component)filePickerForm).Dispose();
+							filePickerForm.Dispose();
 						}
 					}
 					else 
