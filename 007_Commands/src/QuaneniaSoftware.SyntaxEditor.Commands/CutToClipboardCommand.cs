@@ -110,14 +110,14 @@ namespace QuaneniaSoftware.SyntaxEditor.Commands {
                     dataObject.SetData(DataFormats.Rtf, true, context.Document.GetSubstringAsRtf(context.SyntaxEditor.Font, context.Selection.FirstOffset, context.Selection.Length, LineTerminator.CarriageReturnNewline));
             }
 
-			string text2 = context.View.SelectedText;
-            dataObject.SetData(DataFormats.UnicodeText, true, oldText + text2);
-            dataObject.SetData(DataFormats.Text, true, oldText + text2);
-            CutCopyDragEventArgs e2 = new CutCopyDragEventArgs(CutCopyDragSource.Cut, dataObject);
-            context.SyntaxEditor.OnCutCopyDrag(e2);
-            try { Clipboard.SetDataObject(e2.DataObject, true); }
+			string selectedText = context.View.SelectedText;
+            dataObject.SetData(DataFormats.UnicodeText, true, oldText + selectedText);
+            dataObject.SetData(DataFormats.Text, true, oldText + selectedText);
+            CutCopyDragEventArgs eventArgs = new CutCopyDragEventArgs(CutCopyDragSource.Cut, dataObject);
+            context.SyntaxEditor.OnCutCopyDrag(eventArgs);
+            try { Clipboard.SetDataObject(eventArgs.DataObject, true); }
             catch {
-              try { Clipboard.SetDataObject(e2.DataObject, true); }
+              try { Clipboard.SetDataObject(eventArgs.DataObject, true); }
               catch {
                 return;
               }
