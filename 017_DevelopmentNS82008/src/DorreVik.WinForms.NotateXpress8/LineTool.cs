@@ -401,24 +401,24 @@ namespace DorreVik.WinForms.NotateXpress8
 					Point[] points;
 					Point point = new Point(0);
 
-					int num;
+					int pointCount;
 					
 					int retVal = 
 						WorkerImports.WrkrGetObjectAttributeLong(NotateId,
 						LayerId,
 						ElementId,
 						(int)Element.GetElementAttributeTags.ELEMENT_OBJECT_ELEMENT_NUM_ITEMS,
-						out num);
+						out pointCount);
 					
 					if (retVal != 0)
 					{
 						ErrorHandler.HandleNotateError(retVal);
 					}
 					
-					points = new Point[checked((uint)num)];
+					points = new Point[checked((uint)pointCount)];
 
 					int i;
-					for (i=0; i<num; i++)
+					for (i=0; i<pointCount; i++)
 					{
 						
 						int ptx;
