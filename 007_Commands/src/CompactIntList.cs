@@ -15,7 +15,7 @@ internal class CompactIntList
             throw new ArgumentOutOfRangeException("initialCapacity");
         }
         initialCapacity = Math.Max(50, initialCapacity);
-        if (initialCapacity <= 32767)
+        if (initialCapacity <= short.MaxValue)
         {
             this.shortItems = new short[initialCapacity];
             return;
@@ -27,9 +27,9 @@ internal class CompactIntList
     {
         if (this.shortItems != null)
         {
-            if (value <= 32767)
+            if (value <= short.MaxValue)
             {
-                if (value < -32768)
+                if (value < short.MinValue)
                 {
                     this.ConvertToIntItems();
                 }
@@ -39,10 +39,7 @@ internal class CompactIntList
                     {
                         this.EnsureShortCapacity(this.count + 1);
                     }
-                    short[] numArray = this.shortItems;
-                    int num = this.count;
-                    this.count = num + 1;
-                    numArray[num] = (short)value;
+                    this.shortItems[this.count++] = (short)value;
                     return this.count;
                 }
             }
@@ -55,10 +52,7 @@ internal class CompactIntList
         {
             this.EnsureIntCapacity(this.count + 1);
         }
-        int[] numArray1 = this.intItems;
-        int num1 = this.count;
-        this.count = num1 + 1;
-        numArray1[num1] = value;
+        this.intItems[this.count++] = value;
         return this.count;
     }
 
@@ -68,9 +62,9 @@ internal class CompactIntList
         {
             return Array.BinarySearch(this.intItems, 0, this.count, value);
         }
-        if (value <= 32767)
+        if (value <= short.MaxValue)
         {
-            if (value >= -32768)
+            if (value >= short.MinValue)
             {
                 return Array.BinarySearch(this.shortItems, 0, this.count, (short)value);
             }
@@ -82,7 +76,7 @@ internal class CompactIntList
     private void ConvertToIntItems()
     {
         this.intItems = new int[this.shortItems.Length];
-        Array.Copy(this.shortItems, this.intItems, (int)this.shortItems.Length);
+        Array.Copy(this.shortItems, this.intItems, this.shortItems.Length);
         this.shortItems = null;
     }
 
@@ -103,23 +97,23 @@ internal class CompactIntList
 
     private void EnsureIntCapacity(int capacity)
     {
-        if ((int)this.intItems.Length < capacity)
+        if (this.intItems.Length < capacity)
         {
-            int[] numArray = this.intItems;
-            int num = Math.Max(capacity, ((int)this.intItems.Length <= 0 ? 4 : (int)this.intItems.Length * 2));
-            this.intItems = new int[num];
-            Array.Copy(numArray, this.intItems, this.count);
+            int[] oldItems = this.intItems;
+            int newCapacity = Math.Max(capacity, (this.intItems.Length <= 0 ? 4 : this.intItems.Length * 2));
+            this.intItems = new int[newCapacity];
+            Array.Copy(oldItems, this.intItems, this.count);
         }
     }
 
     private void EnsureShortCapacity(int capacity)
     {
-        if (this.shortItems != null && (int)this.shortItems.Length < capacity)
+        if (this.shortItems != null && this.shortItems.Length < capacity)
         {
-            short[] numArray1 = this.shortItems;
-            int num = Math.Max(capacity, ((int)this.shortItems.Length <= 0 ? 4 : (int)this.shortItems.Length * 2));
-            this.shortItems = new short[num];
-            Array.Copy(numArray1, this.shortItems, this.count);
+            short[] oldItems = this.shortItems;
+            int newCapacity = Math.Max(capacity, (this.shortItems.Length <= 0 ? 4 : this.shortItems.Length * 2));
+            this.shortItems = new short[newCapacity];
+            Array.Copy(oldItems, this.shortItems, this.count);
         }
     }
 
@@ -129,7 +123,7 @@ internal class CompactIntList
         {
             if (this.shortItems != null)
             {
-                if ((int)this.shortItems[this.count - 1] + amount > 32767 || (index < this.count && (int)this.shortItems[index] + amount < -32768))
+                if (this.shortItems[this.count - 1] + amount > short.MaxValue || (index < this.count && this.shortItems[index] + amount < short.MinValue))
                 {
                     this.ConvertToIntItems();
                 }
@@ -137,7 +131,7 @@ internal class CompactIntList
                 {
                     while (index < this.count)
                     {
-                        this.shortItems[index] = (short)((int)this.shortItems[index] + amount);
+                        this.shortItems[index] = (short)(this.shortItems[index] + amount);
                         index = index + 1;
                     }
                     return;
@@ -155,9 +149,9 @@ internal class CompactIntList
     {
         if (this.shortItems != null)
         {
-            if (value <= 32767)
+            if (value <= short.MaxValue)
             {
-                if (value >= -32768)
+                if (value >= short.MinValue)
                 {
                     if (this.count == this.shortItems.Length)
                     {
@@ -216,7 +210,7 @@ internal class CompactIntList
     {
         if (length != 0)
         {
-            int num = this.count;
+            int oldCount = this.count;
             this.count = this.count - length;
             if (this.shortItems == null)
             {
@@ -224,9 +218,9 @@ internal class CompactIntList
                 {
                     Array.Copy(this.intItems, index + length, this.intItems, index, this.count - index);
                 }
-                for (; num > this.count; num--)
+                for (; oldCount > this.count; oldCount--)
                 {
-                    this.intItems[num - 1] = 0;
+                    this.intItems[oldCount - 1] = 0;
                 }
                 return;
             }
@@ -236,9 +230,9 @@ internal class CompactIntList
                 {
                     Array.Copy(this.shortItems, index + length, this.shortItems, index, this.count - index);
                 }
-                for (; num > this.count; num--)
+                for (; oldCount > this.count; oldCount--)
                 {
-                    this.shortItems[num - 1] = 0;
+                    this.shortItems[oldCount - 1] = 0;
                 }
                 return;
             }
@@ -251,7 +245,7 @@ internal class CompactIntList
         {
             if (this.shortItems != null)
             {
-                return (int)this.shortItems[index];
+                return this.shortItems[index];
             }
             return this.intItems[index];
         }
@@ -259,9 +253,9 @@ internal class CompactIntList
         {
             if (this.shortItems != null)
             {
-                if (value <= 32767)
+                if (value <= short.MaxValue)
                 {
-                    if (value >= -32768)
+                    if (value >= short.MinValue)
                     {
                         this.shortItems[index] = (short)value;
                     }
@@ -288,15 +282,15 @@ internal class CompactIntList
 
     internal int[] ToArray()
     {
-        int[] numArray = new int[this.count];
+        int[] result = new int[this.count];
         if (this.shortItems != null)
         {
-            Array.Copy(this.shortItems, numArray, this.count);
+            Array.Copy(this.shortItems, result, this.count);
         }
         else
         {
-            Array.Copy(this.intItems, numArray, this.count);
+            Array.Copy(this.intItems, result, this.count);
         }
-        return numArray;
+        return result;
     }
 }
