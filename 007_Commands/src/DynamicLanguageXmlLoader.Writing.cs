@@ -44,50 +44,50 @@ internal partial class DynamicLanguageXmlLoader {
                 writer.WriteAttributeString("WordChars", wordChars);
             }
             if (localDefaultWordBreakFinder.ShouldSerializeWordStandaloneCharacters()) {
-                string wordBreakFinder = string.Empty;
-                foreach (CharInterval interval2 in localDefaultWordBreakFinder.WordStandaloneCharacters) {
-                    int num2 = interval2.Start;
-                    while (num2 <= interval2.End) {
-                        wordBreakFinder = wordBreakFinder + ((char) num2);
-                        num2++;
+                string standaloneChars = string.Empty;
+                foreach (CharInterval interval in localDefaultWordBreakFinder.WordStandaloneCharacters) {
+                    int start = interval.Start;
+                    while (start <= interval.End) {
+                        standaloneChars = standaloneChars + ((char) start);
+                        start++;
                     }
                 }
-                writer.WriteAttributeString("WordStandaloneChars", wordBreakFinder);
+                writer.WriteAttributeString("WordStandaloneChars", standaloneChars);
             }
         }
 
-        string str2;
-        string str3;
-        string str4;
+        string tokenIDAssemblyName;
+        string languageAssemblyName;
+        string lexicalStateIDAssemblyName;
 
         // Write language type
         if (language.GetType() != typeof(DynamicSyntaxLanguage)) {
-            str3 = language.GetType().Assembly.FullName;
-            int index = str3.IndexOf(',');
+            languageAssemblyName = language.GetType().Assembly.FullName;
+            int index = languageAssemblyName.IndexOf(',');
             if (index > 0) {
-                str3 = str3.Substring(0, index);
+                languageAssemblyName = languageAssemblyName.Substring(0, index);
             }
-            writer.WriteAttributeString("LanguageType", string.Format("{0}, {1}", language.GetType().FullName, str3));
+            writer.WriteAttributeString("LanguageType", string.Format("{0}, {1}", language.GetType().FullName, languageAssemblyName));
         }
 
         // Write LexicalStateIDType type
         if (language.LexicalStateIDType != null) {
-            str4 = language.LexicalStateIDType.Assembly.FullName;
-            int num5 = str4.IndexOf(',');
-            if (num5 > 0) {
-                str4 = str4.Substring(0, num5);
+            lexicalStateIDAssemblyName = language.LexicalStateIDType.Assembly.FullName;
+            int index = lexicalStateIDAssemblyName.IndexOf(',');
+            if (index > 0) {
+                lexicalStateIDAssemblyName = lexicalStateIDAssemblyName.Substring(0, index);
             }
-            writer.WriteAttributeString("LexicalStateIDType", string.Format("{0}, {1}", language.LexicalStateIDType.FullName, str4));
+            writer.WriteAttributeString("LexicalStateIDType", string.Format("{0}, {1}", language.LexicalStateIDType.FullName, lexicalStateIDAssemblyName));
         }
 
         // Write TokenIDType type
         if (language.TokenIDType != null) {
-            str2 = language.TokenIDType.Assembly.FullName;
-            int num4 = str2.IndexOf(',');
-            if (num4 > 0) {
-                str2 = str2.Substring(0, num4);
+            tokenIDAssemblyName = language.TokenIDType.Assembly.FullName;
+            int index = tokenIDAssemblyName.IndexOf(',');
+            if (index > 0) {
+                tokenIDAssemblyName = tokenIDAssemblyName.Substring(0, index);
             }
-            writer.WriteAttributeString("TokenID", string.Format("{0}, {1}", language.TokenIDType.FullName, str2));
+            writer.WriteAttributeString("TokenID", string.Format("{0}, {1}", language.TokenIDType.FullName, tokenIDAssemblyName));
         }
 
         writer.WriteAttributeString("Attribute", "Value");
@@ -243,9 +243,9 @@ internal partial class DynamicLanguageXmlLoader {
             }
             writer.WriteAttributeString("DefaultTokenKey", state.DefaultTokenKey);
             if (state.DefaultTokenID != 0) {
-                string tokenIDAssemblyName = this.FindTokenName(language, state.DefaultTokenKey, state.DefaultTokenID);
-                if (tokenIDAssemblyName != null) {
-                    writer.WriteAttributeString("DefaultTokenID", tokenIDAssemblyName);
+                string defaultTokenIDName = this.FindTokenName(language, state.DefaultTokenKey, state.DefaultTokenID);
+                if (defaultTokenIDName != null) {
+                    writer.WriteAttributeString("DefaultTokenID", defaultTokenIDName);
                 }
             }
             writer.WriteAttributeString("DefaultHighlightingStyle", state.DefaultHighlightingStyle.Key);
