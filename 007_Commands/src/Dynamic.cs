@@ -13,88 +13,88 @@ internal partial class DynamicLanguageXmlLoader
 		{
 			return this.ReadPatternGroup(language, reader);
 		}
-		string text = this.ReadAttribute(language, reader, "LexicalPatternGroup", "TokenKey");
-		string attribute = reader.GetAttribute("Pattern");
-		LexicalPatternGroup lexicalPatternGroup = new LexicalPatternGroup(LexicalPatternType.Explicit, text, null, null, attribute);
+		string tokenKey = this.ReadAttribute(language, reader, "LexicalPatternGroup", "TokenKey");
+		string pattern = reader.GetAttribute("Pattern");
+		LexicalPatternGroup lexicalPatternGroup = new LexicalPatternGroup(LexicalPatternType.Explicit, tokenKey, null, null, pattern);
 		lexicalPatternGroup.XmlLoadInfo = new LexicalPatternGroupXmlInfo();
 		this.ReadLexicalPatternGroupReferences(reader, lexicalPatternGroup);
 		lexicalPatternGroup.LookBehindPattern = reader.GetAttribute("LookBehindPattern");
-		string attribute2 = reader.GetAttribute("DisableMacroReplacements");
-		if (attribute2 != null)
+		string disableMacroReplacements = reader.GetAttribute("DisableMacroReplacements");
+		if (disableMacroReplacements != null)
 		{
-			lexicalPatternGroup.XmlLoadInfo.DisableMacroReplacements = attribute2;
+			lexicalPatternGroup.XmlLoadInfo.DisableMacroReplacements = disableMacroReplacements;
 		}
-		string attribute3 = reader.GetAttribute("IgnorePriority");
-		if (attribute3 != null)
+		string ignorePriority = reader.GetAttribute("IgnorePriority");
+		if (ignorePriority != null)
 		{
-			lexicalPatternGroup.XmlLoadInfo.IgnorePriority = attribute3;
+			lexicalPatternGroup.XmlLoadInfo.IgnorePriority = ignorePriority;
 		}
-		string attribute4 = reader.GetAttribute("IsWhitespace");
-		if (attribute4 != null)
+		string isWhitespace = reader.GetAttribute("IsWhitespace");
+		if (isWhitespace != null)
 		{
 			try
 			{
-				lexicalPatternGroup.IsWhitespace = bool.Parse(attribute4);
+				lexicalPatternGroup.IsWhitespace = bool.Parse(isWhitespace);
 			}
 			catch
 			{
 			}
 		}
-		string attribute5 = reader.GetAttribute("CaseSensitivity");
-		if (attribute5 != null)
+		string caseSensitivity = reader.GetAttribute("CaseSensitivity");
+		if (caseSensitivity != null)
 		{
 			try
 			{
-				lexicalPatternGroup.CaseSensitivity = (CaseSensitivity)Enum.Parse(typeof(CaseSensitivity), attribute5);
+				lexicalPatternGroup.CaseSensitivity = (CaseSensitivity)Enum.Parse(typeof(CaseSensitivity), caseSensitivity);
 			}
 			catch
 			{
 			}
 		}
-		string attribute6 = reader.GetAttribute("IsContentDivider");
-		if (attribute6 != null)
+		string isContentDivider = reader.GetAttribute("IsContentDivider");
+		if (isContentDivider != null)
 		{
 			try
 			{
-				lexicalPatternGroup.IsContentDivider = bool.Parse(attribute6);
+				lexicalPatternGroup.IsContentDivider = bool.Parse(isContentDivider);
 			}
 			catch
 			{
 			}
 		}
-		string attribute7 = reader.GetAttribute("ExtendedUsageMode");
-		if (attribute7 != null)
+		string extendedUsageMode = reader.GetAttribute("ExtendedUsageMode");
+		if (extendedUsageMode != null)
 		{
-			lexicalPatternGroup.XmlLoadInfo.ExtendedUsageMode = attribute7;
+			lexicalPatternGroup.XmlLoadInfo.ExtendedUsageMode = extendedUsageMode;
 		}
-		string attribute8 = reader.GetAttribute("Key");
-		if (attribute8 != null)
+		string key = reader.GetAttribute("Key");
+		if (key != null)
 		{
-			lexicalPatternGroup.Key = attribute8;
+			lexicalPatternGroup.Key = key;
 		}
-		string attribute9 = reader.GetAttribute("ExtendedKey");
-		if (attribute9 != null)
+		string extendedKey = reader.GetAttribute("ExtendedKey");
+		if (extendedKey != null)
 		{
-			lexicalPatternGroup.XmlLoadInfo.ExtendedKey = attribute9;
+			lexicalPatternGroup.XmlLoadInfo.ExtendedKey = extendedKey;
 		}
-		string attribute10 = reader.GetAttribute("TokenID");
-		if (attribute10 != null)
+		string tokenID = reader.GetAttribute("TokenID");
+		if (tokenID != null)
 		{
 			try
 			{
-				lexicalPatternGroup.TokenID = int.Parse(attribute10.Trim());
+				lexicalPatternGroup.TokenID = int.Parse(tokenID.Trim());
 			}
 			catch (Exception originalException)
 			{
-				this.ReportError(language, reader, string.Format("Invalid Token ID Value: \"{0}\" (\"{1}\")", text, attribute10), originalException);
+				this.ReportError(language, reader, string.Format("Invalid Token ID Value: \"{0}\" (\"{1}\")", tokenKey, tokenID), originalException);
 			}
 		}
 		else
 		{
-			bool flag;
+			bool tokenIDFound;
 			if (language.TokenIDType != null)
 			{
-				flag = false;
+				tokenIDFound = false;
 				FieldInfo[] fields = language.TokenIDType.GetFields();
 				for (int i = 0; i < fields.Length; i++)
 				{
@@ -107,24 +107,24 @@ internal partial class DynamicLanguageXmlLoader
 					{
 						continue;
 					}
-					if (fieldInfo.Name == text || (text.Length > 5 && text.EndsWith("Token") && fieldInfo.Name == text.Substring(0, text.Length - 5)))
+					if (fieldInfo.Name == tokenKey || (tokenKey.Length > 5 && tokenKey.EndsWith("Token") && fieldInfo.Name == tokenKey.Substring(0, tokenKey.Length - 5)))
 					{
 						lexicalPatternGroup.TokenID = (int)fieldInfo.GetValue(null);
-						flag = true;
+						tokenIDFound = true;
 						break;
 					}
 				}
 			}
 			else
 			{
-				flag = true;
+				tokenIDFound = true;
 			}
-			if (!flag)
+			if (!tokenIDFound)
 			{
-				this.ReportWarning(language, reader, string.Format("Invalid Token ID Value: \"{0}\" (\"{1}\") for Group Type: {2}", language.Key, text, language.TokenIDType.FullName));
+				this.ReportWarning(language, reader, string.Format("Invalid Token ID Value: \"{0}\" (\"{1}\") for Group Type: {2}", language.Key, tokenKey, language.TokenIDType.FullName));
 			}
 		}
-		string attribute11 = reader.GetAttribute("Pattern");
+		string patternAttribute = reader.GetAttribute("Pattern");
 		if (!reader.IsEmptyElement)
 		{
 			int depth = reader.Depth;
@@ -150,26 +150,25 @@ internal partial class DynamicLanguageXmlLoader
 				reader.Read();
 			}
 		}
-		if (lexicalPatternGroup.Count == 0 && attribute11 != null)
+		if (lexicalPatternGroup.Count == 0 && patternAttribute != null)
 		{
-			string text2 = attribute11;
-			lexicalPatternGroup.Add(new LexicalPattern(text2));
+			lexicalPatternGroup.Add(new LexicalPattern(patternAttribute));
 		}
 		return lexicalPatternGroup;
 	}
 
 	private void ReadLexicalPatterns(DynamicSyntaxLanguage language, XmlTextReader reader, LexicalPatternGroup group)
 	{
-		string text = string.Empty;
-		string text2 = reader.ReadString();
-		int num = 0;
+		string pattern = string.Empty;
+		string patternsText = reader.ReadString();
+		int index = 0;
 		while (true)
 		{
-			if (num >= text2.Length)
+			if (index >= patternsText.Length)
 			{
-				if (text.Length > 0)
+				if (pattern.Length > 0)
 				{
-					group.Add(new LexicalPattern(text));
+					group.Add(new LexicalPattern(pattern));
 				}
 				if (reader.IsEmptyElement)
 				{
@@ -194,24 +193,24 @@ internal partial class DynamicLanguageXmlLoader
 				}
 				break;
 			}
-			char c = text2[num];
+			char c = patternsText[index];
 			switch (c)
 			{
 			case ' ':
 			case '\t':
 			case '\n':
 			case '\r':
-				if (text.Length > 0)
+				if (pattern.Length > 0)
 				{
-					group.Add(new LexicalPattern(text));
+					group.Add(new LexicalPattern(pattern));
 				}
-				text = string.Empty;
+				pattern = string.Empty;
 				break;
 			default:
-				text += c;
+				pattern += c;
 				break;
 			}
-			num++;
+			index++;
 		}
 	}
 
@@ -223,14 +222,13 @@ internal partial class DynamicLanguageXmlLoader
 			if (!reader.EOF)
 			{
 				reader.Read();
-				XmlNodeType nodeType = reader.NodeType;
-				if (nodeType != XmlNodeType.Element)
+				if (reader.NodeType != XmlNodeType.Element)
 				{
 					continue;
 				}
-				string text = reader.Name;
-				text = string.IsInterned(text);
-				if (text == "LexicalState")
+				string name = reader.Name;
+				name = string.IsInterned(name);
+				if (name == "LexicalState")
 				{
 					if (syntaxLanguageCollection.Count > 0)
 					{
@@ -238,7 +236,7 @@ internal partial class DynamicLanguageXmlLoader
 					}
 					syntaxLanguageCollection.AddLanguage(this.ReadLanguage(designerHost, reader, source, language));
 				}
-				else if (text == "SyntaxLanguages")
+				else if (name == "SyntaxLanguages")
 				{
 					this.ReadLanguages(designerHost, syntaxLanguageCollection, reader, source, language);
 				}
@@ -252,9 +250,9 @@ internal partial class DynamicLanguageXmlLoader
 			{
 				this.ReportError(null, reader, "End Tag Expected: \"[reader]\"");
 			}
-			for (int num = syntaxLanguageCollection.Count - 1; num >= 0; num--)
+			for (int i = syntaxLanguageCollection.Count - 1; i >= 0; i--)
 			{
-				((DynamicSyntaxLanguage)syntaxLanguageCollection[num]).ResolveReferences(syntaxLanguageCollection);
+				((DynamicSyntaxLanguage)syntaxLanguageCollection[i]).ResolveReferences(syntaxLanguageCollection);
 			}
 			break;
 		}
@@ -263,21 +261,21 @@ internal partial class DynamicLanguageXmlLoader
 
 	private void ReadKeyPressTrigger(DynamicSyntaxLanguage language, XmlTextReader reader)
 	{
-		string text = this.ReadAttribute(language, reader, "KeyPressTrigger", "Key");
+		string key = this.ReadAttribute(language, reader, "KeyPressTrigger", "Key");
 		bool allowInReadOnlyMode = false;
-		string attribute = reader.GetAttribute("AllowInReadOnlyMode");
-		if (attribute != null)
+		string allowInReadOnlyModeText = reader.GetAttribute("AllowInReadOnlyMode");
+		if (allowInReadOnlyModeText != null)
 		{
 			try
 			{
-				allowInReadOnlyMode = bool.Parse(attribute);
+				allowInReadOnlyMode = bool.Parse(allowInReadOnlyModeText);
 			}
 			catch
 			{
 			}
 		}
 		char c = this.ReadAttribute(language, reader, "KeyPressTrigger", "Character")[0];
-		KeyPressTrigger keyPressTrigger = new KeyPressTrigger(text, allowInReadOnlyMode, c);
+		KeyPressTrigger keyPressTrigger = new KeyPressTrigger(key, allowInReadOnlyMode, c);
 		keyPressTrigger.XmlLoadInfo = new KeyPressTriggerXmlInfo();
 		language.Triggers.Add(keyPressTrigger);
 		if (reader.IsEmptyElement)
@@ -367,9 +365,9 @@ internal partial class DynamicLanguageXmlLoader
 
 	private void ReadLexicalMacro(DynamicSyntaxLanguage language, XmlTextReader reader)
 	{
-		string text = this.ReadAttribute(language, reader, "LexicalMacro", "Key");
-		string text2 = this.ReadAttribute(language, reader, "LexicalMacro", "Pattern");
-		LexicalMacro lexicalMacro = new LexicalMacro(text, text2);
+		string key = this.ReadAttribute(language, reader, "LexicalMacro", "Key");
+		string pattern = this.ReadAttribute(language, reader, "LexicalMacro", "Pattern");
+		LexicalMacro lexicalMacro = new LexicalMacro(key, pattern);
 		language.LexicalMacros.Add(lexicalMacro);
 		if (reader.IsEmptyElement)
 		{
@@ -408,9 +406,9 @@ internal partial class DynamicLanguageXmlLoader
 			{
 			case XmlNodeType.Element:
 			{
-				string text = reader.Name;
-				text = string.IsInterned(text);
-				if (text == "LexicalMacro")
+				string name = reader.Name;
+				name = string.IsInterned(name);
+				if (name == "LexicalMacro")
 				{
 					this.ReadLexicalMacro(language, reader);
 				}
