@@ -35,10 +35,9 @@ internal class SmartTagPopup : PopupControl
 		{
 			size = new Size(16, 16);
 		}
-		Size size2 = size;
-		size2.Width += (this.IsOver ? 16 : 6);
-		size2.Height += 6;
-		base.Size = size2;
+		size.Width += (this.IsOver ? 16 : 6);
+		size.Height += 6;
+		base.Size = size;
 		if (base.Visible)
 		{
 			base.Invalidate();
@@ -117,18 +116,18 @@ internal class SmartTagPopup : PopupControl
 		}
 		if (isOver)
 		{
-			int num = base.ClientRectangle.Right - 9;
-			int num2 = base.ClientRectangle.Top + (base.ClientRectangle.Height - 4) / 2;
+			int x = base.ClientRectangle.Right - 9;
+			int y = base.ClientRectangle.Top + (base.ClientRectangle.Height - 4) / 2;
 			Pen pen = new Pen(WindowsColorScheme.WindowsClassic.BarButtonText);
 			e.Graphics.DrawLines(pen, new Point[]
 			{
-				new Point(num, num2),
-				new Point(num + 6, num2),
-				new Point(num + 5, num2 + 1),
-				new Point(num + 1, num2 + 1),
-				new Point(num + 2, num2 + 2),
-				new Point(num + 4, num2 + 2),
-				new Point(num + 3, num2 + 3)
+				new Point(x, y),
+				new Point(x + 6, y),
+				new Point(x + 5, y + 1),
+				new Point(x + 1, y + 1),
+				new Point(x + 2, y + 2),
+				new Point(x + 4, y + 2),
+				new Point(x + 3, y + 3)
 			});
 			pen.Dispose();
 		}

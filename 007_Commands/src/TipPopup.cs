@@ -45,27 +45,27 @@ internal class TipPopup : PopupControl
 
     private void OnMarkupLabelDownloadImage(object sender, MarkupLabelDownloadImageEventArgs e)
     {
-        Graphics graphic;
-        int x;
-        int y;
-        Graphics graphic1;
-        int num;
-        int x1;
+        Graphics downGraphics;
+        int downX;
+        int downY;
+        Graphics upGraphics;
+        int upX;
+        int upY;
         switch (e.Element.Src)
         {
             case "arrow-down":
                 if (this.downArrowImage == null)
                 {
                     this.downArrowImage = new Bitmap(9, 11);
-                    graphic = Graphics.FromImage(this.downArrowImage);
-                    graphic.FillRectangle(SystemBrushes.Control, 0, 0, this.downArrowImage.Width, this.downArrowImage.Height);
-                    x = 1;
-                    y = 4;
-                    graphic.DrawLine(SystemPens.ControlText, new System.Drawing.Point(x, y), new System.Drawing.Point(x + 6, y));
-                    graphic.DrawLine(SystemPens.ControlText, new System.Drawing.Point(x + 1, y + 1), new System.Drawing.Point(x + 5, y + 1));
-                    graphic.DrawLine(SystemPens.ControlText, new System.Drawing.Point(x + 2, y + 2), new System.Drawing.Point(x + 4, y + 2));
-                    graphic.DrawLine(SystemPens.ControlText, new System.Drawing.Point(x + 3, y + 2), new System.Drawing.Point(x + 3, y + 3));
-                    graphic.Dispose();
+                    downGraphics = Graphics.FromImage(this.downArrowImage);
+                    downGraphics.FillRectangle(SystemBrushes.Control, 0, 0, this.downArrowImage.Width, this.downArrowImage.Height);
+                    downX = 1;
+                    downY = 4;
+                    downGraphics.DrawLine(SystemPens.ControlText, new System.Drawing.Point(downX, downY), new System.Drawing.Point(downX + 6, downY));
+                    downGraphics.DrawLine(SystemPens.ControlText, new System.Drawing.Point(downX + 1, downY + 1), new System.Drawing.Point(downX + 5, downY + 1));
+                    downGraphics.DrawLine(SystemPens.ControlText, new System.Drawing.Point(downX + 2, downY + 2), new System.Drawing.Point(downX + 4, downY + 2));
+                    downGraphics.DrawLine(SystemPens.ControlText, new System.Drawing.Point(downX + 3, downY + 2), new System.Drawing.Point(downX + 3, downY + 3));
+                    downGraphics.Dispose();
                 }
                 e.Image = this.downArrowImage;
                 return;
@@ -73,25 +73,25 @@ internal class TipPopup : PopupControl
                 if (this.upArrowImage == null)
                 {
                     this.upArrowImage = new Bitmap(9, 11);
-                    graphic1 = Graphics.FromImage(this.upArrowImage);
-                    graphic1.FillRectangle(SystemBrushes.Control, 0, 0, this.upArrowImage.Width, this.upArrowImage.Height);
-                    num = 1;
-                    x1 = 4;
-                    graphic1.DrawLine(SystemPens.ControlText, new System.Drawing.Point(num + 3, x1), new System.Drawing.Point(num + 3, x1 + 1));
-                    graphic1.DrawLine(SystemPens.ControlText, new System.Drawing.Point(num + 2, x1 + 1), new System.Drawing.Point(num + 4, x1 + 1));
-                    graphic1.DrawLine(SystemPens.ControlText, new System.Drawing.Point(num + 1, x1 + 2), new System.Drawing.Point(num + 5, x1 + 2));
-                    graphic1.DrawLine(SystemPens.ControlText, new System.Drawing.Point(num, x1 + 3), new System.Drawing.Point(num + 6, x1 + 3));
-                    graphic1.Dispose();
+                    upGraphics = Graphics.FromImage(this.upArrowImage);
+                    upGraphics.FillRectangle(SystemBrushes.Control, 0, 0, this.upArrowImage.Width, this.upArrowImage.Height);
+                    upX = 1;
+                    upY = 4;
+                    upGraphics.DrawLine(SystemPens.ControlText, new System.Drawing.Point(upX + 3, upY), new System.Drawing.Point(upX + 3, upY + 1));
+                    upGraphics.DrawLine(SystemPens.ControlText, new System.Drawing.Point(upX + 2, upY + 1), new System.Drawing.Point(upX + 4, upY + 1));
+                    upGraphics.DrawLine(SystemPens.ControlText, new System.Drawing.Point(upX + 1, upY + 2), new System.Drawing.Point(upX + 5, upY + 2));
+                    upGraphics.DrawLine(SystemPens.ControlText, new System.Drawing.Point(upX, upY + 3), new System.Drawing.Point(upX + 6, upY + 3));
+                    upGraphics.Dispose();
                 }
                 e.Image = this.upArrowImage;
                 return;
         }
         if (e.Element.Src.StartsWith("icon://"))
         {
-            string str = e.Element.Src.Substring("icon://".Length);
+            string iconName = e.Element.Src.Substring("icon://".Length);
             try
             {
-                IconResource iconResource = (IconResource)Enum.Parse(typeof(IconResource), str, true);
+                IconResource iconResource = (IconResource)Enum.Parse(typeof(IconResource), iconName, true);
                 e.Image = AssemblyInfo.Instance.Resources.GetImage(iconResource);
             }
             catch
