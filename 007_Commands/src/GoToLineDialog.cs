@@ -20,16 +20,13 @@ internal class GoToLineDialog : Form
 
     public GoToLineDialog(SyntaxEditor syntaxEditor)
     {
-        int num;
         this.InitializeComponent();
         this.syntaxEditor = syntaxEditor;
         this.Text = AssemblyInfo.Instance.Resources.GetString("GoTo_Title");
         this.okButton.Text = AssemblyInfo.Instance.Resources.GetString("OK");
         this.cancelButton.Text = AssemblyInfo.Instance.Resources.GetString("Cancel");
         this.lineNumberLabel.Text = string.Format(AssemblyInfo.Instance.Resources.GetString("GoTo_LineNumber"), syntaxEditor.Document.Lines.Count);
-        TextBox textBox = this.lineNumberTextBox;
-        num = syntaxEditor.Document.Lines.IndexOf(syntaxEditor.Caret.Offset) + 1;
-        textBox.Text = num.ToString();
+        this.lineNumberTextBox.Text = (syntaxEditor.Document.Lines.IndexOf(syntaxEditor.Caret.Offset) + 1).ToString();
         this.lineNumberTextBox.SelectAll();
     }
 
@@ -106,24 +103,24 @@ internal class GoToLineDialog : Form
 
     private void okButton_Click(object sender, EventArgs e)
     {
-        int num;
+        int lineNumber;
         try
         {
-            num = int.Parse(this.lineNumberTextBox.Text.Trim());
+            lineNumber = int.Parse(this.lineNumberTextBox.Text.Trim());
         }
         catch
         {
             MessageBox.Show(this, AssemblyInfo.Instance.Resources.GetString("GoTo_InvalidNumber"), Application.ProductName);
             return;
         }
-        if (num < 1)
+        if (lineNumber < 1)
         {
             MessageBox.Show(this, AssemblyInfo.Instance.Resources.GetString("GoTo_InvalidNumber"), Application.ProductName);
             return;
         }
-        if (num <= this.syntaxEditor.Document.Lines.Count)
+        if (lineNumber <= this.syntaxEditor.Document.Lines.Count)
         {
-            this.syntaxEditor.SelectedView.GoToLine(num - 1);
+            this.syntaxEditor.SelectedView.GoToLine(lineNumber - 1);
             base.Close();
             return;
         }
