@@ -22,24 +22,24 @@ internal class DefinitionList : ArrayList
 
 	internal int IndexOfName(string name)
 	{
-		int num = 0;
-		while (num < this.Count)
+		int index = 0;
+		while (index < this.Count)
 		{
-			if (((LanguageDefinition)this[num]).Name == name)
+			if (((LanguageDefinition)this[index]).Name == name)
 			{
-				return num;
+				return index;
 			}
-			num++;
+			index++;
 		}
 		return -1;
 	}
 	
 	internal LanguageDefinition FindByName(string name)
 	{
-		int num = this.IndexOfName(name);
-		if (num != -1)
+		int index = this.IndexOfName(name);
+		if (index != -1)
 		{
-			return (LanguageDefinition)this[num];
+			return (LanguageDefinition)this[index];
 		}
 		return null;
 	}
