@@ -17,10 +17,9 @@ internal class VisualLine
 
 	internal short AppendChar(char c, TextMarker marker)
 	{
-		char c2 = c;
-		if (c2 != ' ')
+		if (c != ' ')
 		{
-			if (c2 != '\t')
+			if (c != '\t')
 			{
 				if (this.wordWrapInitialIndentCount == int.MaxValue)
 				{
@@ -32,10 +31,10 @@ internal class VisualLine
 			{
 				if (this.wordWrapInitialIndentCount == int.MaxValue)
 				{
-					this.wordWrapCurrentCharacterPosition += (int)this.tabWidth - this.wordWrapCurrentCharacterPosition % (int)this.tabWidth;
+					this.wordWrapCurrentCharacterPosition += this.tabWidth - this.wordWrapCurrentCharacterPosition % this.tabWidth;
 				}
-				marker.Width = (short)(((int)this.tabWidth - this.wordWrapCurrentSegmentPosition % (int)this.tabWidth) * marker.Width);
-				this.wordWrapCurrentSegmentPosition += (int)this.tabWidth - this.wordWrapCurrentSegmentPosition % (int)this.tabWidth;
+				marker.Width = (short)((this.tabWidth - this.wordWrapCurrentSegmentPosition % this.tabWidth) * marker.Width);
+				this.wordWrapCurrentSegmentPosition += this.tabWidth - this.wordWrapCurrentSegmentPosition % this.tabWidth;
 			}
 		}
 		else
@@ -62,9 +61,8 @@ internal class VisualLine
 	{
 		get
 		{
-			bool flag = this.lineSegments.Count == 0;
 			int result;
-			if (flag)
+			if (this.lineSegments.Count == 0)
 			{
 				result = 0;
 			}
@@ -80,9 +78,8 @@ internal class VisualLine
 	{
 		get
 		{
-			bool flag = this.lineSegments.Count == 0;
 			int result;
-			if (flag)
+			if (this.lineSegments.Count == 0)
 			{
 				result = 0;
 			}
@@ -98,9 +95,8 @@ internal class VisualLine
 	{
 		get
 		{
-			bool flag = this.lineSegments.Count == 0;
 			int result;
-			if (flag)
+			if (this.lineSegments.Count == 0)
 			{
 				result = this.lineOffset;
 			}
