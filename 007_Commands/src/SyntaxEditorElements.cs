@@ -29,11 +29,9 @@ internal class ScrollBarBlock : UIElement
 
 	protected override void OnRender(PaintEventArgs paintEventArgs)
 	{
-		bool flag = base.Bounds.IntersectsWith(paintEventArgs.ClipRectangle);
-		if (flag)
+		if (base.Bounds.IntersectsWith(paintEventArgs.ClipRectangle))
 		{
-			ISyntaxEditorRenderer rendererResolved = OwnerView.SyntaxEditor.RendererResolved;
-			rendererResolved.DrawScrollBarBlockBackground(paintEventArgs, base.Bounds, OwnerView);
+			OwnerView.SyntaxEditor.RendererResolved.DrawScrollBarBlockBackground(paintEventArgs, base.Bounds, OwnerView);
 		}
 	}
 
@@ -92,11 +90,9 @@ internal class SplitterElement : UIElement
 
 	protected override void HandleMouseClick(MouseEventArgs e)
 	{
-		bool flag = e.Button == MouseButtons.Left;
-		if (flag)
+		if (e.Button == MouseButtons.Left)
 		{
-			bool flag2 = orientation == Orientation.Horizontal;
-			if (flag2)
+			if (orientation == Orientation.Horizontal)
 			{
 				OwnerView.SyntaxEditor.HorizontalSplitPosition = OwnerView.SyntaxEditor.ClientRectangle.Height >> 1;
 			}
@@ -116,8 +112,7 @@ internal class SplitterElement : UIElement
 
 	protected override void OnMouseMove(MouseEventArgs e)
 	{
-		bool splitterResizing = OwnerView.SyntaxEditor.SplitterResizing;
-		if (splitterResizing)
+		if (OwnerView.SyntaxEditor.SplitterResizing)
 		{
 			Point point = OwnerView.SyntaxEditor.PointToScreen(new Point(e.X, e.Y));
 			OwnerView.SyntaxEditor.ResizeSplitter(point.X, point.Y);
@@ -133,11 +128,9 @@ internal class SplitterElement : UIElement
 
 	protected override void OnRender(PaintEventArgs paintEventArgs)
 	{
-		bool flag = base.Bounds.IntersectsWith(paintEventArgs.ClipRectangle);
-		if (flag)
+		if (base.Bounds.IntersectsWith(paintEventArgs.ClipRectangle))
 		{
-			ISyntaxEditorRenderer rendererResolved = OwnerView.SyntaxEditor.RendererResolved;
-			rendererResolved.DrawEditorViewSplitButton(paintEventArgs, base.Bounds, OwnerView, orientation);
+			OwnerView.SyntaxEditor.RendererResolved.DrawEditorViewSplitButton(paintEventArgs, base.Bounds, OwnerView, orientation);
 		}
 	}
 
