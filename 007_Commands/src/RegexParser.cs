@@ -186,13 +186,13 @@ internal class RegexParser
 				case 'x':
 				case 'u':
 					int chars = (c == 'x') ? 2 : 4;
-					int num = 0;
+					int charCode = 0;
 					NextChar();
 					for (int i = 0; i < chars; i++) {
 						c = NextChar();
-						num = num | (ConvertToNumber(c) << (((chars - 1) - i) * 4));
+						charCode = charCode | (ConvertToNumber(c) << (((chars - 1) - i) * 4));
 					}
-					c = Convert.ToChar(num);
+					c = Convert.ToChar(charCode);
 					return;
 
 				default:
@@ -462,7 +462,7 @@ internal class RegexParser
 				
 				if (caseSensitivity != CaseSensitivity.Sensitive) {
 					
-					for (char i = c; i <= end && i < 65535; i++) {
+					for (char i = c; i <= end && i < char.MaxValue; i++) {
 						
 						if (char.IsLower(i)) {
 							char upper = char.ToUpper(i);
