@@ -421,14 +421,12 @@ namespace DorreVik.WinForms.Loader
 					catch (IOException)
 					{
 						DiscardTempFile(hTempFile);
-						hTempFile = null;
 						Thread.Sleep(iRetryTime);
 						continue;
 					}
 					catch (Exception)
 					{
 						DiscardTempFile(hTempFile);
-						hTempFile = null;
 						throw;
 					}
 					
