@@ -170,7 +170,7 @@ internal partial class DynamicLanguageXmlLoader
 				{
 					group.Add(new LexicalPattern(pattern));
 				}
-				if (reader.IsEmptyElement)
+				if (reader.IsEmptyElement || reader.NodeType == XmlNodeType.EndElement)
 				{
 					break;
 				}

@@ -564,7 +564,8 @@ class PatternMatcher
 					int count = PopOffset();
 					if (count <= 0)
 					{
-						PushOffsets(PopOffset(), count - 1);
+						PopOffset();
+						PushOffsets(startOffset, count - 1);
 						failed = true;
 					}
 					else

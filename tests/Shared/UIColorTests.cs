@@ -37,6 +37,13 @@ namespace Tests.Shared
 			color.Brightness = 0.25f;
 
 			Assert.Equal(Color.FromArgb(127, 0, 0).ToArgb(), color.ToColor().ToArgb());
+
+			// Hue, saturation and brightness keep the alpha of a translucent color
+			UIColor translucent = UIColor.FromArgb(Color.FromArgb(128, 255, 0, 0));
+			translucent.Hue = 120f;
+			translucent.Saturation = 1f;
+			translucent.Brightness = 0.25f;
+			Assert.Equal(Color.FromArgb(128, 0, 127, 0).ToArgb(), translucent.ToColor().ToArgb());
 			Assert.Equal(Color.FromArgb(200, 100, 83).ToArgb(), UIColor.FromMix(Color.FromArgb(100, 200, 250), Color.FromArgb(250, 50, 0), 2f / 3f).ToColor().ToArgb());
 		}
 	}

@@ -47,6 +47,11 @@ namespace Tests.SyntaxEditorCommands
 				Assert.Equal(20, editor.CaretOffset);
 				editor.Press(Keys.Control | Keys.Home);
 				Assert.Equal(0, editor.CaretOffset);
+
+				// Below the last line, where virtual space is allowed, the caret keeps its column
+				editor.VirtualSpaceAtDocumentEndEnabled = true;
+				editor.Press(Keys.Control | Keys.End, Keys.Down);
+				Assert.Equal(new EditPosition(3, 4), editor.SelectedView.Selection.EndEditPosition);
 			}
 		}
 

@@ -82,6 +82,8 @@ namespace Tests.SyntaxEditorFind
 				// A smart tag shows over its text, leaves the focus with the editor and hides once the user types
 				SmartTag smartTag = new SmartTag("Fix", null, "Fix <b>Add</b>");
 				host.Editor.IntelliPrompt.SmartTag.Add(smartTag, new TextRange(0, 3));
+				Assert.Equal(SmartTagSpanIndicator.DefaultName, Assert.Single(host.Editor.Document.SpanIndicatorLayers.GetIndicatorsForTextRange(new TextRange(0, 3), true)).Name);
+				Assert.Throws<System.ArgumentOutOfRangeException>(() => host.Editor.IntelliPrompt.SmartTag.AutoHideTimeout = 60001);
 				host.Editor.IntelliPrompt.SmartTag.Show(0, smartTag);
 				Application.DoEvents();
 				Assert.True(host.Editor.IntelliPrompt.SmartTag.Visible);
@@ -123,6 +125,11 @@ namespace Tests.SyntaxEditorFind
 				Assert.False(host.Editor.IntelliPrompt.CodeSnippets.IsActive);
 				Assert.Equal("for (int k = 0; k < 10; k++) {}", host.Editor.Document.Lines[0].Text);
 				Assert.Equal(30, host.Editor.Caret.Offset);
+
+				// A folder loaded in full loads its subfolders in full too
+				Directory.CreateDirectory(Path.Combine(path, "Loops"));
+				snippet.SaveToXml(Path.Combine(path, Path.Combine("Loops", "for.snippet")));
+				Assert.Equal(2, new CodeSnippetFolder("C#", path, "*.snippet", false).ChildFolders[0].CodeSnippets[0].Declarations.Count);
 				Directory.Delete(path, true);
 			}
 		}

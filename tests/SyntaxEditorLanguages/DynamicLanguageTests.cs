@@ -69,6 +69,10 @@ namespace Tests.SyntaxEditorLanguages
 			Document document = Tokenize(LoadEdited("[0-9]+ (\\. [0-9]+)?", "0x{SetHexDigits}+ | [0-9]+"), "integer 0x1fA 7");
 
 			Assert.Equal(new[] { "integer|IdentifierToken|DefaultStyle", "0x1fA|NumberToken|NumberStyle", "7|NumberToken|NumberStyle" }, Describe(document));
+
+			// A pattern list followed by the next group's tag with no blank between loses no group
+			document = Tokenize(LoadEdited("</LexicalPatterns>\n\t\t\t\t</LexicalPatternGroup>\n\t\t\t\t", "</LexicalPatterns></LexicalPatternGroup>"), "if x1");
+			Assert.Equal(new[] { "if|KeywordToken|KeywordStyle", "x1|IdentifierToken|DefaultStyle" }, Describe(document));
 		}
 
 		private static IToken FindToken(Document document, string text)
@@ -150,6 +154,15 @@ namespace Tests.SyntaxEditorLanguages
 			Assert.Equal(Color.Empty, comment.BackColor);
 			Assert.Equal(Color.Empty, comment.UnderlineColor);
 			Assert.Equal(HighlightingStyleLineStyle.Solid, comment.UnderlineStyle);
+
+			// A setting that cannot be read stops the import and leaves the language updating again
+			partial.LoadXml("<HighlightingStyles><HighlightingStyle Key=\"CommentStyle\" Bold=\"Maybe\" /></HighlightingStyles>");
+			Assert.Throws<ArgumentException>(() => target.HighlightingStyles.ImportStyleSettings(partial.DocumentElement));
+			Assert.False(target.IsUpdating);
+
+			// A style without a name is named after its key
+			DynamicSyntaxLanguage named = LoadEdited("<HighlightingStyle Key=\"$WhiteSpace\" Name=\"Whitespace\" />", "<HighlightingStyle Key=\"$WhiteSpace\" Name=\"Whitespace\" /><HighlightingStyle Key=\"Note \" />");
+			Assert.Equal("Note", named.HighlightingStyles["Note "].Name);
 		}
 	}
 }

@@ -107,6 +107,15 @@ namespace Tests.SyntaxEditorOutlining
 			Assert.Equal(new TextRange(2, 13), root[0].TextRange);
 			Assert.Equal(new TextRange(7, 11), root[0][0].TextRange);
 			Assert.Equal(new TextRange(16, 20), root[1].TextRange);
+
+			// Top-level blocks share only the root, which is never their common ancestor
+			Assert.Null(root[0][0].GetCommonAncestor(root[1]));
+
+			// A node's children of one context hold no null; parse data with the same key are one hash key
+			Assert.False(new AstNodeListWrapper(outer, outer.ChildNodes[0].ContextID).Contains(null));
+			System.Collections.Hashtable keys = new System.Collections.Hashtable();
+			keys[new OutliningNodeParseData("Block", false)] = root[0];
+			Assert.True(keys.ContainsKey(new OutliningNodeParseData("Block", false)));
 		}
 	}
 }

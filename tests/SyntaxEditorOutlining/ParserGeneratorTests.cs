@@ -193,15 +193,30 @@ namespace Sample {
 			}
 		}
 
+		private class FailingProcessor : ISemanticParserServiceProcessor
+		{
+			public void Process(SemanticParserServiceRequest request)
+			{
+				throw new InvalidOperationException("parse failed");
+			}
+		}
+
 		[Fact]
 		public void BackgroundSemanticParserServiceParsesTheDocument()
 		{
 			DynamicSyntaxLanguage language = CreateLanguage();
 			Document document = new Document();
 			document.Language = language;
+
+			// A processor that fails leaves the service free for the next parse, inline and on the service thread
+			Document other = new Document();
+			SemanticParserServiceRequest failing = new SemanticParserServiceRequest(0, other, TextRange.Empty, SemanticParseFlags.None, new FailingProcessor(), other);
+			Assert.Throws<InvalidOperationException>(() => SemanticParserService.Parse(failing));
+			Assert.False(SemanticParserService.IsBusy);
 			SemanticParserService.Start();
 			try
 			{
+				SemanticParserService.Parse(failing);
 				document.Text = "(1 + 2)";
 				for (int i = 0; i < 50 && !(document.SemanticParseData is ICompilationUnit && ((IAstNode)document.SemanticParseData).ChildNodeCount > 0); i++)
 					SemanticParserService.WaitForParse(SemanticParserServiceRequest.GetParseHashKey(document, document), 100);

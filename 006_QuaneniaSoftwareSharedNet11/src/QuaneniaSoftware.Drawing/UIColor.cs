@@ -341,7 +341,7 @@ namespace QuaneniaSoftware.Drawing {
       set {
         UIColor.Hsb hsbColor = UIColor.Hsb.FromColor(this.colorData);
         hsbColor.SetBrightness(value);
-        this.colorData = UIColor.Hsb.ToColor2(hsbColor);
+        this.colorData = System.Drawing.Color.FromArgb(this.colorData.A, UIColor.Hsb.ToColor2(hsbColor));
       }
     }
 
@@ -363,7 +363,7 @@ namespace QuaneniaSoftware.Drawing {
       set {
         UIColor.Hsb hsbColor = UIColor.Hsb.FromColor(this.colorData);
         hsbColor.SetHue(value);
-        this.colorData = UIColor.Hsb.ToColor2(hsbColor);
+        this.colorData = System.Drawing.Color.FromArgb(this.colorData.A, UIColor.Hsb.ToColor2(hsbColor));
       }
     }
 
@@ -385,7 +385,7 @@ namespace QuaneniaSoftware.Drawing {
       set {
         UIColor.Hsb hsbColor = UIColor.Hsb.FromColor(this.colorData);
         hsbColor.SetSaturation(value);
-        this.colorData = UIColor.Hsb.ToColor2(hsbColor);
+        this.colorData = System.Drawing.Color.FromArgb(this.colorData.A, UIColor.Hsb.ToColor2(hsbColor));
       }
     }
 

@@ -123,6 +123,7 @@ namespace QuaneniaSoftware.SyntaxEditor.ParserGenerator {
 						level--;
 						if (level == 0) break;
 					}
+					else if (level == 0) break;
 					this.peekToken = GetNextTokenCore();
 				}
 			}

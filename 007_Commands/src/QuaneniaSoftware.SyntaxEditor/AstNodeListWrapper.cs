@@ -51,7 +51,7 @@ namespace QuaneniaSoftware.SyntaxEditor {
 		/// <param name="value">The <i>AstNode</i> to locate in the list.  The value can be <b>null</b>.</param>
 		/// <returns>Whether the <i>AstNode</i> is found in the list.</returns>
 		public bool Contains(IAstNode value) {
-		    if ((this.parentNode.ChildNodeCount > 0) && (value.ContextID == this.contextID))
+		    if ((this.parentNode.ChildNodeCount > 0) && (value != null) && (value.ContextID == this.contextID))
 				return this.parentNode.ChildNodes.Contains(value);
 			else
 				return false;
@@ -89,7 +89,7 @@ namespace QuaneniaSoftware.SyntaxEditor {
 		/// <param name="value">The <i>AstNode</i> to locate in the list.  The value can be <b>null</b>.</param>
 		/// <returns>The zero-based index of the first occurrence of <i>value</i> within the list, if found; otherwise, -1.</returns>
 		public int IndexOf(IAstNode value) {
-		    if ((this.parentNode.ChildNodeCount > 0) && (value.ContextID == this.contextID))
+		    if ((this.parentNode.ChildNodeCount > 0) && (value != null) && (value.ContextID == this.contextID))
 			{
 				IAstNode[] values = this.ToArray();
 				return Array.IndexOf(values, value);
@@ -136,7 +136,7 @@ namespace QuaneniaSoftware.SyntaxEditor {
 		/// </summary>
 		/// <param name="value">The <i>AstNode</i> to remove from the list.</param>
 		public void Remove(IAstNode value) {
-		    if ((this.parentNode.ChildNodeCount > 0) && (value.ContextID == this.contextID))
+		    if ((this.parentNode.ChildNodeCount > 0) && (value != null) && (value.ContextID == this.contextID))
 				this.parentNode.ChildNodes.Remove(value);
 		}
 		

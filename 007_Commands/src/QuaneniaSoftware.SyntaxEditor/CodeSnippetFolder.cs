@@ -194,7 +194,7 @@ namespace QuaneniaSoftware.SyntaxEditor
 					foreach (string folderPathInner in folderArray)
 					{
 						string folderNameInner = System.IO.Path.GetFileNameWithoutExtension(folderPathInner);
-						CodeSnippetFolder childFolder = new CodeSnippetFolder(folderNameInner, folderPathInner, _searchPattern);
+						CodeSnippetFolder childFolder = new CodeSnippetFolder(folderNameInner, folderPathInner, _searchPattern, headerOnly);
 						_childFolders.Add(childFolder);
 					}
 

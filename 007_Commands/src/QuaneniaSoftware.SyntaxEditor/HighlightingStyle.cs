@@ -132,7 +132,7 @@ namespace QuaneniaSoftware.SyntaxEditor
 			
 			// Strip the trailing separator
 			if (_name.EndsWith(" "))
-				_name = _name.Substring(0, _name.Length - 6);
+				_name = _name.Substring(0, _name.Length - 1);
 		}
 
 		internal string BuildStyleString(System.Drawing.Color defaultBackColor)

@@ -141,6 +141,7 @@ namespace QuaneniaSoftware.SyntaxEditor {
 			if (OwnerCore is SyntaxLanguage)
 				((SyntaxLanguage)OwnerCore).IsUpdating = true;
 
+			try {
 				foreach (XmlNode childNode in node.ChildNodes) {
 					if (childNode is XmlElement) {
 						XmlElement styleElement = (XmlElement)childNode;
@@ -235,10 +236,12 @@ namespace QuaneniaSoftware.SyntaxEditor {
 							throw new ApplicationException(KeyStrings.Exception_Message_ElementMissingRequiredAttribute);
 					}
 				}
-
-			// Update the language if the language is the owner
-			if (OwnerCore is SyntaxLanguage)
-				((SyntaxLanguage)OwnerCore).IsUpdating = false;
+			}
+			finally {
+				// Update the language if the language is the owner
+				if (OwnerCore is SyntaxLanguage)
+					((SyntaxLanguage)OwnerCore).IsUpdating = false;
+			}
 		}
 
 		/// <summary>

@@ -179,7 +179,7 @@ namespace QuaneniaSoftware.SyntaxEditor
 			while (tabLoop < ownerIntelliPrompt.SyntaxEditor.Document.TabSize)
 			{
 				// Add space
-				tabReplaceString += "#160;";
+				tabReplaceString += "&#160;";
 				// Increment loop
 				tabLoop++;
 			}

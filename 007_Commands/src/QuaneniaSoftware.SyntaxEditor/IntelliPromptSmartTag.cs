@@ -236,7 +236,7 @@ namespace QuaneniaSoftware.SyntaxEditor {
 		[DefaultValue(5000), Category("Behavior"), Description("The timeout, in milliseconds, before a visible smart tag popup auto-hides if the mouse is not over it.")]
 		public int AutoHideTimeout {
 			get { return this.timeout; }
-			set { if ((this.timeout < 0) || (this.timeout > 60000)) throw new ArgumentOutOfRangeException("AutoHideTimeout"); this.timeout = value; }
+			set { if ((value < 0) || (value > 60000)) throw new ArgumentOutOfRangeException("AutoHideTimeout"); this.timeout = value; }
 		}
 
 		/// <summary>

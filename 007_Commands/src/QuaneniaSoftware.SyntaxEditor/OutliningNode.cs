@@ -589,7 +589,7 @@ namespace QuaneniaSoftware.SyntaxEditor {
             else if (IsDescendantOf(node)) return node;
             else {
                 OutliningNode checkNode = node;
-                while (!checkNode.IsRoot) {
+                while (!checkNode.ParentNode.IsRoot) {
                     if (checkNode.ParentNode.IsAncestorOf(this)) return checkNode.ParentNode;
                     checkNode = checkNode.ParentNode;
                 }

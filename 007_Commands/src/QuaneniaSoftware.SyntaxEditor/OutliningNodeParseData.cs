@@ -38,7 +38,7 @@ namespace QuaneniaSoftware.SyntaxEditor {
         /// Returns the hash code for this instance.
         /// </summary>
         /// <returns>A hash code for the current instance.</returns>
-        public override int GetHashCode() => base.GetHashCode();
+        public override int GetHashCode() => (this.key != null ? this.key.GetHashCode() : 0);
 
         /// <summary>
         /// Gets or sets whether an indicator is shown for the outlining node.

@@ -178,7 +178,7 @@ namespace QuaneniaSoftware.SyntaxEditor {
 
 		internal int GetPreferredColumnOffset(int line) {
 			VisualLine visualLine = this.View.DisplayLines.GetRenderInfo(line);
-			return visualLine.IndexAtPoint(this.virtualColumn, this.View.SyntaxEditor.VirtualSpaceAtLineEndEnabled || this.mode == SelectionModes.Block || !this.View.DisplayLines.IsVirtualLine(line));
+			return visualLine.IndexAtPoint(this.virtualColumn, this.View.SyntaxEditor.VirtualSpaceAtLineEndEnabled || this.mode == SelectionModes.Block || this.View.DisplayLines.IsVirtualLine(line));
 		}
 
 		/// <summary>

@@ -327,22 +327,25 @@ namespace QuaneniaSoftware.SyntaxEditor {
 			lock (SemanticParserService.pendingRequests) SemanticParserService.currentParseHashKey = request.ParseHashKey;
 
 			lock(SemanticParserService.parseCompleteSyncObject) request.SyncRoot = SemanticParserService.parseCompleteSyncObject;
-			request.BuildTextBufferReader();
-			DateTime timerStartDateTime = DateTime.Now;
-			if (request.Processor != null) request.Processor.Process(request);
-			request.SetParseTimeSpan(DateTime.Now - timerStartDateTime);
+			try {
+				request.BuildTextBufferReader();
+				DateTime timerStartDateTime = DateTime.Now;
+				if (request.Processor != null) request.Processor.Process(request);
+				request.SetParseTimeSpan(DateTime.Now - timerStartDateTime);
 
-			if (request.SemanticParseDataTarget != null) request.SemanticParseDataTarget.NotifySemanticParseComplete(request);
-
-			lock (SemanticParserService.pendingRequests) {
-				SemanticParserService.currentParseHashKey = null;
-				SemanticParserService.lastParseHashKey = request.ParseHashKey;
-				SemanticParserService.lastParseDateTime = DateTime.Now;
+				if (request.SemanticParseDataTarget != null) request.SemanticParseDataTarget.NotifySemanticParseComplete(request);
 			}
+			finally {
+				lock (SemanticParserService.pendingRequests) {
+					SemanticParserService.currentParseHashKey = null;
+					SemanticParserService.lastParseHashKey = request.ParseHashKey;
+					SemanticParserService.lastParseDateTime = DateTime.Now;
+				}
 
-			lock(SemanticParserService.parseCompleteSyncObject) {
-				request.SyncRoot = null;
-				Monitor.Pulse(SemanticParserService.parseCompleteSyncObject);
+				lock(SemanticParserService.parseCompleteSyncObject) {
+					request.SyncRoot = null;
+					Monitor.Pulse(SemanticParserService.parseCompleteSyncObject);
+				}
 			}
 		}
 
@@ -397,7 +400,11 @@ namespace QuaneniaSoftware.SyntaxEditor {
 					continue;
 				}
 
-				if (request != null) ProcessRequest(request);
+				// A request whose processor fails must not end the service thread
+				if (request != null) {
+					try { ProcessRequest(request); }
+					catch (Exception) {}
+				}
 
 				lock(syncObject) {
 					lock(pendingRequests) hasPendingRequests = (pendingRequests.Count > 0);

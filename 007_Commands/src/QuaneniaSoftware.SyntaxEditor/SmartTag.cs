@@ -18,7 +18,7 @@ namespace QuaneniaSoftware.SyntaxEditor {
 		/// </summary>
 		/// <param name="smartTag">A <see cref="SmartTag"/>.</param>
 		public SmartTagSpanIndicator(SmartTag smartTag)
-			: this(BreakpointSpanIndicator.DefaultName, smartTag, Color.Red) {
+			: this(SmartTagSpanIndicator.DefaultName, smartTag, Color.Red) {
 		}
 		
 		/// <summary>
@@ -27,7 +27,7 @@ namespace QuaneniaSoftware.SyntaxEditor {
 		/// <param name="smartTag">A <see cref="SmartTag"/>.</param>
 		/// <param name="borderColor">A <see cref="Color"/> that is the border color of the indicator.</param>
 		public SmartTagSpanIndicator(SmartTag smartTag, Color borderColor)
-			: this(BreakpointSpanIndicator.DefaultName, smartTag, borderColor) {
+			: this(SmartTagSpanIndicator.DefaultName, smartTag, borderColor) {
 		}
 		
 		/// <summary>

@@ -37,8 +37,8 @@ namespace QuaneniaSoftware.SyntaxEditor {
 			this.Clear();
 
 			object[] array = (object[])stack.innerList.ToArray();
-			Array.Reverse(array);
 			this.innerList.AddRange(array);
+			this.savePointStackIndex = stack.savePointStackIndex;
 		}
 
 		/// <summary>
