@@ -484,6 +484,7 @@ internal class EditorTextMetrics : DisposableObject
 		if (style.HasFontChange)
 		{
 			style.ApplyFont(highlightingStyleResolver);
+			NativeGdi.SelectObject(dc, GetOrCreateFont(highlightingStyleResolver.FontFamilyName, highlightingStyleResolver.FontSize, highlightingStyleResolver.Bold, highlightingStyleResolver.Italic, 1f, 1f).Hfont);
 		}
 		NativeGdi.GdiRectangle textSize = new NativeGdi.GdiRectangle(0, 0, 0, 0);
 		NativeGdi.a(dc, text, text.Length, textSize, 3104, 1f, 1f);

@@ -190,7 +190,7 @@ class PatternMatcher
 					break;
 				case 6:
 					// End of text
-					if (ReadableIsInMatchableRange() <= 0)
+					if (_reader.IsAtEnd)
 						ReadinessAction(1);
 					else
 						failed = true;
@@ -210,12 +210,12 @@ class PatternMatcher
 					break;
 				case 8:
 					// End of line
-					if (ReadableIsInMatchableRange() <= 0)
+					if (_reader.IsAtEnd)
 					{
 						ReadinessAction(1);
 						break;
 					}
-					c = PeekCharacter();
+					c = _reader.Peek();
 					if (c == '\n' || c == '\r' || c == '\u2028' || c == '\u2029')
 						ReadinessAction(1);
 					else

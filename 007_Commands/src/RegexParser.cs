@@ -454,7 +454,7 @@ internal class RegexParser
 				continue;
 			}
 
-			if (!IsEnd && PeekChar() == '-') {
+			if (!IsEnd && PeekChar() == '-' && PeekMore(2) != "-]") {
 				
 				NextChar();
 				EvaluateEscaped(out end, out set);
@@ -822,7 +822,7 @@ internal class RegexParser
 
 			char c = PeekChar();
 
-			if (c != '0' && char.IsDigit(c)) {
+			if ((c != '0' || result.Length > 0) && char.IsDigit(c)) {
 				result = result + NextChar();
 				continue;
 			}

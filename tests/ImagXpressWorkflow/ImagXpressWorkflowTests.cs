@@ -53,6 +53,17 @@ namespace Tests.ImagXpressWorkflow
 			return activity;
 		}
 
+		// keeps the image that the activity loads into
+		private class KeptLoadImage : LoadImage
+		{
+			public WinForms.ImageX Made;
+
+			protected override WinForms.ImageX CreateImageX()
+			{
+				return Made = base.CreateImageX();
+			}
+		}
+
 		[Fact]
 		public void LoadImageGivesThePageWithTheFileTagsAsPropertyItems()
 		{
@@ -71,9 +82,11 @@ namespace Tests.ImagXpressWorkflow
 				options.Format = WinForms.ImageXFormat.Tiff;
 				image.Save(file, options);
 			}
-			LoadImage load = new LoadImage();
+			KeptLoadImage load = new KeptLoadImage();
 			load.FileName = file;
 			Image loaded = Run(load).OutputImage;
+			// the activity frees its image once the page is handed on
+			Assert.Throws<WinForms.ImageXException>(() => load.Made.ToBitmap(true));
 
 			Assert.Equal(new Size(60, 40), loaded.Size);
 			Assert.Equal(Color.Red.ToArgb(), ((Bitmap)loaded).GetPixel(5, 5).ToArgb());

@@ -1,4 +1,5 @@
 using System.Windows.Forms;
+using QuaneniaSoftware.SyntaxEditor;
 using QuaneniaSoftware.SyntaxEditor.Commands;
 using Xunit;
 
@@ -60,6 +61,12 @@ namespace Tests.SyntaxEditorCommands
 				editor.Press(Keys.Shift | Keys.Tab);
 				Assert.Equal("ab", editor.PlainText);
 				Assert.Equal(1, editor.CaretOffset);
+
+				// A block whose first line ends before the block indents the lines it covers
+				editor.Document.Text = "a\nbcdef\nghijk";
+				editor.SelectedView.Selection.SelectRange(new EditPositionRange(0, 2, 2, 3), SelectionModes.Block);
+				editor.Press(Keys.Tab);
+				Assert.Equal("a\nbc\tdef\ngh\tijk", editor.PlainText);
 			}
 		}
 

@@ -248,6 +248,12 @@ namespace Tests.SyntaxEditorControl
 			Cursor.Position = editor.PointToScreen(splitter);
 			typeof(Control).GetMethod("OnDoubleClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(editor, new object[] { EventArgs.Empty });
 			Assert.Single(editor.Views);
+
+			// Resetting the views removes the split views and keeps the main one
+			EditorView main = editor.Views[0];
+			editor.VerticalSplitPosition = 200;
+			editor.ResetViews();
+			Assert.Same(main, Assert.Single(editor.Views));
 		}
 
 		[Fact]

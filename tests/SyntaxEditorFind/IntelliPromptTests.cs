@@ -126,6 +126,16 @@ namespace Tests.SyntaxEditorFind
 				Assert.Equal("for (int k = 0; k < 10; k++) {}", host.Editor.Document.Lines[0].Text);
 				Assert.Equal(30, host.Editor.Caret.Offset);
 
+				// Shift+Tab in the last field goes back to the field before it
+				CodeSnippet compare = new CodeSnippet("lt", IntelliPromptCodeSnippets.LanguageCSharp, "$a$ < $b$");
+				compare.Declarations.Add(new CodeSnippetLiteral("a", "x", "Left"));
+				compare.Declarations.Add(new CodeSnippetLiteral("b", "y", "Right"));
+				host.Editor.IntelliPrompt.CodeSnippets.Activate(compare);
+				host.Key(Keys.Tab);
+				Assert.Equal("y", host.Selected);
+				host.Key(Keys.Shift | Keys.Tab);
+				Assert.Equal("x", host.Selected);
+
 				// A folder loaded in full loads its subfolders in full too
 				Directory.CreateDirectory(Path.Combine(path, "Loops"));
 				snippet.SaveToXml(Path.Combine(path, Path.Combine("Loops", "for.snippet")));

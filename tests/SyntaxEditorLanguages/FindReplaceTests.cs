@@ -28,6 +28,19 @@ namespace Tests.SyntaxEditorLanguages
 			document.FindReplace.ReplaceAll(options);
 
 			Assert.Equal("dog dog dog ab [a b] 1Fh", document.GetText(LineTerminator.Newline));
+
+			// A class ending with a hyphen, and end anchors in a look-behind
+			document.Text = "j-k x1\nx2";
+			options.FindText = "[k-]+";
+			options.ReplaceText = "K";
+			document.FindReplace.ReplaceAll(options);
+			options.FindText = "x\\d(?<=\\d$)";
+			options.ReplaceText = "L";
+			Assert.Equal(2, document.FindReplace.ReplaceAll(options).Count);
+			options.FindText = "L(?<=L\\z)";
+			options.ReplaceText = "E";
+			document.FindReplace.ReplaceAll(options);
+			Assert.Equal("jK L\nE", document.GetText(LineTerminator.Newline));
 		}
 
 		[Fact]

@@ -46,6 +46,9 @@ namespace Tests.SyntaxEditorOutlining
 				form.Controls.Add(editor);
 				form.Size = new Size(500, 400);
 				editor.Document.Language = language;
+				HighlightingStyle collapsedText = new HighlightingStyle("OutliningCollapsedTextStyle", null, Color.Gray, Color.Empty);
+				collapsedText.FontSize = 40;
+				language.HighlightingStyles.Add(collapsedText);
 				editor.Document.Outlining.Mode = OutliningMode.Automatic;
 				editor.Document.Text = "int max(int a, int b) {\n\tif (a > b) {\n\t\treturn a;\n\t}\n\treturn b;\n}\n";
 				form.Show();
@@ -71,6 +74,12 @@ namespace Tests.SyntaxEditorOutlining
 				ClickOutliningMargin(view, 1);
 				Assert.False(function[0].Expanded);
 				Assert.Equal(5, view.DisplayLines.Count);
+
+				// A wrapped line breaks before collapsed text too wide, in its style's font, for the rest of the line
+				editor.WordWrap = WordWrapType.Word;
+				form.Width = 250;
+				Application.DoEvents();
+				Assert.Equal(36, view.DisplayLines[2].StartOffset);
 			}
 		}
 

@@ -236,20 +236,24 @@ namespace Sample {
 		{
 			string code = new RecursiveDescentSemanticParserGenerator().Generate(@"<RecursiveDescentGrammar>
 	<Grammar Name='G' SemanticClassName='P' SemanticNamespace='N' ChannelName='List' TokenIDEnumTypeName='T' LexicalStateEnumTypeName='S'>
-		<GrammarItem Type='List'><Rule>[ 'A' ] { ""Item"" } 'A&lt;+ failed = true; +&gt;'</Rule></GrammarItem>
+		<GrammarItem Type='List'><Rule>[ 'A' ] { ""Item"" } 'A&lt;+ failed = true; +&gt;' { ""Sign"" 'A' }</Rule></GrammarItem>
 		<GrammarItem Type='Item'>
 			<Rule>'B'</Rule>
 			<Attribute Type='IntegerAttribute'>this.LookAheadTokenText == ""x""</Attribute>
 		</GrammarItem>
+		<GrammarItem Type='Sign'><Rule>[ 'B' ] [ 'C' ]</Rule></GrammarItem>
 	</Grammar>
 	<Enum Mode='TokensEnum'>A</Enum>
 	<Enum Mode='TokensEnum'>B</Enum>
+	<Enum Mode='TokensEnum'>C</Enum>
 	<Enum Mode='ChannelsAndLexicalStatesEnum'>Default</Enum>
 </RecursiveDescentGrammar>").ToString();
 
 			Assert.Contains("if (this.TokenIs(this.LookAheadToken, T.A)) {", code);
 			Assert.Contains("while (this.TokenIs(this.LookAheadToken, T.B) || (this.LookAheadTokenText == \"x\")) {", code);
 			Assert.Contains("if (!this.Match(T.A)) {\n\t\t\t\tfailed = true;", code.Replace("\r", string.Empty));
+			// A rule whose items are all optional may be empty, so what follows it can start the repetition
+			Assert.Contains("while (this.TokenIs(this.LookAheadToken, T.A) || this.TokenIs(this.LookAheadToken, T.B) || this.TokenIs(this.LookAheadToken, T.C)) {", code);
 		}
 
 		[Fact]

@@ -40,6 +40,22 @@ namespace Tests.SyntaxEditorText
 		}
 
 		[Fact]
+		public void FindNextAndPreviousSpanIndicatorWrapAroundToOneWithTheName()
+		{
+			Document document = new Document();
+			document.Text = "one two three";
+			SpanIndicatorLayer layer = new SpanIndicatorLayer("Marks", 0);
+			document.SpanIndicatorLayers.Add(layer);
+			layer.Add(new WaveLineSpanIndicator("B", System.Drawing.Color.Red), 0, 3);
+			layer.Add(new WaveLineSpanIndicator("A", System.Drawing.Color.Red), 4, 3);
+			layer.Add(new WaveLineSpanIndicator("B", System.Drawing.Color.Red), 8, 5);
+
+			Assert.Equal(4, document.FindNextSpanIndicator(layer, 6, "A").TextRange.StartOffset);
+			Assert.Equal(4, document.FindPreviousSpanIndicator(layer, 2, "A").TextRange.StartOffset);
+			Assert.Null(document.FindNextSpanIndicator(layer, 0, "C"));
+		}
+
+		[Fact]
 		public void StatisticsCountLinesWordsAndWhitespace()
 		{
 			Document document = new Document();

@@ -70,7 +70,7 @@ namespace QuaneniaSoftware.SyntaxEditor.Commands
 					
 					// Setup selection
 					int lastIndex = columnRanges.Length - 1;
-					context.Selection.SelectRange(new EditPositionRange(firstLine, columnRanges[0].Min + indentText[0].Length, firstLine + lastIndex, (endsAtLineStart ? 0 : columnRanges[lastIndex].Max + indentText[lastIndex].Length)), SelectionModes.Block);
+					context.Selection.SelectRange(new EditPositionRange(firstLine, columnRanges[0].Min + (indentText[0] != null ? indentText[0].Length : 0), firstLine + lastIndex, (endsAtLineStart ? 0 : columnRanges[lastIndex].Max + (indentText[lastIndex] != null ? indentText[lastIndex].Length : 0))), SelectionModes.Block);
 				}
 				finally {
 					context.Document.UndoRedo.EndGroup();

@@ -270,7 +270,7 @@ namespace QuaneniaSoftware.SyntaxEditor.ParserGenerator
 
 						childFaa[0] = false;
 					}
-					faa[0] = node.kind != 4;
+					faa[0] = node.kind != 4 || expressionIndex == node.children.Count;
 					break;
 				case 2:
 					faa[grammar.FollowSets.IndexOf(node.attributes)] = true;

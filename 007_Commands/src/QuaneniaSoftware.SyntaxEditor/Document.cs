@@ -1544,9 +1544,10 @@ namespace QuaneniaSoftware.SyntaxEditor
 						return si;
 			}
 
-			// Wrap around to the first element
-			if (layer.Count > 0)
-				return layer[0];
+			// Wrap around to the first element with the name
+			for (int i = 0; i < layer.Count; i++)
+				if ((searchCollapsedRegions || layer[i].CanNavigateTo) && (layer[i].Name == name))
+					return layer[i];
 
 			return null;
 		}
@@ -1623,7 +1624,7 @@ namespace QuaneniaSoftware.SyntaxEditor
 			if (index < 0)
 				index = ~index;
 
-			for (int i = index; i >= 0; i--) {
+			for (int i = Math.Min(index, layer.Count - 1); i >= 0; i--) {
 				SpanIndicator si = layer[i];
 				if (si.TextRange.EndOffset >= startOffset)
 					continue;
@@ -1632,9 +1633,10 @@ namespace QuaneniaSoftware.SyntaxEditor
 						return si;
 			}
 
-			// Wrap around to the last element
-			if (layer.Count > 0)
-				return layer[layer.Count - 1];
+			// Wrap around to the last element with the name
+			for (int i = layer.Count - 1; i >= 0; i--)
+				if ((searchCollapsedRegions || layer[i].CanNavigateTo) && (layer[i].Name == name))
+					return layer[i];
 
 			return null;
 		}

@@ -1539,7 +1539,17 @@ namespace QuaneniaSoftware.SyntaxEditor {
 			using (Pen pen = new Pen(foreColor))
 				e.Graphics.DrawRectangle(pen, bounds.Left, bounds.Top, bounds.Width - 1, bounds.Height - 1);
 			string text = ((node != null) && (node.CollapsedText != null) ? node.CollapsedText : "...");
-			TextRenderer.DrawText(e.Graphics, text, syntaxEditor.Font, bounds, foreColor, TextFormatFlags.NoPadding | TextFormatFlags.NoPrefix | TextFormatFlags.SingleLine | TextFormatFlags.HorizontalCenter);
+			// In the style's font, as the text was measured
+			Font font = syntaxEditor.Font;
+			if ((style != null) && (style.HasFontChange)) {
+				HighlightingStyleResolver resolver = syntaxEditor.HighlightingStyleResolver;
+				resolver.UseCurrentData = true;
+				resolver.ResetCurrentFont();
+				style.ApplyFont(resolver);
+				font = this.GetFont(resolver.FontFamilyName, resolver.FontSize, resolver.Bold, resolver.Italic);
+				resolver.UseCurrentData = false;
+			}
+			TextRenderer.DrawText(e.Graphics, text, font, bounds, foreColor, TextFormatFlags.NoPadding | TextFormatFlags.NoPrefix | TextFormatFlags.SingleLine | TextFormatFlags.HorizontalCenter);
 		}
 
 		/// <summary>

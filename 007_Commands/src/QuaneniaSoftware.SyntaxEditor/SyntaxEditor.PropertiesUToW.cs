@@ -277,8 +277,8 @@ namespace QuaneniaSoftware.SyntaxEditor {
 				if (this.HasScrollBar(DefaultEditorSettings.Horizontal2))
 					this.RemoveView(DefaultEditorSettings.Horizontal2);
 
-				if (this.HasScrollBar(DefaultEditorSettings.Primary))
-					this.RemoveView(DefaultEditorSettings.Primary);
+				if (this.HasScrollBar(DefaultEditorSettings.Vertical2))
+					this.RemoveView(DefaultEditorSettings.Vertical2);
 
 				if (this.HasScrollBar(DefaultEditorSettings.Secondary))
 					this.RemoveView(DefaultEditorSettings.Secondary);

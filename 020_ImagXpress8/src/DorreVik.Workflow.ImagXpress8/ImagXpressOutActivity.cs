@@ -62,13 +62,13 @@ namespace DorreVik.Workflow.ImagXpress8
             {
 		        ImagXpress IX = new ImagXpress();
 		        ImagXpressLicenseSingleton.EnableImagXpressLicense(IX);
-                ImageX ix = CreateImageX();
+                using (ImageX ix = CreateImageX())
+                {
+                    OutputImage = ix.ToBitmap(true);
 
-                OutputImage = ix.ToBitmap(true);
-
-                /*****************//*MetaData Here*****************//**************/
-                TransferMetadataFromImageX(ix, OutputImage);
-
+                    /*****************//*MetaData Here*****************//**************/
+                    TransferMetadataFromImageX(ix, OutputImage);
+                }
             }
             catch (DorreVik.WinForms.ImagXpress8.IcmException icmException)
             {
