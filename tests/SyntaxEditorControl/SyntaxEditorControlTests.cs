@@ -339,8 +339,21 @@ namespace Tests.SyntaxEditorControl
 					xplatUI.GetMethod("PostMessage", BindingFlags.Static | BindingFlags.NonPublic, null, new[] { typeof(IntPtr), msg, typeof(IntPtr), typeof(IntPtr) }, null)
 						.Invoke(null, new object[] { editor.Handle, Enum.ToObject(msg, answers == 1 ? 0x200 : 0x202), IntPtr.Zero, IntPtr.Zero });
 			};
-			editor.Mouse("down", CenterOf(5));
-			editor.Mouse("move", CenterOf(7));
+			// Mono's drag takes its drop's answer from one pass of the messages after it sends the drop: the X display runs synchronously
+			// for the drag, so the drop is queued back before that pass
+			Type x11 = typeof(Control).Assembly.GetType("System.Windows.Forms.XplatUIX11");
+			MethodInfo synchronize = x11.GetMethod("XSynchronize", BindingFlags.Static | BindingFlags.NonPublic);
+			object display = x11.GetField("DisplayHandle", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null);
+			synchronize.Invoke(null, new[] { display, true });
+			try
+			{
+				editor.Mouse("down", CenterOf(5));
+				editor.Mouse("move", CenterOf(7));
+			}
+			finally
+			{
+				synchronize.Invoke(null, new[] { display, false });
+			}
 			Assert.Equal("two one three", editor.Document.Text);
 
 			editor.Press(Keys.Control | Keys.Z);
